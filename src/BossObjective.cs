@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class BossObjective : Objective {
+
+    public BossZombie Zombie;
+
+    public override bool IsObjectiveComplete() {
+        return Zombie.IsReallyDead;
+    }
+
+	
+}

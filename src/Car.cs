@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Car : MonoBehaviour {
+
+    public bool UsePhysics;
+
+    public void Start() {
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class CollectiblePool : InstancePool<Collectiable>
+{
+	public int PreSpawnCount = 1;
+}

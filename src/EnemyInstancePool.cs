@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class EnemyInstancePool : InstancePool<Zombie>
+{
+	public int PreSpawnCount = 10;
+}

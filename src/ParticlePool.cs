@@ -1,0 +1,8 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class ParticlePool : InstancePool<PooledParticleSystem>
+{
+	public int PreSpawnCount = 10;
+}

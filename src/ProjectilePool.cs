@@ -1,0 +1,8 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class ProjectilePool : InstancePool<Projectile>
+{
+	public int PreSpawnCount = 25;
+}

@@ -1,0 +1,57 @@
+/*
+ * Gives the first new touch on each screen half to the left or right Joystick, moves that stick to
+ * the touch's viewport point and resets it. Each slot holds a fingerId, or -1 when free, and keeps
+ * it until that touch ends.
+ */
+using UnityEngine;
+
+public class TouchController : MonoBehaviour
+{
+	public Joystick LeftStick;
+	public Joystick RightStick;
+	private int LeftTouchIndex = -1;
+	private int RightTouchIndex = -1;
+
+	public void Update()
+	{
+		if (Input.touchCount > 0)
+		{
+			float half = Screen.width * 0.5f;
+			for (int i = 0; i < Input.touchCount; i++)
+			{
+				var touch = Input.touches[i];
+				if (touch.phase == TouchPhase.Began)
+				{
+					if (touch.position.x < half)
+					{
+						if (LeftTouchIndex == -1)
+						{
+							LeftTouchIndex = touch.fingerId;
+							LeftStick.transform.position = Camera.main.ScreenToViewportPoint(touch.position);
+							LeftStick.ResetJoystick();
+						}
+					}
+					else if (RightTouchIndex == -1)
+					{
+						RightTouchIndex = touch.fingerId;
+						RightStick.transform.position = Camera.main.ScreenToViewportPoint(touch.position);
+						RightStick.ResetJoystick();
+					}
+				}
+				// Stops scanning once both sides are claimed.
+				if (RightTouchIndex != -1 && LeftTouchIndex != -1)
+				{
+					break;
+				}
+			}
+		}
+		if (LeftTouchIndex != -1 && Input.touches[LeftTouchIndex].phase == TouchPhase.Ended)
+		{
+			LeftTouchIndex = -1;
+		}
+		if (RightTouchIndex != -1 && Input.touches[RightTouchIndex].phase == TouchPhase.Ended)
+		{
+			RightTouchIndex = -1;
+		}
+	}
+}

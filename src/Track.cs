@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Track : MonoBehaviour {
+
+	public Transform[] Points;
+}
