@@ -34,7 +34,7 @@ public class Hud : MonoSingleton<Hud>
 
     public void Start()
     {
-        if(Singleton<GlobalData>.Instance.LevelMode == LevelMode.SURVIVAL)
+        if(Singleton<GlobalData>.Instance.LevelMode == LevelType.SURVIVAL)
         {
             ShowObjectiveText("SURVIVE!!!");
         }

@@ -24,7 +24,7 @@ public class InputController : MonoBehaviour
 	{
 		// Any value other than Dynamic selects the fixed sticks, and the method can be called
 		// again after the setting changes.
-		if (Singleton<GlobalData>.Instance.InputType == Input_Type.Dynamic)
+		if (Singleton<GlobalData>.Instance.InputType == Input_Type.DYNAMIC_STICKS)
 		{
 			FixedLeftStick.SetActive(false);
 			FixedRightStick.SetActive(false);

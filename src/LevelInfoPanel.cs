@@ -31,7 +31,7 @@ public class LevelInfoPanel : MonoBehaviour {
 
         BestStreak.text = data.BiggestStreak.ToString();
 
-        if(Singleton<GlobalData>.Instance.LevelMode == LevelMode.SURVIVAL)
+        if(Singleton<GlobalData>.Instance.LevelMode == LevelType.SURVIVAL)
         {
             LongestStreak.text = TurnToTime(data.LongestStreak);
             NeededKills.text = data.ZombieKills + " of " +  data.UnlockData.NeededKills;

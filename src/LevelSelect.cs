@@ -24,7 +24,7 @@ public class LevelSelect : BackMenu {
         LevelStats = savedLevelStats;
         LevelData.InitUnlockedLevels(savedLevelStats.LevelsUnlocked, savedLevelStats.Levels.ToArray());
 
-        if(Singleton<GlobalData>.Instance.LevelMode == LevelMode.SURVIVAL)
+        if(Singleton<GlobalData>.Instance.LevelMode == LevelType.SURVIVAL)
         {
             PageHandler.gameObject.SetActive(false);
             SurvivalLevelProgress.SetActive(true);
@@ -50,7 +50,7 @@ public class LevelSelect : BackMenu {
             maxPage = 2;
             selectedIndex = 11;
         }
-        else if(maxPage > 0 && Singleton<GlobalData>.Instance.LevelMode == LevelMode.SURVIVAL)
+        else if(maxPage > 0 && Singleton<GlobalData>.Instance.LevelMode == LevelType.SURVIVAL)
         {
             maxPage = 0;
             selectedIndex = 11;

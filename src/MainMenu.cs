@@ -96,7 +96,7 @@ public class MainMenu : MonoBehaviour {
 
     public void MultiplayerClicked()
     {
-        MultiplayerLobby.instance.Init();
+        MultiplayerLobby.instance.InitLobby();
         LANController.StartSearching();
 
         MenuTransitionManager.instance.StartTransition(ConnectingScreen.transform, RootTransform,

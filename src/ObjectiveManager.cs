@@ -18,7 +18,7 @@ public class ObjectiveManager : MonoSingleton<ObjectiveManager>{
             return;
         }
 
-        if (Singleton<GlobalData>.Instance.LevelMode == LevelMode.LEVEL_SURVIVAL) {
+        if (Singleton<GlobalData>.Instance.LevelMode == LevelType.SURVIVAL) {
             enabled = false;
             Hud.instance.ShowObjectiveText("SURVIVE!!!");
             Hud.instance.HideObjectiveValueText();

@@ -23,7 +23,7 @@ public class PlayersMenu : BackMenu
 	// Load LAN Search here
 	public void MultiplayerClicked()
 	{
-		MonoSingleton<MultiplayerLobby>.instance.Init();
+		MonoSingleton<MultiplayerLobby>.instance.InitLobby();
 		LANController.StartSearching();
 		MonoSingleton<MenuTransitionManager>.instance.StartTransition(ConnectingScreen.transform, transform, MenuTransitionType.FORWARD);
 		Application.runInBackground = true;

@@ -79,7 +79,7 @@ public class RetryScreen : MonoBehaviour {
 
         TimeText.StartTimeCountUp(TimeAlive);
 
-        if (Singleton<GlobalData>.Instance.LevelMode == GameMode.Survial)
+        if (Singleton<GlobalData>.Instance.LevelMode == LevelType.SURVIVAL)
         {
             SurvivalCountUp.StartProgressCountUp(SurvivalStart, SurvivalCount, SurvivalMax);
         }
@@ -210,7 +210,7 @@ public class RetryScreen : MonoBehaviour {
         {
             Singletone<GooglePlayManager>.instance.reportAchievement("achievement_maxed_out");
         }
-        if (global.LevelMode == GameMode.Survial)
+        if (global.LevelMode == LevelType.SURVIVAL)
         {
             UpdateSurvivalStats(playerMetrics, timeAlive);
         }
