@@ -1,0 +1,9 @@
+/*
+ * Direction of a MenuTransitionManager screen change; DONE while no transition runs.
+ */
+public enum MenuTransitionType
+{
+	FORWARD,
+	BACKWARD,
+	DONE
+}

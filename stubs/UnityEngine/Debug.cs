@@ -1,0 +1,18 @@
+// Stand-in for Unity's UnityEngine.Debug: log messages go to the console.
+using System;
+
+namespace UnityEngine
+{
+	public sealed class Debug
+	{
+		public static void Log(object message)
+		{
+			Console.WriteLine(message);
+		}
+
+		public static void LogError(object message)
+		{
+			Console.Error.WriteLine(message);
+		}
+	}
+}
