@@ -1,5 +1,6 @@
 // The host's part for the game's first scene: in Unity the editor's scene file joins these objects; here the
-// builder creates them from the project's own classes with the fields the scene sets.
+// builder creates them from the project's own classes with the fields the scene sets: the menus with their
+// labels, buttons and panels, and the level, weapon, hat and skill data lists the scene holds.
 using UnityEngine;
 
 public static class MainMenuScene
@@ -12,8 +13,7 @@ public static class MainMenuScene
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>().orthographicSize = 5;
 
-		GameObject managers = new GameObject("Managers");
-		managers.SetActive(false);
+		GameObject managers = Root("Managers");
 		managers.AddComponent<AudioSource>();
 		managers.AddComponent<AudioManager>();
 		MenuTransitionManager transitions = managers.AddComponent<MenuTransitionManager>();
@@ -24,51 +24,379 @@ public static class MainMenuScene
 		transitions.Middle2 = Point("Middle2", 0, 4);
 		transitions.OutEnd2 = Point("OutEnd2", -20, 4);
 
-		GameObject music = new GameObject("Music");
-		music.SetActive(false);
-		music.AddComponent<AudioSource>();
-		music.AddComponent<MusicController>().MainClip = new AudioClip();
+		GameObject music = Root("Music");
+		music.AddComponent<AudioSource>().volume = 0.5f;
+		MusicController musicController = music.AddComponent<MusicController>();
+		musicController.MainClip = new AudioClip();
 
-		GameObject menuObject = new GameObject("MainMenu");
-		menuObject.SetActive(false);
+		// The data lists.
+		GameObject data = Root("Data");
+		LevelDataList survival = Levels("Survival", data.transform, 12);
+		LevelDataList campaign = Levels("Campaign", data.transform, 36);
+		WeaponSelectDataList primaries = Add<WeaponSelectDataList>("PrimaryWeapons", data.transform);
+		primaries.WeaponsDataList = new WeaponSelectData[] { Weapon<MeleeWeapon>("Softball Bat", 0, 0), Weapon<MeleeWeapon>("Samurai Sword", 500, 0), Weapon<Chainsaw>("Chainsaw", 2000, 0) };
+		WeaponSelectDataList secondaries = Add<WeaponSelectDataList>("SecondaryWeapons", data.transform);
+		secondaries.WeaponsDataList = new WeaponSelectData[] { Weapon<ProjectileShooter>("Zomretta 9mm", 0, 30), Weapon<ProjectileShooter>("Blunderbuss", 0, 8), Weapon<ProjectileShooter>("Lupara", 300, 10) };
+		WeaponSelectDataList specials = Add<WeaponSelectDataList>("SpecialItems", data.transform);
+		specials.WeaponsDataList = new WeaponSelectData[] { Weapon<ProjectileShooter>("Grenade", 0, 3), Weapon<HealthKit>("Health Kit", 150, 1) };
+		HatDataList hats = Add<HatDataList>("Hats", data.transform);
+		hats.Hats = new HatData[InAppPurchasingManager.HAT_BUY_IDS.Length];
+		for (int i = 0; i < hats.Hats.Length; i++)
+		{
+			hats.Hats[i] = new HatData();
+			hats.Hats[i].HatBuyID = InAppPurchasingManager.HAT_BUY_IDS[i];
+			hats.Hats[i].HatPrefab = Prefab(hats.Hats[i].HatBuyID.Substring(8));
+			hats.Hats[i].HatPrefab.AddComponent<SpriteRenderer>().sprite = NewSprite();
+			hats.Hats[i].HatPrefab.transform.position = new Vector3(0, 0.4f, 0);
+		}
+
+		GameObject menuObject = Root("MainMenu");
 		MainMenu menu = menuObject.AddComponent<MainMenu>();
 		menu.RootTransform = menuObject.transform;
 		menu.TitleTransform = Title("MainTitle");
 		menu.TitleTransform.parent.gameObject.SetActive(true);
-		menu.ScrapLabel = new GameObject("ScrapLabel").AddComponent<UILabel>();
-		menu.ScrapLabel.transform.parent = menuObject.transform;
-		menu.PlayMenu = Menu<BackMenu>("PlayMenu", menuObject);
-		menu.StatsMenu = Menu<BackMenu>("StatsMenu", menuObject);
+		menu.ScrapLabel = Label("ScrapLabel", menuObject.transform);
+		menu.ConnectingScreen = Root("ConnectingScreen");
+
+		PlayMenu play = Menu<PlayMenu>("PlayMenu", menuObject);
+		menu.PlayMenu = play;
+		menu.ResumeMenu = play;
+		play.ScrapLabel = Label("Scrap", play.transform);
+		play.KillsLabel = Label("Kills", play.transform);
+		play.LevelLabel = Label("Level", play.transform);
+		play.Exp = Label("Exp", play.transform);
+		play.SkillPoints = Label("SkillPoints", play.transform);
+		play.SurvivalLevels = survival;
+		play.WeaponPanel = Add<WeaponPanel>("WeaponPanel", play.transform);
+		play.WeaponPanel.PrimaryWeapons = primaries;
+		play.WeaponPanel.SecondaryWeapons = secondaries;
+		play.WeaponPanel.SpecialWeapons = specials;
+		play.WeaponPanel.Primary = PanelItem("Primary", play.WeaponPanel.transform);
+		play.WeaponPanel.Weapon1 = PanelItem("Weapon1", play.WeaponPanel.transform);
+		play.WeaponPanel.Weapon2 = PanelItem("Weapon2", play.WeaponPanel.transform);
+		play.WeaponPanel.SpecialItem = PanelItem("SpecialItem", play.WeaponPanel.transform);
+
+		// Mode and level select, and the loader it starts.
+		ModeMenu mode = Menu<ModeMenu>("ModeMenu", play.gameObject);
+		play.LevelSelectScreen = mode;
+		mode.SurvivalLevels = survival;
+		mode.CampaginLevels = campaign;
+		LevelSelect select = Menu<LevelSelect>("LevelSelect", mode.gameObject);
+		mode.LevelSelect = select;
+		play.RealLevelSelect = select;
+		select.MultiplayerLobbyMenu = Menu<MultiplayerLobbyMenu>("MultiplayerLobbyMenu", play.gameObject);
+		play.MultiplayerLobby = select.MultiplayerLobbyMenu;
+		select.SurvivalLevelProgress = Obj("SurvivalProgress", select.transform);
+		select.LevelLoader = Root("LevelLoader");
+		select.LevelLoader.AddComponent<LevelLoader>().ProgressBar = Add<UISlider>("Progress", select.LevelLoader.transform);
+		select.PageHandler = Add<LevelPageSelectHandler>("Pages", select.transform);
+		select.PageHandler.LevelSelect = select;
+		select.PageHandler.SelectedColor = Color.red;
+		select.PageHandler.UnSelectedColor = Color.white;
+		for (int i = 0; i < 3; i++)
+		{
+			LevelPageButton page = Button<LevelPageButton>("Page" + (i + 1), select.PageHandler.transform);
+			page.Pages = select.PageHandler;
+			page.PageIndex = i;
+		}
+		LevelSelectButtonHandler handler = Add<LevelSelectButtonHandler>("Levels", select.transform);
+		select.LevelSelectButtonHandler = handler;
+		handler.SelectGrid = handler.gameObject.AddComponent<UIGrid>();
+		handler.SelectGrid.maxPerLine = 4;
+		for (int i = 0; i < 12; i++)
+		{
+			LevelSelectButton button = Button<LevelSelectButton>("Level" + (i + 1), handler.transform);
+			button.Handler = handler;
+			button.LevelName = Label("Name", button.transform);
+			button.LockedSprite = Add<UI2DSprite>("Locked", button.transform);
+			handler.Buttons.Add(button);
+		}
+		LevelInfoPanel info = Add<LevelInfoPanel>("LevelInfo", select.transform);
+		handler.InfoPanel = info;
+		info.LevelSelectMenu = select;
+		info.StartText = Label("StartText", info.transform);
+		info.LevelInfoRoot = Obj("InfoRoot", info.transform);
+		Transform infoRoot = info.LevelInfoRoot.transform;
+		info.LevelName = Label("Name", infoRoot);
+		info.Description = Label("Description", infoRoot);
+		info.NeededKills = Label("NeededKills", infoRoot);
+		info.BestStreak = Label("BestStreak", infoRoot);
+		info.LongestStreak = Label("LongestStreak", infoRoot);
+		info.ProgressBar = Add<UIProgressBar>("Progress", infoRoot);
+		info.LevelSprite = Add<SpriteRenderer>("Sprite", infoRoot);
+		info.StartButton = Button<UIButton>("Start", infoRoot);
+		info.StartBuyButtonLabel = Label("Label", info.StartButton.transform);
+
+		// Equip, its weapon info panel and the scrap store.
+		EquipMenu equip = Menu<EquipMenu>("EquipMenu", play.gameObject);
+		play.EquipScren = equip;
+		equip.MainMenu = menu;
+		equip.PrimaryWeapons = primaries;
+		equip.SecondaryWeapons = secondaries;
+		equip.SpecialItems = specials;
+		equip.PrimaryWeaponButton = SelectButton(Obj("Primary", equip.transform));
+		equip.SecondaryWeapon1Button = SelectButton(Obj("Weapon1", equip.transform));
+		equip.SecondaryWeapon2Button = SelectButton(Obj("Weapon2", equip.transform));
+		equip.SpecialItemButton = SelectButton(Obj("SpecialItem", equip.transform));
+		equip.WeaponScroll = Add<UIScrollView>("WeaponScroll", equip.transform);
+		equip.ScrollPanel = equip.WeaponScroll.gameObject.AddComponent<UIPanel>();
+		equip.SelectPanel = Add<WeaponSelectPanel>("SelectPanel", equip.WeaponScroll.transform);
+		equip.SelectPanel.gameObject.AddComponent<UIGrid>().maxPerLine = 3;
+		equip.SelectPanel.WeaponSelectPrefab = SelectButton(Prefab("WeaponSelectButton"));
+		equip.SelectPanel.NumberOfButtonsToSpawn = 6;
+		WeaponInfoPanel weaponInfo = Add<WeaponInfoPanel>("WeaponInfo", equip.transform);
+		weaponInfo.EquipMenu = equip;
+		weaponInfo.InfoText = Label("InfoText", weaponInfo.transform);
+		weaponInfo.WeaponInfoTextRoot = Obj("TextRoot", weaponInfo.transform);
+		weaponInfo.Title = Label("Title", weaponInfo.WeaponInfoTextRoot.transform);
+		weaponInfo.Description = Label("Description", weaponInfo.WeaponInfoTextRoot.transform);
+		weaponInfo.FlavorText = Label("Flavor", weaponInfo.WeaponInfoTextRoot.transform);
+		weaponInfo.ButtonText = Label("Label", Button<UIButton>("EquipBuy", weaponInfo.WeaponInfoTextRoot.transform).transform);
+		weaponInfo.BuyParticle = Particle();
+		BuyScrapScreen store = Menu<BuyScrapScreen>("BuyScrapScreen", equip.gameObject);
+		weaponInfo.ScrapScreen = store;
+		store.WatchForScrapButton = Button<UIButton>("Watch", store.transform);
+		store.WatchForScrapLabel = Label("Label", store.WatchForScrapButton.transform);
+		store.WatchedVideoScreen = Obj("Watched", store.transform);
+		store.WatchedVideoScreen.SetActive(false);
+		store.WatchedTitle = Label("Title", store.WatchedVideoScreen.transform);
+		store.WatchScrapValue = Label("Value", store.WatchedVideoScreen.transform);
+
+		// Skills.
+		SkillsMenu skills = Menu<SkillsMenu>("SkillsMenu", play.gameObject);
+		play.SkillsMenu = skills;
+		SkillsInfoPanel skillInfo = Add<SkillsInfoPanel>("SkillInfo", skills.transform);
+		skillInfo.InfoParent = Obj("Info", skillInfo.transform);
+		skillInfo.Name = Label("Name", skillInfo.InfoParent.transform);
+		skillInfo.Description = Label("Description", skillInfo.InfoParent.transform);
+		skillInfo.Flavor = Label("Flavor", skillInfo.InfoParent.transform);
+		skillInfo.Image = Add<SpriteRenderer>("Image", skillInfo.InfoParent.transform);
+		skillInfo.BuyButton = Button<UIButton>("Buy", skillInfo.InfoParent.transform);
+		skillInfo.BuyLabel = Label("Label", skillInfo.BuyButton.transform);
+		skillInfo.CurrentPoints = Label("Points", skillInfo.transform);
+		skillInfo.HelpText = Label("Help", skillInfo.transform);
+		skillInfo.BuyParticle = Particle();
+		skills.SmartsSkills = Skills("Smarts", data.transform);
+		skills.StrengthSkills = Skills("Strength", data.transform);
+		skills.QuicknessSkills = Skills("Quickness", data.transform);
+		skills.SmartsButtons = SkillButtons("Smarts", skills.transform, skillInfo);
+		skills.StrengthButtons = SkillButtons("Strength", skills.transform, skillInfo);
+		skills.QuicknessButtons = SkillButtons("Quickness", skills.transform, skillInfo);
+
+		// Appearance and hats; the purchase unlocker sits with the managers.
+		AppearanceMenu appearance = Menu<AppearanceMenu>("AppearanceMenu", play.gameObject);
+		play.AppearanceMenu = appearance;
+		HatsScreen hatsScreen = Menu<HatsScreen>("HatsScreen", appearance.gameObject);
+		appearance.HatMenu = hatsScreen;
+		hatsScreen.HatBought = appearance.HatBought = Obj("HatBought", hatsScreen.transform);
+		hatsScreen.HatBought.SetActive(false);
+		AppearancePreview preview = Add<AppearancePreview>("Preview", hatsScreen.transform);
+		preview.HatDataList = hats;
+		preview.Avatar = Add<SpriteRenderer>("Avatar", preview.transform);
+		preview.Hat = Add<SpriteRenderer>("Hat", preview.Avatar.transform);
+		HatSelectButtonPanel hatPanel = Add<HatSelectButtonPanel>("HatButtons", hatsScreen.transform);
+		hatPanel.Preview = preview;
+		hatPanel.HatDataList = hats;
+		for (int i = 0; i < hats.Hats.Length; i++)
+		{
+			HatSelectButton hatButton = Add<HatSelectButton>("Hat" + (i + 1), hatPanel.transform);
+			hatButton.LockedIcon = Obj("Locked", hatButton.transform);
+			hatButton.HatSprite = Add<UI2DSprite>("Sprite", hatButton.transform);
+			hatButton.HatName = Label("Name", hatButton.transform);
+			hatButton.RealButton = Button<HatBuyButton>("Buy", hatButton.transform);
+			hatButton.RealButton.Price = Label("Price", hatButton.RealButton.transform);
+		}
+		PurchaseUnlocker unlocker = managers.AddComponent<PurchaseUnlocker>();
+		unlocker.Hats = hats;
+		unlocker.HatPanel = hatPanel;
+		unlocker.BoughtHatScreen = hatsScreen.HatBought;
+		unlocker.SpritePreview = Add<UI2DSprite>("Sprite", hatsScreen.HatBought.transform);
+		unlocker.WatchedVideoScreen = store.WatchedVideoScreen;
+		unlocker.WatchedTitle = store.WatchedTitle;
+		unlocker.WatchScrapValue = store.WatchScrapValue;
+
+		// Options, statistics and credits.
+		OptionsMenu options = Menu<OptionsMenu>("OptionsMenu", menuObject);
+		menu.OptionsMenu = options;
+		options.MusicController = musicController;
+		options.MusicSlider = Add<UISlider>("Music", options.transform);
+		options.SoundSlider = Add<UISlider>("Sound", options.transform);
+		options.RestorePurchases = Obj("RestorePurchases", options.transform);
+		InputToggle toggle = Add<InputToggle>("InputToggle", options.transform);
+		toggle.DynamicButton = Button<UIButton>("Dynamic", toggle.transform);
+		toggle.FixedButton = Button<UIButton>("Fixed", toggle.transform);
+		toggle.TextLabel = Label("Text", toggle.transform);
+
+		menu.StatsMenu = Menu<StatsMenu>("StatsMenu", menuObject);
+		StatsScreen statsScreen = Add<StatsScreen>("StatsScreen", menu.StatsMenu.transform);
+		statsScreen.StartPoint = Obj("StartPoint", statsScreen.transform).transform;
+		statsScreen.StatGroupPrefab = Prefab("StatsGroup").AddComponent<StatsGroup>();
+		statsScreen.StatGroupPrefab.Title = Label("Title", statsScreen.StatGroupPrefab.transform);
+		statsScreen.StatGroupPrefab.ObjectPrefab = Prefab("StatsObject").AddComponent<StatsObject>();
+		statsScreen.StatGroupPrefab.ObjectPrefab.Title = Label("Title", statsScreen.StatGroupPrefab.ObjectPrefab.transform);
+		statsScreen.StatGroupPrefab.ObjectPrefab.Value = Label("Value", statsScreen.StatGroupPrefab.ObjectPrefab.transform);
+
 		menu.CreditsMenu = Menu<BackMenu>("CreditsMenu", menuObject);
-		menu.OptionsMenu = Menu<BackMenu>("OptionsMenu", menuObject);
-		menu.ResumeMenu = menu.PlayMenu;
-		menu.ConnectingScreen = new GameObject("ConnectingScreen");
-		menu.ConnectingScreen.SetActive(false);
+		menu.CreditsMenu.gameObject.AddComponent<Credits>();
+		menu.CreditsMenu.gameObject.AddComponent<CreditsScroll>().Scroller = Add<UIScrollView>("Scroll", menu.CreditsMenu.transform);
 
 		managers.SetActive(true);
 		music.SetActive(true);
+		data.SetActive(true);
 		menuObject.SetActive(true);
 		return menuObject;
 	}
 
-	public static T Menu<T>(string name, GameObject previous) where T : BackMenu
+	static T Menu<T>(string name, GameObject previous) where T : BackMenu
 	{
-		GameObject root = new GameObject(name);
-		root.SetActive(false);
-		T menu = root.AddComponent<T>();
-		menu.RootTransform = root.transform;
+		T menu = Root(name).AddComponent<T>();
+		menu.RootTransform = menu.transform;
 		menu.TitleTransform = Title(name + "Title");
 		menu.PreviousMenu = previous;
 		return menu;
 	}
 
+	static GameObject Root(string name)
+	{
+		GameObject root = new GameObject(name);
+		root.SetActive(false);
+		return root;
+	}
+
+	static GameObject Obj(string name, Transform parent)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent;
+		return go;
+	}
+
+	static T Add<T>(string name, Transform parent) where T : Component
+	{
+		return Obj(name, parent).AddComponent<T>();
+	}
+
+	static UILabel Label(string name, Transform parent)
+	{
+		return Add<UILabel>(name, parent);
+	}
+
+	static T Button<T>(string name, Transform parent) where T : Component
+	{
+		GameObject go = Obj(name, parent);
+		go.AddComponent<UISprite>();
+		go.AddComponent<UIButton>();
+		return go.GetComponent<T>() ?? go.AddComponent<T>();
+	}
+
+	static GameObject Prefab(string name)
+	{
+		GameObject go = new GameObject(name);
+		Host.MakePrefab(go);
+		return go;
+	}
+
+	static Sprite NewSprite()
+	{
+		Sprite sprite = new Sprite();
+		sprite.textureRect = new Rect(0, 0, 64, 32);
+		return sprite;
+	}
+
+	static ParticleSystem Particle()
+	{
+		GameObject go = Prefab("BuyParticle");
+		go.AddComponent<Renderer>();
+		ParticleSystem particle = go.AddComponent<ParticleSystem>();
+		particle.loop = false;
+		return particle;
+	}
+
+	static LevelDataList Levels(string name, Transform parent, int count)
+	{
+		LevelDataList list = Add<LevelDataList>(name + "Levels", parent);
+		list.LevelData = new LevelData[count];
+		for (int i = 0; i < count; i++)
+		{
+			LevelData level = list.LevelData[i] = new LevelData();
+			level.LevelName = name + (i + 1);
+			level.LevelDescription = "Level " + (i + 1) + " of " + name;
+			level.LeaderBoard = "leaderboard_" + level.LevelName;
+			level.UnlockData = new LevelUnlockData();
+			level.UnlockData.NeededKills = 100 * (i + 1);
+		}
+		return list;
+	}
+
+	static WeaponSelectData Weapon<T>(string name, int cost, int ammo) where T : Weapon
+	{
+		GameObject prefab = Prefab(name);
+		prefab.AddComponent<SpriteRenderer>().sprite = NewSprite();
+		WeaponSelectData data = new WeaponSelectData();
+		data.WeaponPrefab = prefab.AddComponent<T>();
+		data.WeaponPrefab.Ammo = new CharacterInventoryItem();
+		data.WeaponPrefab.Ammo.PickUpQuanity = ammo;
+		data.Cost = cost;
+		data.WeaponDescription = name + ": description";
+		data.FlavorText = name + ": flavor";
+		return data;
+	}
+
+	static WeaponSelectButton SelectButton(GameObject go)
+	{
+		go.AddComponent<UISprite>();
+		go.AddComponent<UIButton>();
+		WeaponSelectButton button = go.AddComponent<WeaponSelectButton>();
+		button.LockedOverlay = Obj("Locked", go.transform);
+		button.WeaponName = Label("Name", go.transform);
+		button.AmmoLabel = Label("Ammo", go.transform);
+		button.CostLabel = Label("Cost", go.transform);
+		button.WeaponSpriteRenderer = Add<UI2DSprite>("Sprite", go.transform);
+		return button;
+	}
+
+	static WeaponPanelItem PanelItem(string name, Transform parent)
+	{
+		WeaponPanelItem item = Add<WeaponPanelItem>(name, parent);
+		item.NameLabel = Label("Name", item.transform);
+		item.WeaponSprite = Add<SpriteRenderer>("Sprite", item.transform);
+		return item;
+	}
+
+	static SkillsDataList Skills(string name, Transform parent)
+	{
+		SkillsDataList list = Add<SkillsDataList>(name + "Skills", parent);
+		list.DataList = new SkillsData[4];
+		for (int i = 0; i < 4; i++)
+		{
+			SkillsData skill = list.DataList[i] = new SkillsData();
+			skill.Name = name + " " + (i + 1);
+			skill.Description = skill.Name + ": description";
+			skill.Flavor = skill.Name + ": flavor";
+			skill.Level = i + 1;
+			skill.Image = NewSprite();
+		}
+		return list;
+	}
+
+	static GameObject SkillButtons(string name, Transform parent, SkillsInfoPanel info)
+	{
+		GameObject buttons = Obj(name + "Buttons", parent);
+		for (int i = 0; i < 4; i++)
+		{
+			SkillsButton button = Button<SkillsButton>(name + (i + 1), buttons.transform);
+			button.InfoPanel = info;
+			button.StartColor = Color.white;
+			button.Name = Label("Name", button.transform);
+			button.Level = Label("Level", button.transform);
+			button.Image = Add<SpriteRenderer>("Image", button.transform);
+		}
+		return buttons;
+	}
+
 	static Transform Title(string name)
 	{
-		GameObject holder = new GameObject(name + "Holder");
-		holder.SetActive(false);
-		GameObject title = new GameObject(name);
-		title.transform.parent = holder.transform;
-		return title.transform;
+		GameObject holder = Root(name + "Holder");
+		return Obj(name, holder.transform).transform;
 	}
 
 	static Transform Point(string name, float x, float y)

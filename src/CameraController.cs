@@ -68,26 +68,26 @@ public class CameraController : MonoBehaviour
 		// on 1920x1080 gives x of about 8.89.
 		float x = z * Screen.width / Screen.height;
 		MinX = center.x - box.size.x * 0.5f + WallBuffer.x + x;
-		MinY = center.z - box.size.y * 0.5f + WallBuffer.y + z;
+		MinY = center.y - box.size.y * 0.5f + WallBuffer.y + z;
 		MaxX = center.x + box.size.x * 0.5f - WallBuffer.x - x;
-		MaxY = center.z + box.size.y * 0.5f - WallBuffer.y - z;
+		MaxY = center.y + box.size.y * 0.5f - WallBuffer.y - z;
 		// If the box is smaller than the view plus buffers, each bound collapses to the center, so
 		// Min never exceeds Max.
 		if (MinX > center.x)
 		{
 			MinX = center.x;
 		}
-		if (MinY > center.z)
+		if (MinY > center.y)
 		{
-			MinY = center.z;
+			MinY = center.y;
 		}
 		if (MaxX < center.x)
 		{
 			MaxX = center.x;
 		}
-		if (MaxY < center.z)
+		if (MaxY < center.y)
 		{
-			MaxY = center.z;
+			MaxY = center.y;
 		}
 	}
 }

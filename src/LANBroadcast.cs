@@ -27,6 +27,7 @@ public class LANBroadcast : MonoBehaviour
 	public string sentData = string.Empty;
 	public int netstate = 0;
 	public string LocalAddress = "127.0.0.1";
+	public string BroadcastAddress = "255.255.255.255";
 	public int myPort;
 	
 	private UdpClient broadcastClient;
@@ -65,6 +66,8 @@ public class LANBroadcast : MonoBehaviour
 	{
 		UdpClient u = ((UdpState)(ar.AsyncState)).u;
 		IPEndPoint e = ((UdpState)(ar.AsyncState)).e;
+		if(u.Client == null)
+			return;
 		
 		byte[] receiveBytes = u.EndReceive(ar, ref e);
 		receiveData = Encoding.ASCII.GetString(receiveBytes);
@@ -85,7 +88,7 @@ public class LANBroadcast : MonoBehaviour
 		
 		u.EnableBroadcast = true;
 		
-		IPEndPoint e = new IPEndPoint(IPAddress.Broadcast, 15000);
+		IPEndPoint e = new IPEndPoint(IPAddress.Parse(BroadcastAddress), 15000);
 		
 		u.BeginSend(bytes, bytes.Length, e, new AsyncCallback(FindServerCallback), u);
 		waitingResponse = true;
@@ -114,6 +117,8 @@ public class LANBroadcast : MonoBehaviour
 	{
 		UdpClient u = ((UdpState)(ar.AsyncState)).u;
 		IPEndPoint e = ((UdpState)(ar.AsyncState)).e;
+		if(u.Client == null)
+			return;
 		
 		byte[] receiveBytes = u.EndReceive(ar, ref e);
 		clientPort = BitConverter.ToInt32(receiveBytes, 0);

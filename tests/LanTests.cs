@@ -1,0 +1,222 @@
+// Job 28, finding or hosting a LAN game from the menus, on real UDP sockets of this machine. LanScene joins the
+// menu scene's network objects (lobby, LAN search, connector, disconnect handling) as the scene does; every search
+// is sent to 127.0.0.1 only, waits are bounded and LanTest closes the sockets after each test.
+using System.Collections.Generic;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+public static class LanScene
+{
+	static List<LANBroadcast> s_Lans = new List<LANBroadcast>();
+
+	// The main menu scene with its lobby and LAN objects; the menu's search gives up after timeout seconds.
+	public static MainMenu LoadMainMenu(float timeout)
+	{
+		MainMenu menu = null;
+		Host.RegisterScene(MainMenuScene.Name, delegate
+		{
+			menu = MainMenuScene.Build().GetComponent<MainMenu>();
+			GameObject lobby = new GameObject("Lobby");
+			lobby.SetActive(false);
+			lobby.AddComponent<NetworkView>();
+			lobby.AddComponent<MultiplayerLobby>();
+			lobby.SetActive(true);
+			menu.LANController = Lan("LAN", timeout);
+			NetworkDisconnect disconnect = menu.LANController.gameObject.AddComponent<NetworkDisconnect>();
+			disconnect.PlayMenu = menu.PlayMenu;
+			disconnect.ConnectingScreen = menu.ConnectingScreen;
+			disconnect.ActiveOnDisconnect = new GameObject[0];
+			disconnect.DeactiveOnDisconnect = new GameObject[0];
+		});
+		Application.LoadLevel(MainMenuScene.Name);
+		return menu;
+	}
+
+	// Another machine's search (or host): a LANBroadcast / NetworkConnector / LANNetworkController object.
+	public static LANNetworkController Lan(string name, float timeout)
+	{
+		GameObject lan = new GameObject(name);
+		lan.SetActive(false);
+		LANBroadcast broadcast = lan.AddComponent<LANBroadcast>();
+		broadcast.BroadcastAddress = "127.0.0.1";
+		lan.AddComponent<NetworkConnector>();
+		LANNetworkController controller = lan.AddComponent<LANNetworkController>();
+		controller.TimeoutLength = timeout;
+		lan.SetActive(true);
+		s_Lans.Add(broadcast);
+		return controller;
+	}
+
+	// The players menu with a search of its own, enabled while offline (its OnEnable disconnects).
+	public static PlayersMenu PlayersMenu(MainMenu menu, float timeout)
+	{
+		GameObject root = new GameObject("PlayersMenu");
+		root.SetActive(false);
+		PlayersMenu players = root.AddComponent<PlayersMenu>();
+		players.PreviousMenu = menu.gameObject;
+		players.PlayMenu = menu.PlayMenu;
+		players.ConnectingScreen = menu.ConnectingScreen;
+		players.LANController = Lan("PlayersLAN", timeout);
+		players.gameObject.SetActive(true);
+		return players;
+	}
+
+	// The scene's lobby menu with what the scene gives it: labels, start button, ready toggle and four weapon
+	// panels (the play menu's weapon lists) that each preview a hat.
+	public static MultiplayerLobbyMenu LobbyMenu(MainMenu menu)
+	{
+		PlayMenu play = (PlayMenu)menu.PlayMenu;
+		MultiplayerLobbyMenu lobby = (MultiplayerLobbyMenu)play.MultiplayerLobby;
+		lobby.LevelSelect = play.RealLevelSelect;
+		lobby.PlayMenu = play;
+		lobby.ModeMenu = (ModeMenu)play.LevelSelectScreen;
+		lobby.StartButton = Add<UIButton>("Start", lobby.transform);
+		lobby.StartText = Add<UILabel>("StartText", lobby.StartButton.transform);
+		lobby.Toggle = Add<UIButton>("Ready", lobby.transform).gameObject.AddComponent<ToggleButton>();
+		lobby.LevelName = Add<UILabel>("LevelName", lobby.transform);
+		lobby.NeededKills = Add<UILabel>("NeededKills", lobby.transform);
+		lobby.LevelMode = Add<UILabel>("LevelMode", lobby.transform);
+		lobby.Description = Add<UILabel>("Description", lobby.transform);
+		lobby.ProgressBar = Add<UIProgressBar>("Progress", lobby.transform);
+		for (int i = 0; i < lobby.WeaponPanels.Length; i++)
+		{
+			WeaponPanel panel = lobby.WeaponPanels[i] = Add<WeaponPanel>("Panel" + i, lobby.transform);
+			panel.PrimaryWeapons = play.WeaponPanel.PrimaryWeapons;
+			panel.SecondaryWeapons = play.WeaponPanel.SecondaryWeapons;
+			panel.SpecialWeapons = play.WeaponPanel.SpecialWeapons;
+			panel.Primary = Item(panel, "Primary");
+			panel.Weapon1 = Item(panel, "Weapon1");
+			panel.Weapon2 = Item(panel, "Weapon2");
+			panel.SpecialItem = Item(panel, "SpecialItem");
+			AppearancePreview preview = panel.gameObject.AddComponent<AppearancePreview>();
+			preview.HatDataList = (HatDataList)Object.FindObjectOfType(typeof(HatDataList));
+			preview.Hat = Add<SpriteRenderer>("Hat", panel.transform);
+		}
+		return lobby;
+	}
+
+	static WeaponPanelItem Item(WeaponPanel panel, string name)
+	{
+		WeaponPanelItem item = Add<WeaponPanelItem>(name, panel.transform);
+		item.NameLabel = Add<UILabel>("Name", item.transform);
+		item.WeaponSprite = Add<SpriteRenderer>("Sprite", item.transform);
+		return item;
+	}
+
+	static T Add<T>(string name, Transform parent) where T : Component
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent;
+		return go.AddComponent<T>();
+	}
+
+	public static Host.SentRpc Sent(string name)
+	{
+		return Host.SentRpcs.FindLast(delegate(Host.SentRpc rpc) { return rpc.Name == name; });
+	}
+
+	// Steps frames while the sockets answer, at most `frames` of them.
+	public static void WaitFor(System.Func<bool> done, int frames)
+	{
+		for (int i = 0; i < frames && !done(); i++)
+		{
+			Thread.Sleep(5);
+			Host.Step(1);
+		}
+	}
+
+	public static bool PortFree(int port)
+	{
+		try
+		{
+			new UdpClient(port).Close();
+			return true;
+		}
+		catch (SocketException)
+		{
+			return false;
+		}
+	}
+
+	public static void CloseSockets()
+	{
+		foreach (LANBroadcast lan in s_Lans)
+		{
+			lan.StopClientListening();
+			if (lan.myPort != 0)
+			{
+				lan.StopBroadcastListener();
+			}
+		}
+		s_Lans.Clear();
+		LANBroadcast.foundServer = false;
+	}
+}
+
+public abstract class LanTest : GameTest
+{
+	public override void Dispose()
+	{
+		LanScene.CloseSockets();
+		base.Dispose();
+	}
+}
+
+public class LanTests : LanTest
+{
+	[Fact]
+	public void FindOrHost_TheSearchFindsAListeningHostAndConnects()
+	{
+		MainMenu menu = LanScene.LoadMainMenu(5);
+		LANNetworkController host = LanScene.Lan("OtherMachine", 5);
+		Host.Step(1);
+		host.LANController.ListenForClients();
+
+		menu.MultiplayerClicked();
+		LanScene.WaitFor(delegate { return Network.isClient; }, 200);
+
+		Assert.True(Network.isClient);
+		Assert.Equal("127.0.0.1", menu.LANController.NetConnector.connectToIP);
+		Assert.Equal(menu.LANController.LANController.myPort, host.LANController.clientPort);
+		Host.Step(40);
+		Assert.True(menu.PlayMenu.gameObject.activeSelf);
+		Assert.False(menu.ConnectingScreen.activeSelf);
+
+		// Past the timeout an answered search never hosts; leaving closes the host's listener.
+		Host.Step(300);
+		Assert.False(Network.isServer);
+		Network.Disconnect(200);
+		Assert.True(LanScene.PortFree(15000));
+	}
+
+	[Fact]
+	public void ALoneSearchHostsAfterTimeoutLengthAndAnswersTheNextSearch()
+	{
+		MainMenu menu = LanScene.LoadMainMenu(5);
+		PlayersMenu players = LanScene.PlayersMenu(menu, 0.5f);
+		Host.Step(1);
+
+		players.MultiplayerClicked();
+		Host.Step(25);
+		Assert.False(Network.isServer);
+		Host.Step(10);
+		Assert.True(Network.isServer);
+		Assert.Equal(new NetworkPlayer[] { Network.player }, MultiplayerLobby.instance.PlayerList);
+		Host.Step(40);
+		Assert.True(menu.PlayMenu.gameObject.activeSelf);
+		Assert.False(menu.ConnectingScreen.activeSelf);
+
+		// It listens for clients: a search gets its address back.
+		LANBroadcast probe = LanScene.Lan("Probe", 5).LANController;
+		probe.ListenServer(15999);
+		probe.FindServer();
+		LanScene.WaitFor(delegate { return LANBroadcast.foundServer; }, 200);
+		Assert.Equal("127.0.0.1", probe.receiveData);
+		Assert.Equal(15999, players.LANController.LANController.clientPort);
+
+		Network.Disconnect(200);
+		Assert.True(LanScene.PortFree(15000));
+	}
+}

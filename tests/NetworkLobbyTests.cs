@@ -1,0 +1,141 @@
+// Job 29, the multiplayer lobby: the host's list through connects, updates, ready flags and leaves, the lobby menu
+// (weapons, hat, "Start Game!" only when all are ready), the host's level pick and the start on every peer. Remote
+// peers are played through Host.ConnectPlayer / DeliverRpc; what this process sends them is read from SentRpcs.
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class NetworkLobbyTests : LanTest
+{
+	MainMenu menu;
+	MultiplayerLobbyMenu lobbyMenu;
+
+	NetworkView LobbyView
+	{
+		get { return MultiplayerLobby.instance.networkView; }
+	}
+
+	// The host: server started, the play menu's level select picks the first survival level, the lobby menu opens.
+	void HostLobby()
+	{
+		menu = LanScene.LoadMainMenu(5);
+		lobbyMenu = LanScene.LobbyMenu(menu);
+		Host.Step(1);
+		menu.LANController.NetConnector.StartServer();
+		Host.Step(40);
+		PlayMenu play = (PlayMenu)menu.PlayMenu;
+		play.OnPlayButton();
+		Host.Step(40);
+		play.RealLevelSelect.LevelSelectButtonHandler.InfoPanel.OnLevelStart();
+		Host.Step(40);
+	}
+
+	void Join(NetworkPlayer player, string primary, string hat)
+	{
+		Host.DeliverRpc(LobbyView, "AddPlayer", player, player, "Name", primary, "Lupara", "Blunderbuss", "Health Kit", 3, 40, hat);
+	}
+
+	static List<string> SentTo(NetworkPlayer player)
+	{
+		List<string> names = new List<string>();
+		foreach (Host.SentRpc rpc in Host.SentRpcs)
+		{
+			if (rpc.ToPlayer && rpc.Target == player)
+			{
+				names.Add(rpc.Name);
+			}
+		}
+		return names;
+	}
+
+	[Fact]
+	public void Lobby_HostPicksTheLevelPlayersReadyUpAndTheGameStarts()
+	{
+		Host.RegisterScene("Survival1", delegate { });
+		HostLobby();
+		Assert.True(lobbyMenu.gameObject.activeSelf);
+		Assert.Equal("Survival1", lobbyMenu.LevelName.text);
+		Assert.Equal("Survival1", LanScene.Sent("SetLevel").Args[0]);
+		Assert.Equal("Softball Bat", lobbyMenu.WeaponPanels[0].Primary.NameLabel.text);
+		Assert.Equal("Start Game!", lobbyMenu.StartText.text);
+
+		NetworkPlayer client = Host.ConnectPlayer();
+		Assert.Equal(new string[] { "AddPlayer", "AddCurrentPlayerToList", "SetLevel" }, SentTo(client));
+		Join(client, "Samurai Sword", "cowboy");
+		Host.Step(1);
+		Assert.Equal("Samurai Sword", lobbyMenu.WeaponPanels[1].Primary.NameLabel.text);
+		HatDataList hats = (HatDataList)Object.FindObjectOfType(typeof(HatDataList));
+		Assert.Same(hats.FindHatData("cowboy").HatPrefab.GetComponent<SpriteRenderer>().sprite, lobbyMenu.WeaponPanels[1].GetComponent<AppearancePreview>().Hat.sprite);
+		Assert.False(lobbyMenu.StartButton.isEnabled);
+
+		Host.DeliverRpc(LobbyView, "UpdatePlayerReady", client, client, true);
+		Host.Step(1);
+		Assert.True(lobbyMenu.StartButton.isEnabled);
+		lobbyMenu.StartMultiplayerGame();
+		Assert.Equal("Survival1", Application.loadedLevelName);
+		Assert.Equal(RPCMode.OthersBuffered, LanScene.Sent("StartClientGame").Mode);
+	}
+
+	[Fact]
+	public void ReadyGating_StartOnlyWhileEveryListedPlayerIsReady()
+	{
+		HostLobby();
+		NetworkPlayer first = Host.ConnectPlayer();
+		NetworkPlayer second = Host.ConnectPlayer();
+		Join(first, "Softball Bat", "None");
+		Join(second, "Softball Bat", "None");
+		Host.DeliverRpc(LobbyView, "UpdatePlayerReady", first, first, true);
+		Host.Step(1);
+		Assert.Equal("Waiting For Players", lobbyMenu.StartText.text);
+		Assert.False(lobbyMenu.StartButton.isEnabled);
+
+		Host.DeliverRpc(LobbyView, "UpdatePlayerReady", second, second, true);
+		Host.Step(1);
+		Assert.True(lobbyMenu.StartButton.isEnabled);
+
+		Host.DeliverRpc(LobbyView, "UpdatePlayerReady", first, first, false);
+		Host.Step(1);
+		Assert.False(lobbyMenu.StartButton.isEnabled);
+
+		// The player who is not ready leaves: the rest may start, and the others hear of it.
+		Host.DisconnectPlayer(first);
+		Host.Step(1);
+		Assert.Equal(new NetworkPlayer[] { Network.player, second }, MultiplayerLobby.instance.PlayerList);
+		Assert.False(lobbyMenu.WeaponPanels[2].gameObject.activeSelf);
+		Assert.True(lobbyMenu.StartButton.isEnabled);
+		Assert.Equal(first, LanScene.Sent("RemovePlayer").Args[0]);
+	}
+
+	[Fact]
+	public void ClientLobby_TakesTheHostsListAndLevelAndSendsItsReadyState()
+	{
+		Host.RegisterScene("Survival3", delegate { });
+		menu = LanScene.LoadMainMenu(5);
+		lobbyMenu = LanScene.LobbyMenu(menu);
+		Host.Step(1);
+		menu.LANController.NetConnector.ConnectToNetwork("127.0.0.1");
+		Host.Step(40);
+		NetworkPlayer server = Network.connections[0];
+		Join(server, "Chainsaw", "None");
+		Host.DeliverRpc(LobbyView, "AddCurrentPlayerToList", server);
+		Host.DeliverRpc(LobbyView, "SetLevel", server, "Survival3", 0);
+		Assert.Equal(new NetworkPlayer[] { server, Network.player }, MultiplayerLobby.instance.PlayerList);
+		Assert.Equal(Network.player, LanScene.Sent("AddPlayer").Args[0]);
+
+		// Its play button opens the lobby: a ready toggle instead of the start button.
+		((PlayMenu)menu.PlayMenu).OnPlayButton();
+		Host.Step(40);
+		Assert.Equal("Survival3", lobbyMenu.LevelName.text);
+		Assert.Equal("Chainsaw", lobbyMenu.WeaponPanels[0].Primary.NameLabel.text);
+		Assert.False(lobbyMenu.StartButton.gameObject.activeSelf);
+		lobbyMenu.Toggle.OnButtonClicked();
+		lobbyMenu.OnReadyClicked();
+		Assert.Equal(new object[] { Network.player, true }, LanScene.Sent("UpdatePlayerReady").Args);
+
+		// The host's start loads the level here.
+		Host.DeliverRpc(LobbyView, "StartClientGame", server);
+		Host.Step(1);
+		Assert.Equal("Survival3", Application.loadedLevelName);
+		Assert.Equal(new object[] { Network.player, false }, LanScene.Sent("UpdatePlayerReady").Args);
+	}
+}
