@@ -1,5 +1,6 @@
 /*
- * Keeps a list of distinct instances and hands out the first one whose component is disabled.
+ * Keeps a list of distinct instances and hands out the first one whose component is disabled or
+ * whose object is inactive.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -23,14 +24,14 @@ public class InstancePool<Type> where Type : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns null when every instance is enabled. The returned instance is not marked, so it
-    /// still counts as free until the caller enables it.
+    /// Returns null when every instance is enabled and active. The returned instance is not marked, so it
+    /// still counts as free until the caller enables or activates it.
     /// </summary>
     public Type GrabInstance()
     {
         for(int i = 0; i < Pool.Count; ++i)
         {
-            if (Pool[i].enabled == false)
+            if (Pool[i].enabled == false || Pool[i].gameObject.activeSelf == false)
                 return Pool[i];
         }
 

@@ -733,9 +733,12 @@ public class Player : Agent
         collider2D.enabled = false;
         LastAimInput = Vector2.zero;
         LastMoveInput = Vector2.zero;
-        InputController.MoveDirection = Vector2.zero;
-        InputController.ShootDirection = Vector2.zero;
-        InputController.DisableAll();
+        if (Owner == Network.player)
+        {
+            InputController.MoveDirection = Vector2.zero;
+            InputController.ShootDirection = Vector2.zero;
+            InputController.DisableAll();
+        }
         if (Network.isServer && Owner != Network.player)
         {
             networkView.RPC("CompleteLevel", Owner);

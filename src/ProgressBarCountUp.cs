@@ -12,6 +12,7 @@ public class ProgressBarCountUp : CountUpLabel
 			StartCoroutine(CountUpProgress(start, count, maxValue, currentLevel));
 		else
 		{
+			CounterLabel = GetComponent<UILabel>();
 			CounterLabel.text = "MAXED OUT!    ";
 			ProgressBar.value = 1.0f;
 		}

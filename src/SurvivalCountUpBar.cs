@@ -18,6 +18,7 @@ public class SurvivalCountUpBar : CountUpLabel
         if (start >= maxValue)
         {
             Lock.SetActive(false);
+            CounterLabel = GetComponent<UILabel>();
             CounterLabel.text = "Completed";
             ProgressBar.value = 1;
         }

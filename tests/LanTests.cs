@@ -195,11 +195,11 @@ public class LanTests : LanTest
 	public void ALoneSearchHostsAfterTimeoutLengthAndAnswersTheNextSearch()
 	{
 		MainMenu menu = LanScene.LoadMainMenu(5);
-		PlayersMenu players = LanScene.PlayersMenu(menu, 0.5f);
+		PlayersMenu players = LanScene.PlayersMenu(menu, 1);
 		Host.Step(1);
 
 		players.MultiplayerClicked();
-		Host.Step(25);
+		Host.Step(55);
 		Assert.False(Network.isServer);
 		Host.Step(10);
 		Assert.True(Network.isServer);

@@ -5,16 +5,14 @@ using UnityEngine;
 
 public static partial class LevelScene
 {
-	// Loads the level and starts this process's network (server, or a client of it) before its first frame, where
-	// PlayerManager.Start spawns. The pools prespawn offline: the collectible prefabs get the NetworkView their RPCs
-	// need afterwards.
-	public static Level LoadNetworked(bool server)
+	// Plays the level (Play: with its screens) on a network this process starts, as server or as a client of it,
+	// right after the scene is built, so PlayerManager.Start spawns networked; four spawn points, as many as a
+	// lobby holds. The pools prespawn offline, so the collectible prefabs and instances get the NetworkView their
+	// RPCs need afterwards.
+	public static Level PlayNetworked(bool server)
 	{
-		RegisterPrefabs();
-		Level level = null;
-		Host.RegisterScene(Name, delegate
+		return Play(delegate(Level level)
 		{
-			level = Build();
 			GameObject controller = Inactive("NetworkedGameController", null);
 			controller.AddComponent<NetworkView>();
 			NetworkedGameController game = controller.AddComponent<NetworkedGameController>();
@@ -22,6 +20,8 @@ public static partial class LevelScene
 			level.Players.NetworkGameController = level.Blood.NetworkGameController = game;
 			level.Particles.NetworkGameController = level.Effects.NetworkGameController = game;
 			level.Players.PlayerPrefab.ZombiePrefab = PlayerZombiePrefab();
+			Child("SpawnPoint3", level.Players.gameObject).transform.position = new Vector3(-2, -1, 0);
+			Child("SpawnPoint4", level.Players.gameObject).transform.position = new Vector3(2, -1, 0);
 			foreach (CollectiblePool pool in level.Collectibles.CollectiblePools)
 			{
 				pool.InstancePrefab.gameObject.AddComponent<NetworkView>();
@@ -30,17 +30,15 @@ public static partial class LevelScene
 			{
 				collectible.gameObject.AddComponent<NetworkView>();
 			}
+			if (server)
+			{
+				Network.InitializeServer(3, 22043, false);
+			}
+			else
+			{
+				Network.Connect("127.0.0.1", 22043);
+			}
 		});
-		Application.LoadLevel(Name);
-		if (server)
-		{
-			Network.InitializeServer(3, 22043, false);
-		}
-		else
-		{
-			Network.Connect("127.0.0.1", 22043);
-		}
-		return level;
 	}
 
 	static PlayerZombie PlayerZombiePrefab()

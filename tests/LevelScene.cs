@@ -1,7 +1,6 @@
 // The host's part for a level scene: in Unity the level's scene file and the game's prefabs join these objects;
-// here the builder creates them from the project's own classes with the fields the scene and prefabs set. Prefabs
-// that Resources.Load finds by name (the player's weapons, special items, hats) are registered under the names the
-// saved equipment uses.
+// here they are built from the project's own classes with the fields the scene and prefabs set, and the prefabs
+// Resources.Load finds (weapons, special items, hats) are registered under the names saved equipment uses.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -11,7 +10,7 @@ public static partial class LevelScene
 	public const int PlayerLayer = 8, ZombieLayer = 9, ObstacleLayer = 10;
 	public const int ProjectilesEach = 4;
 
-	// What a level scene holds; Player is the HUD's player once PlayerManager.Start has spawned it.
+	// What the scene holds; Player is the HUD's player once spawned.
 	public class Level
 	{
 		public PlayerManager Players;
@@ -33,14 +32,16 @@ public static partial class LevelScene
 		public Player Player { get { return Hud.HUDPlayer; } }
 	}
 
-	// Registers the prefabs and the scene, and loads it as LevelLoader would (Application.LoadLevel).
+	// The level the last load built.
+	public static Level Current;
+
+	// Registers the prefabs and the scene and loads it as LevelLoader would.
 	public static Level Load()
 	{
 		RegisterPrefabs();
-		Level level = null;
-		Host.RegisterScene(Name, delegate { level = Build(); });
+		Host.RegisterScene(Name, delegate { Current = Build(); });
 		Application.LoadLevel(Name);
-		return level;
+		return Current;
 	}
 
 	// Load, then the first frame: PlayerManager.Start spawns the player and the HUD registers it.
@@ -53,14 +54,10 @@ public static partial class LevelScene
 
 	public static Touch Finger(int id, float x, float y, TouchPhase phase)
 	{
-		Touch touch = new Touch();
-		touch.fingerId = id;
-		touch.position = new Vector2(x, y);
-		touch.phase = phase;
-		return touch;
+		return new Touch { fingerId = id, position = new Vector2(x, y), phase = phase };
 	}
 
-	// Pushes the dynamic right (shoot) stick fully toward (x, y) and keeps it held: touch down, drag (two frames).
+	// Holds the dynamic shoot stick pushed toward (x, y): touch down, drag (two frames).
 	public static void Aim(float x, float y)
 	{
 		Host.SetTouches(Finger(9, 1000, 360, TouchPhase.Began));
@@ -89,12 +86,8 @@ public static partial class LevelScene
 	{
 		List<Projectile> flying = new List<Projectile>();
 		foreach (Projectile projectile in level.Projectiles.GetComponentsInChildren<Projectile>(true))
-		{
 			if (projectile.enabled && projectile.Type == type)
-			{
 				flying.Add(projectile);
-			}
-		}
 		return flying;
 	}
 
@@ -107,111 +100,86 @@ public static partial class LevelScene
 		level.MainCamera = cameraObject.AddComponent<Camera>();
 		cameraObject.AddComponent<CameraShake>();
 		level.CameraController = cameraObject.AddComponent<CameraController>();
-		GameObject bounds = new GameObject("CameraBounds");
-		bounds.transform.position = new Vector3(0, 4, 0);
-		level.Bounds = bounds.AddComponent<BoxCollider2D>();
+		level.Bounds = new GameObject("CameraBounds").AddComponent<BoxCollider2D>();
+		level.Bounds.transform.position = new Vector3(0, 4, 0);
 		level.Bounds.size = new Vector2(60, 40);
 		level.CameraController.CameraConstraints = level.Bounds;
 		level.CameraController.WallBuffer = new Vector2(1, 1);
-
-		GameObject uiCamera = new GameObject("UI Camera");
-		level.UICamera = uiCamera.AddComponent<Camera>();
+		level.UICamera = new GameObject("UI Camera").AddComponent<Camera>();
 		level.UICamera.orthographicSize = 1;
 
-		GameObject managers = Inactive("Managers", null);
-		managers.AddComponent<AudioSource>();
-		level.Audio = managers.AddComponent<AudioManager>();
-		level.FloatingText = managers.AddComponent<FloatingGUIFactory>();
+		level.Audio = Manager<AudioManager>();
+		level.FloatingText = level.Audio.gameObject.AddComponent<FloatingGUIFactory>();
 		level.FloatingText.UICamera = level.UICamera;
 		level.FloatingText.FloatingTextPrefab = Prefab("FloatingText");
 		Child("Label", level.FloatingText.FloatingTextPrefab).AddComponent<UILabel>();
 
-		level.Projectiles = Inactive("ProjectilePool", null).AddComponent<ProjectilePoolManager>();
+		level.Projectiles = Manager<ProjectilePoolManager>();
 		level.Projectiles.ProjectilePools = ProjectilePools();
-		level.Particles = Inactive("ParticlePool", null).AddComponent<ParticlePoolManager>();
+		level.Particles = Manager<ParticlePoolManager>();
 		level.Particles.ParticlePools = new ParticlePool[5];
 		for (int i = 0; i < 5; i++)
 		{
-			level.Particles.ParticlePools[i] = new ParticlePool();
-			level.Particles.ParticlePools[i].PreSpawnCount = 2;
-			level.Particles.ParticlePools[i].InstancePrefab = ParticlePrefab("Particle" + i);
+			PooledParticleSystem particle = Prefab("Particle" + i).AddComponent<PooledParticleSystem>();
+			particle.GetComponent<ParticleSystem>().loop = false;
+			particle.GetComponent<ParticleSystem>().duration = 0.5f;
+			level.Particles.ParticlePools[i] = Pool<ParticlePool>(particle, 2);
 		}
-		level.Blood = Inactive("BloodPool", null).AddComponent<BloodSplatPoolManager>();
-		level.Blood.BloodSplatPool = new BloodSplatInstancePool();
-		level.Blood.BloodSplatPool.PreSpawnCount = 3;
-		level.Blood.BloodSplatPool.InstancePrefab = Sprite<PooledBloodSplat>("BloodSplat");
-		level.Blood.PossibleSprites = new Sprite[] { new Sprite(), new Sprite() };
-		level.Effects = Inactive("EffectPool", null).AddComponent<SingleEffectPoolManager>();
-		level.Effects.EffectPool = new SingleEffectInstancePool();
-		level.Effects.EffectPool.PreSpawnCount = 2;
-		level.Effects.EffectPool.InstancePrefab = Sprite<PooledSingleEffect>("Scorch");
-		level.Enemies = Inactive("EnemyPool", null).AddComponent<EnemyPoolManager>();
+		level.Blood = Manager<BloodSplatPoolManager>();
+		level.Blood.BloodSplatPool = Pool<BloodSplatInstancePool>(Sprite<PooledBloodSplat>("BloodSplat"), 3);
+		level.Blood.PossibleSprites = new Sprite[] { new Sprite() };
+		level.Effects = Manager<SingleEffectPoolManager>();
+		level.Effects.EffectPool = Pool<SingleEffectInstancePool>(Sprite<PooledSingleEffect>("Scorch"), 2);
+		level.Enemies = Manager<EnemyPoolManager>();
 		level.Enemies.EnemyPools = new EnemyInstancePool[4];
 		for (int i = 0; i < 4; i++)
-		{
-			level.Enemies.EnemyPools[i] = new EnemyInstancePool();
-			level.Enemies.EnemyPools[i].PreSpawnCount = 2;
-			level.Enemies.EnemyPools[i].InstancePrefab = ZombiePrefab(i);
-		}
-		level.Collectibles = Inactive("CollectiblePool", null).AddComponent<CollectiblePoolManager>();
+			level.Enemies.EnemyPools[i] = Pool<EnemyInstancePool>(ZombiePrefab(i), 2);
+		level.Collectibles = Manager<CollectiblePoolManager>();
 		level.Collectibles.CollectiblePools = new CollectiblePool[6];
 		for (int i = 0; i < 6; i++)
-		{
-			level.Collectibles.CollectiblePools[i] = new CollectiblePool();
-			level.Collectibles.CollectiblePools[i].InstancePrefab = Sprite<Collectiable>("Collectible" + i);
-		}
+			level.Collectibles.CollectiblePools[i] = Pool<CollectiblePool>(Sprite<Collectiable>("Collectible" + i), 1);
 
-		level.Players = Inactive("PlayerManager", null).AddComponent<PlayerManager>();
+		level.Players = Manager<PlayerManager>();
 		level.Players.PlayerPrefab = PlayerPrefab();
 		Child("SpawnPoint1", level.Players.gameObject).transform.position = new Vector3(-2, 1, 0);
 		Child("SpawnPoint2", level.Players.gameObject).transform.position = new Vector3(2, 1, 0);
 
-		BuildInput(level);
-		BuildHud(level);
-
-		cameraObject.SetActive(true);
-		foreach (Component c in new Component[] { managers.transform, level.Projectiles, level.Particles, level.Blood,
-			level.Effects, level.Enemies, level.Collectibles, level.Input, level.Players, level.Hud })
-		{
-			c.gameObject.SetActive(true);
-		}
-		return level;
-	}
-
-	static void BuildInput(Level level)
-	{
-		level.Input = Inactive("Input", null).AddComponent<InputController>();
-		level.DynamicLeft = Stick<BetterJoystick>(level, "DynamicLeftStick");
-		level.DynamicRight = Stick<BetterJoystick>(level, "DynamicRightStick");
-		level.FixedLeft = Stick<FixedJoystick>(level, "FixedLeftStick");
-		level.FixedRight = Stick<FixedJoystick>(level, "FixedRightStick");
+		level.Input = Manager<InputController>();
+		level.DynamicLeft = Stick<BetterJoystick>(level, "DynamicLeftStick", 0, 0);
+		level.DynamicRight = Stick<BetterJoystick>(level, "DynamicRightStick", 0, 0);
+		level.FixedLeft = Stick<FixedJoystick>(level, "FixedLeftStick", -1.2f, -0.5f);
+		level.FixedRight = Stick<FixedJoystick>(level, "FixedRightStick", 1.2f, -0.5f);
 		level.DynamicLeft.LeftStick = level.FixedLeft.LeftStick = true;
-		level.DynamicLeft.DeadZone = level.DynamicRight.DeadZone = level.FixedLeft.DeadZone = level.FixedRight.DeadZone = 0.05f;
 		level.Input.DynamicLeftStick = level.DynamicLeft.gameObject;
 		level.Input.DynamicRightStick = level.DynamicRight.gameObject;
 		level.Input.FixedLeftStick = level.FixedLeft.gameObject;
 		level.Input.FixedRightStick = level.FixedRight.gameObject;
-		// The fixed sticks sit in the lower corners of the UI camera's view (3.56 x 2 units).
-		level.FixedLeft.transform.position = new Vector3(-1.2f, -0.5f, 0);
-		level.FixedRight.transform.position = new Vector3(1.2f, -0.5f, 0);
+		BuildHud(level);
+
+		cameraObject.SetActive(true);
+		foreach (Component c in new Component[] { level.Audio, level.Projectiles, level.Particles, level.Blood,
+			level.Effects, level.Enemies, level.Collectibles, level.Input, level.Players, level.Hud })
+			c.gameObject.SetActive(true);
+		return level;
 	}
 
-	static T Stick<T>(Level level, string name) where T : TouchStick
+	static T Manager<T>() where T : Component
+	{
+		return Inactive(typeof(T).Name, null).AddComponent<T>();
+	}
+
+	// A stick on the UI camera's view (3.56 x 2 units); the fixed ones sit in its lower corners.
+	static T Stick<T>(Level level, string name, float x, float y) where T : TouchStick
 	{
 		GameObject stick = Inactive(name, level.Input.gameObject);
-		SpriteRenderer anchor = Child("Anchor", stick).AddComponent<SpriteRenderer>();
-		SpriteRenderer thumb = Child("Thumb", stick).AddComponent<SpriteRenderer>();
+		stick.transform.position = new Vector3(x, y, 0);
 		T component = stick.AddComponent<T>();
-		BetterJoystick dynamic = component as BetterJoystick;
-		if (dynamic != null)
-		{
-			dynamic.Anchor = anchor; dynamic.Thumb = thumb; dynamic.InputController = level.Input; dynamic.InputCamera = level.UICamera;
-		}
-		FixedJoystick fixedStick = component as FixedJoystick;
-		if (fixedStick != null)
-		{
-			fixedStick.Anchor = anchor; fixedStick.Thumb = thumb; fixedStick.InputController = level.Input; fixedStick.InputCamera = level.UICamera;
-		}
+		dynamic fields = component;
+		fields.Anchor = Child("Anchor", stick).AddComponent<SpriteRenderer>();
+		fields.Thumb = Child("Thumb", stick).AddComponent<SpriteRenderer>();
+		fields.InputController = level.Input;
+		fields.InputCamera = level.UICamera;
+		fields.DeadZone = 0.05f;
 		return component;
 	}
 
@@ -226,7 +194,6 @@ public static partial class LevelScene
 		hud.HealthPelletBar.EmptyPellet = new Sprite();
 		hud.ObjectiveTextBG = Child("ObjectiveBG", root);
 		hud.ObjectiveValue = Child("ObjectiveValue", hud.ObjectiveTextBG).AddComponent<UILabel>();
-		hud.StaticObjectiveText = Child("StaticObjectiveText", root).AddComponent<UILabel>();
 		GameObject dropDown = Child("ObjectiveText", root);
 		dropDown.AddComponent<Animator>();
 		hud.ObjectiveText = dropDown.AddComponent<DropDownBar>();
@@ -237,16 +204,9 @@ public static partial class LevelScene
 		hud.Images.Add(new ObjectiveImage());
 		hud.WeaponButtons = new WeaponButton[] { Button<WeaponButton>(root, "WeaponButton1"), Button<WeaponButton>(root, "WeaponButton2") };
 		foreach (WeaponButton button in hud.WeaponButtons)
-		{
-			button.NameLabel = Child("Name", button.gameObject).AddComponent<UILabel>();
-			button.AmmoLabel = Child("Ammo", button.gameObject).AddComponent<UILabel>();
-			button.Icon = Child("Icon", button.gameObject).AddComponent<SpriteRenderer>();
-			button.SelectedColor = new Color(0, 1, 0, 1);
-		}
+			button.NameLabel = button.transform.GetChild(0).GetComponent<UILabel>();
 		hud.SpecialButton = Button<SpecialItemButton>(root, "SpecialButton");
-		hud.SpecialButton.NameLabl = Child("Name", hud.SpecialButton.gameObject).AddComponent<UILabel>();
-		hud.SpecialButton.AmmoLabel = Child("Ammo", hud.SpecialButton.gameObject).AddComponent<UILabel>();
-		hud.SpecialButton.Icon = Child("Icon", hud.SpecialButton.gameObject).AddComponent<SpriteRenderer>();
+		hud.SpecialButton.NameLabl = hud.SpecialButton.transform.GetChild(0).GetComponent<UILabel>();
 		hud.DamageOverlay = Child("DamageOverlay", root);
 		hud.DamageOverlay.SetActive(false);
 		hud.DamageOverlay.AddComponent<UIWidget>();
@@ -254,64 +214,117 @@ public static partial class LevelScene
 		hud.WeaponPanel = Child("WeaponPanel", root);
 	}
 
+	// A HUD button with its name label (first child), ammo label and icon.
 	static T Button<T>(GameObject parent, string name) where T : Component
 	{
 		GameObject button = Child(name, parent);
 		button.AddComponent<UIButton>();
-		return button.AddComponent<T>();
+		Child("Name", button).AddComponent<UILabel>();
+		dynamic fields = button.AddComponent<T>();
+		fields.AmmoLabel = Child("Ammo", button).AddComponent<UILabel>();
+		fields.Icon = Child("Icon", button).AddComponent<SpriteRenderer>();
+		return fields;
 	}
 
-	// ---- prefabs ----
-
-	static Dictionary<string, System.Func<GameObject>> Equipment()
+	// A spawner with a small SpawnArea at each position, inactive so its fields can be set.
+	public static T Spawner<T>(params Vector3[] areas) where T : MonoBehaviour
 	{
-		Dictionary<string, System.Func<GameObject>> all = new Dictionary<string, System.Func<GameObject>>();
-		all["Softball Bat"] = delegate { return Melee("Softball Bat", "softball_bat_kills"); };
-		all["Zomretta 9mm"] = delegate { return Gun<ProjectileShooter>("Zomretta 9mm", ProjectileType.BULLET, "zomretta_9mm_kills", 0.25f, 20).gameObject; };
-		all["Blunderbuss"] = delegate { return Gun<WaveProjectileShooter>("Blunderbuss", ProjectileType.BULLET, "blunderbuss_kills", 0.8f, 10).gameObject; };
-		all["Taipan 919"] = delegate { return Gun<BurstGun>("Taipan 919", ProjectileType.BULLET, "taipan_919_kills", 0.5f, 30).gameObject; };
-		all["Zomtech 86"] = delegate { return MiniGunPrefab(); };
-		all["Cacus"] = delegate { return FlamethrowerPrefab(); };
-		all["Chainsaw"] = delegate { return ChainsawPrefab(); };
-		all["Dual Zomretta"] = delegate { return DualPrefab(); };
-		all["DD Crossbow"] = delegate { return Gun<ProjectileShooter>("DD Crossbow", ProjectileType.CROSSBOW_BOLT, "dd_crossbow_kills", 0.6f, 10).gameObject; };
-		all["Boomzooka"] = delegate { return Gun<ProjectileShooter>("Boomzooka", ProjectileType.BAZOOKA_SHELL, "boomzooka_kills", 1f, 5).gameObject; };
-		all["Scrap & Boom GL"] = delegate { return Gun<ProjectileShooter>("Scrap & Boom GL", ProjectileType.GRENADE_SHELL, "scrap_boom_kills", 1f, 5).gameObject; };
-		all["Grenade"] = delegate { return Gun<ProjectileShooter>("Grenade", ProjectileType.GRENADE, "grenade_kills", 1f, 3).gameObject; };
-		all["Landmine"] = delegate { return Gun<ProjectileShooter>("Landmine", ProjectileType.MINE, "landmine_kills", 1f, 3).gameObject; };
-		all["Molotov"] = delegate { return Gun<ProjectileShooter>("Molotov", ProjectileType.FLAME, "molotov_kills", 1f, 3).gameObject; };
-		all["Health Kit"] = delegate { return Item<HealthKit>("Health Kit").gameObject; };
-		all["Energy Drink"] = delegate { return Item<Stimulants>("Energy Drink").gameObject; };
-		all["Cowboy Hat"] = delegate { GameObject hat = Prefab("Cowboy Hat"); hat.AddComponent<SpriteRenderer>(); return hat; };
-		return all;
+		T spawner = Manager<T>();
+		foreach (Vector3 position in areas)
+		{
+			GameObject area = Child("SpawnArea", spawner.gameObject);
+			area.transform.position = position;
+			area.AddComponent<SpawnArea>().GetComponent<BoxCollider2D>().size = new Vector2(0.2f, 0.2f);
+		}
+		return spawner;
 	}
 
+	// The boss (health 20) with its AI and two shooting arms (health 2), inactive.
+	public static BossZombie Boss(Vector3 position)
+	{
+		GameObject root = Inactive("Boss", null);
+		root.layer = ZombieLayer;
+		root.transform.position = position;
+		root.AddComponent<SpriteRenderer>();
+		root.AddComponent<Rigidbody2D>();
+		root.AddComponent<CircleCollider2D>();
+		BossZombie boss = root.AddComponent<BossZombie>();
+		boss.Health = new Vital();
+		boss.Health.MaxValue = 20;
+		boss.BossMoans = new AudioClip[] { new AudioClip() };
+		boss.LegsAnimator = Child("Legs", root).AddComponent<Animator>();
+		BossAIController ai = root.AddComponent<BossAIController>();
+		ai.BossComponent = boss;
+		ai.BossLaughs = boss.BossMoans;
+		ai.LeftArm = BossArm(boss, "LeftArm", 0.5f);
+		ai.RightArm = BossArm(boss, "RightArm", -0.5f);
+		return boss;
+	}
+
+	static BossArmController BossArm(BossZombie boss, string name, float y)
+	{
+		GameObject arm = Child(name, boss.gameObject);
+		arm.transform.localPosition = new Vector3(0, y, 0);
+		arm.AddComponent<SpriteRenderer>();
+		arm.AddComponent<BoxCollider2D>();
+		BossArmObject part = arm.AddComponent<BossArmObject>();
+		part.Health = new Vital();
+		part.Health.MaxValue = 2;
+		part.BrokenArm = Inactive(name + "Broken", boss.gameObject);
+		BossProjectileShooter shooter = arm.AddComponent<BossProjectileShooter>();
+		shooter.ShootPoint = Child("ShootPoint", arm).transform;
+		shooter.ProjectilePrefab = Body<BossProjectile>("BossProjectile");
+		if (y > 0)
+			boss.LeftArm = part;
+		else
+			boss.RightArm = part;
+		return arm.AddComponent<BossArmController>();
+	}
+
+	// Each weapon, special item and hat that saved equipment may name, registered under that name.
 	public static void RegisterPrefabs()
 	{
-		foreach (KeyValuePair<string, System.Func<GameObject>> entry in Equipment())
-		{
-			Host.RegisterPrefab(entry.Key, entry.Value());
-		}
+		Melee("Softball Bat", "softball_bat_kills");
+		Gun<ProjectileShooter>("Zomretta 9mm", ProjectileType.BULLET, "zomretta_9mm_kills", 0.25f, 20);
+		Gun<WaveProjectileShooter>("Blunderbuss", ProjectileType.BULLET, "blunderbuss_kills", 0.8f, 10);
+		Gun<BurstGun>("Taipan 919", ProjectileType.BULLET, "taipan_919_kills", 0.5f, 30);
+		MiniGun minigun = Gun<MiniGun>("Zomtech 86", ProjectileType.BULLET, "zomtech_86_kills", 0.1f, 100);
+		minigun.GunAnimator = minigun.gameObject.AddComponent<Animator>();
+		FlamethrowerV3 flamethrower = Gun<FlamethrowerV3>("Cacus", ProjectileType.FLAMETHROWER_FLAME, "cacus_kills", 0.05f, 100);
+		flamethrower.GunTransform = Child("Gun", flamethrower.gameObject).transform;
+		Chainsaw saw = Item<Chainsaw>("Chainsaw", 0.1f, 20);
+		saw.gameObject.AddComponent<Animator>();
+		saw.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
+		saw.AudioIdleSource = Child("Idle", saw.gameObject).AddComponent<AudioSource>();
+		saw.AudioRevSource = Child("Rev", saw.gameObject).AddComponent<AudioSource>();
+		DualWeapon dual = Item<DualWeapon>("Dual Zomretta", 0.15f, 40);
+		dual.Weapon1 = SubGun(dual.gameObject, "Left", 0.1f);
+		dual.Weapon2 = SubGun(dual.gameObject, "Right", -0.1f);
+		Gun<ProjectileShooter>("DD Crossbow", ProjectileType.CROSSBOW_BOLT, "dd_crossbow_kills", 0.6f, 10);
+		Gun<ProjectileShooter>("Boomzooka", ProjectileType.BAZOOKA_SHELL, "boomzooka_kills", 1f, 5);
+		Gun<ProjectileShooter>("Grenade", ProjectileType.GRENADE, "grenade_kills", 1f, 3);
+		Gun<ProjectileShooter>("Landmine", ProjectileType.MINE, "landmine_kills", 1f, 3);
+		Gun<ProjectileShooter>("Molotov", ProjectileType.FLAME, "molotov_kills", 1f, 3);
+		Item<HealthKit>("Health Kit", 0.5f, 2);
+		Item<Stimulants>("Energy Drink", 0.5f, 2);
+		Host.RegisterPrefab("Cowboy Hat", Prefab("Cowboy Hat"));
 	}
 
-	static T Item<T>(string name) where T : Weapon
+	static T Item<T>(string name, float delay, int ammo) where T : Weapon
 	{
-		GameObject root = Prefab(name);
-		root.AddComponent<SpriteRenderer>();
-		T item = root.AddComponent<T>();
+		T item = Sprite<T>(name);
+		Host.RegisterPrefab(name, item.gameObject);
 		item.Ammo = new CharacterInventoryItem();
-		item.Ammo.PickUpQuanity = 2;
-		item.WeaponDelay = 0.5f;
+		item.Ammo.PickUpQuanity = ammo;
+		item.WeaponDelay = delay;
 		return item;
 	}
 
 	static T Gun<T>(string name, ProjectileType type, string metric, float delay, int ammo) where T : ProjectileShooter
 	{
-		T gun = Item<T>(name);
+		T gun = Item<T>(name, delay, ammo);
 		gun.ProjectileType = type;
 		gun.MetricKillName = metric;
-		gun.WeaponDelay = delay;
-		gun.Ammo.PickUpQuanity = ammo;
 		gun.ShootPoint = Child("ShootPoint", gun.gameObject).transform;
 		gun.ShootPoint.localPosition = new Vector3(0.4f, 0, 0);
 		gun.MuzzleFlashEffect = Child("MuzzleFlash", gun.gameObject);
@@ -319,55 +332,19 @@ public static partial class LevelScene
 		return gun;
 	}
 
-	static GameObject Melee(string name, string metric)
+	static MeleeWeapon Melee(string name, string metric)
 	{
-		MeleeWeapon bat = Item<MeleeWeapon>(name);
+		MeleeWeapon bat = Item<MeleeWeapon>(name, 0.5f, 0);
 		bat.Ammo.Infinite = true;
 		bat.Hinge = Child("Hinge", bat.gameObject);
 		GameObject attack = Child("AttackCollider", bat.Hinge);
 		attack.transform.localPosition = new Vector3(0.3f, 0, 0);
-		attack.AddComponent<BoxCollider2D>().isTrigger = true;
-		attack.GetComponent<BoxCollider2D>().enabled = false;
+		BoxCollider2D box = attack.AddComponent<BoxCollider2D>();
+		box.isTrigger = true;
+		box.enabled = false;
 		bat.AttackCollider = attack.AddComponent<MeleeAttack>();
 		bat.AttackCollider.WeaponKillMetric = metric;
-		return bat.gameObject;
-	}
-
-	static GameObject MiniGunPrefab()
-	{
-		MiniGun gun = Gun<MiniGun>("Zomtech 86", ProjectileType.BULLET, "zomtech_86_kills", 0.1f, 100);
-		gun.GunAnimator = gun.gameObject.AddComponent<Animator>();
-		return gun.gameObject;
-	}
-
-	static GameObject FlamethrowerPrefab()
-	{
-		FlamethrowerV3 gun = Gun<FlamethrowerV3>("Cacus", ProjectileType.FLAMETHROWER_FLAME, "cacus_kills", 0.05f, 100);
-		gun.GunTransform = Child("Gun", gun.gameObject).transform;
-		return gun.gameObject;
-	}
-
-	static GameObject ChainsawPrefab()
-	{
-		Chainsaw saw = Item<Chainsaw>("Chainsaw");
-		saw.Ammo.PickUpQuanity = 20;
-		saw.WeaponDelay = 0.1f;
-		saw.gameObject.AddComponent<Animator>();
-		saw.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
-		saw.AudioIdleSource = Child("Idle", saw.gameObject).AddComponent<AudioSource>();
-		saw.AudioRevSource = Child("Rev", saw.gameObject).AddComponent<AudioSource>();
-		saw.AudioIdleSource.playOnAwake = saw.AudioRevSource.playOnAwake = false;
-		return saw.gameObject;
-	}
-
-	static GameObject DualPrefab()
-	{
-		DualWeapon dual = Item<DualWeapon>("Dual Zomretta");
-		dual.Ammo.PickUpQuanity = 40;
-		dual.WeaponDelay = 0.15f;
-		dual.Weapon1 = SubGun(dual.gameObject, "Left", 0.1f);
-		dual.Weapon2 = SubGun(dual.gameObject, "Right", -0.1f);
-		return dual.gameObject;
+		return bat;
 	}
 
 	static ProjectileShooter SubGun(GameObject parent, string name, float y)
@@ -384,92 +361,71 @@ public static partial class LevelScene
 
 	static Player PlayerPrefab()
 	{
-		GameObject root = Prefab("Player");
-		root.layer = PlayerLayer;
-		root.AddComponent<Rigidbody2D>();
-		root.AddComponent<CircleCollider2D>();
-		root.AddComponent<NetworkView>();
-		Player player = root.AddComponent<Player>();
+		Player player = Body<Player>("Player");
+		player.gameObject.layer = PlayerLayer;
 		player.Health = new Vital();
 		player.Health.MaxValue = 5;
-		player.CachedSpriteRenderer = Child("Body", root).AddComponent<SpriteRenderer>();
+		player.CachedSpriteRenderer = Child("Body", player.gameObject).AddComponent<SpriteRenderer>();
 		player.BodyAnimator = player.CachedSpriteRenderer.gameObject.AddComponent<Animator>();
-		player.LegsAnimator = Child("Legs", root).AddComponent<Animator>();
+		player.LegsAnimator = Child("Legs", player.gameObject).AddComponent<Animator>();
 		player.RegularWeapons = new Sprite();
 		player.DualWeapons = new Sprite();
 		player.MeleeWeaponSprite = new Sprite();
 		return player;
 	}
 
-	// Pools 0-2 are the ordinary zombies (2 hits with ZombieAttackFrame), 3 the bomber.
+	// Pools 0-2 are the ordinary zombies (health 2; pool 2 bites with ZombieAttackFrame), 3 the bomber.
 	static Zombie ZombiePrefab(int index)
 	{
-		GameObject root = Prefab("Zombie" + index);
+		Zombie zombie = index == 3 ? Body<BomberZombie>("Bomber") : Body<Zombie>("Zombie" + index);
+		GameObject root = zombie.gameObject;
 		root.layer = ZombieLayer;
-		root.AddComponent<SpriteRenderer>();
-		root.AddComponent<Rigidbody2D>();
-		root.AddComponent<CircleCollider2D>();
-		root.AddComponent<NetworkView>();
-		ZombieData data = root.AddComponent<ZombieData>();
+		ZombieData data = zombie.Data = root.AddComponent<ZombieData>();
 		data.AttackLayerMask = (1 << PlayerLayer) | (1 << ObstacleLayer);
 		data.MinHealth = 2;
-		data.KilledMetricName = "zombies_killed";
-		data.KillMetricName = "zombie_deaths";
+		data.KilledMetricName = index == 3 ? "bomber_zombie_kills" : "regular_zombie_kills";
+		data.KillMetricName = "deaths";
 		data.DeadSprite = new Sprite();
-		data.MoanSounds = new AudioClip[] { new AudioClip(), new AudioClip(), new AudioClip() };
-		Zombie zombie = index == 3 ? root.AddComponent<BomberZombie>() : root.AddComponent<Zombie>();
-		zombie.Data = data;
+		data.MoanSounds = new AudioClip[] { new AudioClip() };
 		zombie.Health = new Vital();
 		zombie.Health.MaxValue = 3;
 		zombie.Speed = 1;
 		GameObject attack = Child("Attack", root);
-		attack.transform.localPosition = new Vector3(0.2f, 0, 0);
+		attack.transform.localPosition = new Vector3(0.3f, 0, 0);
+		dynamic bite = index == 2 ? (Component)attack.AddComponent<ZombieAttackFrame>() : attack.AddComponent<ZombieAttack>();
+		bite.Attacker = zombie;
+		bite.Data = data;
 		if (index == 2)
-		{
-			ZombieAttackFrame frame = attack.AddComponent<ZombieAttackFrame>();
-			frame.Attacker = zombie; frame.Data = data; frame.AttackFrame = new Sprite();
-		}
-		else
-		{
-			ZombieAttack hit = attack.AddComponent<ZombieAttack>();
-			hit.Attacker = zombie; hit.Data = data;
-		}
+			bite.AttackFrame = new Sprite();
 		zombie.LegsAnimator = Child("Legs", root).AddComponent<Animator>();
-		BomberZombie bomber = zombie as BomberZombie;
-		if (bomber != null)
-		{
-			bomber.HitLayers = (1 << PlayerLayer) | (1 << ZombieLayer) | (1 << ObstacleLayer);
-		}
+		if (index == 3)
+			((BomberZombie)zombie).HitLayers = (1 << PlayerLayer) | (1 << ZombieLayer) | (1 << ObstacleLayer);
 		return zombie;
 	}
 
 	static ProjectilePool[] ProjectilePools()
 	{
-		ProjectilePool[] pools = new ProjectilePool[9];
-		pools[(int)ProjectileType.BULLET] = Pool(Body<Projectile>("Bullet"));
-		pools[(int)ProjectileType.SHRAPNEL] = Pool(Body<Projectile>("Shrapnel"));
-		pools[(int)ProjectileType.CROSSBOW_BOLT] = Pool(Body<CrossbowBolt>("Bolt"));
 		Grenade grenade = Body<Grenade>("GrenadeProjectile");
 		grenade.Speed = 2;
 		grenade.ExplodeTime = 1;
 		grenade.Shrapnel = 8;
-		pools[(int)ProjectileType.GRENADE] = Pool(grenade);
 		Mine mine = Body<Mine>("MineProjectile");
 		mine.Speed = 0;
 		mine.ExplodeTime = 0.5f;
 		mine.Shrapnel = 8;
-		pools[(int)ProjectileType.MINE] = Pool(mine);
-		pools[(int)ProjectileType.GRENADE_SHELL] = Pool(Body<GrenadeShell>("GrenadeShell"));
-		pools[(int)ProjectileType.BAZOOKA_SHELL] = Pool(Body<BazookaShell>("BazookaShell"));
 		Flame flame = Body<Flame>("Flame");
 		flame.Speed = 1;
 		FireTrigger(flame.gameObject);
-		pools[(int)ProjectileType.FLAME] = Pool(flame);
 		FlamethrowerFlame jet = Body<FlamethrowerFlame>("FlamethrowerFlame");
 		jet.Speed = 4;
 		jet.ScaleTweener = jet.gameObject.AddComponent<TweenScale>();
 		jet.Attack = FireTrigger(jet.gameObject);
-		pools[(int)ProjectileType.FLAMETHROWER_FLAME] = Pool(jet);
+		// In ProjectileType order.
+		Projectile[] prefabs = { Body<Projectile>("Bullet"), Body<Projectile>("Shrapnel"), Body<CrossbowBolt>("Bolt"), grenade, mine,
+			Body<GrenadeShell>("GrenadeShell"), Body<BazookaShell>("BazookaShell"), flame, jet };
+		ProjectilePool[] pools = new ProjectilePool[prefabs.Length];
+		for (int i = 0; i < prefabs.Length; i++)
+			pools[i] = Pool<ProjectilePool>(prefabs[i], ProjectilesEach);
 		return pools;
 	}
 
@@ -480,11 +436,12 @@ public static partial class LevelScene
 		return fire.AddComponent<MotolovAttack>();
 	}
 
-	static ProjectilePool Pool(Projectile prefab)
+	// A pool of the game's pool classes (InstancePrefab, PreSpawnCount).
+	static P Pool<P>(Component prefab, int count) where P : new()
 	{
-		ProjectilePool pool = new ProjectilePool();
-		pool.PreSpawnCount = ProjectilesEach;
-		pool.InstancePrefab = prefab;
+		dynamic pool = new P();
+		pool.InstancePrefab = (dynamic)prefab;
+		pool.PreSpawnCount = count;
 		return pool;
 	}
 
@@ -503,18 +460,6 @@ public static partial class LevelScene
 		root.AddComponent<SpriteRenderer>();
 		return root.AddComponent<T>();
 	}
-
-	static PooledParticleSystem ParticlePrefab(string name)
-	{
-		GameObject root = Prefab(name);
-		PooledParticleSystem particle = root.AddComponent<PooledParticleSystem>();
-		ParticleSystem system = root.GetComponent<ParticleSystem>();
-		system.loop = false;
-		system.duration = 0.5f;
-		return particle;
-	}
-
-	// ---- object helpers ----
 
 	public static GameObject Prefab(string name)
 	{

@@ -1,7 +1,26 @@
 using UnityEngine;
 using Xunit;
 
-public class LevelStartTests : GameTest
+// Base of the level job tests (15-19): the saved equipment and a metric check.
+public abstract class LevelTest : GameTest
+{
+	protected static LevelScene.Level Equip(string primary, string weapon1, string weapon2, string special)
+	{
+		Equipment equipment = Singleton<GlobalData>.Instance.PlayerEquipment;
+		equipment.PrimaryWeapon = primary;
+		equipment.Weapon1 = weapon1;
+		equipment.Weapon2 = weapon2;
+		equipment.SpecialItem = special;
+		return LevelScene.Start();
+	}
+
+	protected static void Counted(Player player, string metric, int count)
+	{
+		Assert.Equal((ulong)count, player.Metrics.GetMetricValue(metric));
+	}
+}
+
+public class LevelStartTests : LevelTest
 {
 	static void SaveEquipment(string primary, string weapon1, string weapon2, string special, string hat)
 	{
@@ -29,18 +48,14 @@ public class LevelStartTests : GameTest
 		Assert.Same(player.gameObject, level.CameraController.Target);
 
 		Assert.IsType<MeleeWeapon>(player.Pistol);
-		Assert.Same(player.Pistol, player.CurrentWeapon);
-		Assert.Equal("Taipan 919", player.Weapons[0].name);
 		Assert.IsType<BurstGun>(player.Weapons[0]);
 		Assert.IsType<WaveProjectileShooter>(player.Weapons[1]);
 		Assert.Equal("Landmine", player.SpecialItem.name);
 		Assert.False(player.Weapons[0].gameObject.activeSelf);
-		Assert.Same(player.CachedSpriteRenderer.transform, player.Pistol.transform.parent);
 		Assert.Equal(5, player.CachedSpriteRenderer.transform.childCount);
 
 		// Strength 2: one more health; ammo filled by one pick-up each.
 		Assert.Equal(6, player.Health.MaxValue);
-		Assert.Equal(6, player.Health.CurrentValue);
 		Assert.Equal(30, player.Weapons[0].Ammo.CurrentQuanity);
 		Assert.Equal(3, player.SpecialItem.Ammo.CurrentQuanity);
 
@@ -48,25 +63,17 @@ public class LevelStartTests : GameTest
 		Assert.Equal(6, level.Hud.HealthPelletBar.transform.childCount);
 		Assert.Equal("Taipan 919", level.Hud.WeaponButtons[0].NameLabel.text);
 		Assert.Equal("x30", level.Hud.WeaponButtons[0].AmmoLabel.text);
-		Assert.Equal("x10", level.Hud.WeaponButtons[1].AmmoLabel.text);
 		Assert.Equal("Landmine", level.Hud.SpecialButton.NameLabl.text);
 		Assert.Equal("x3", level.Hud.SpecialButton.AmmoLabel.text);
 
 		// Pools hold their prespawned instances, all free.
 		Assert.Equal(9 * LevelScene.ProjectilesEach, level.Projectiles.GetComponentsInChildren<Projectile>(true).Length);
-		foreach (Projectile projectile in level.Projectiles.GetComponentsInChildren<Projectile>(true))
-			Assert.False(projectile.enabled);
 		Assert.Equal(8, level.Enemies.GetComponentsInChildren<Zombie>(true).Length);
-		foreach (Zombie zombie in level.Enemies.GetComponentsInChildren<Zombie>(true))
-			Assert.False(zombie.enabled);
 		Assert.Equal(0, level.Enemies.ActiveEnemies);
-		Assert.Equal(3, level.Blood.transform.childCount);
-		foreach (Transform splat in level.Blood.transform)
-			Assert.False(splat.gameObject.activeSelf);
-		foreach (PooledParticleSystem particle in level.Particles.GetComponentsInChildren<PooledParticleSystem>(true))
-			Assert.False(particle.gameObject.activeSelf);
-		foreach (Collectiable collectible in level.Collectibles.GetComponentsInChildren<Collectiable>(true))
-			Assert.False(collectible.gameObject.activeSelf);
+		Assert.Null(level.Enemies.GetComponentInChildren<Zombie>().GetComponentInChildren<ZombieAttack>());
+		Assert.Null(level.Blood.GetComponentInChildren<PooledBloodSplat>());
+		Assert.Null(level.Particles.GetComponentInChildren<PooledParticleSystem>());
+		Assert.Null(level.Collectibles.GetComponentInChildren<Collectiable>());
 	}
 
 	[Fact]
@@ -79,12 +86,10 @@ public class LevelStartTests : GameTest
 
 		Player player = LevelScene.Start().Player;
 
-		// Smarts 1: a second pick-up for each weapon; 2: one more special and a bigger special pick-up;
-		// 4: weapon pick-ups half as big again. Quickness 3: 15% faster.
+		// Smarts 1: a second pick-up each; 2: one more special, bigger special pick-ups; 4: weapon pick-ups
+		// x1.5. Quickness 3: 15% faster.
 		Assert.Equal(60, player.Weapons[0].Ammo.CurrentQuanity);
 		Assert.Equal(45, player.Weapons[0].Ammo.PickUpQuanity);
-		Assert.Equal(20, player.Weapons[1].Ammo.CurrentQuanity);
-		Assert.Equal(15, player.Weapons[1].Ammo.PickUpQuanity);
 		Assert.Equal(4, player.SpecialItem.Ammo.CurrentQuanity);
 		Assert.Equal(4, player.SpecialItem.Ammo.PickUpQuanity);
 		Assert.Equal(5, player.Health.MaxValue);

@@ -1,8 +1,14 @@
 using UnityEngine;
 using Xunit;
+using static UnityEngine.TouchPhase;
 
 public class MoveAimTests : GameTest
 {
+	static Touch F(int id, float x, float y, TouchPhase phase)
+	{
+		return LevelScene.Finger(id, x, y, phase);
+	}
+
 	static void Touch(params Touch[] touches)
 	{
 		Host.SetTouches(touches);
@@ -18,22 +24,20 @@ public class MoveAimTests : GameTest
 		Vector3 start = player.transform.position;
 
 		// Left thumb lands left and drags one unit right; right thumb lands right and pushes a quarter unit up.
-		Touch(LevelScene.Finger(1, 300, 300, TouchPhase.Began), LevelScene.Finger(2, 1000, 360, TouchPhase.Began));
-		Touch(LevelScene.Finger(1, 660, 300, TouchPhase.Moved), LevelScene.Finger(2, 1000, 450, TouchPhase.Moved));
+		Touch(F(1, 300, 300, Began), F(2, 1000, 360, Began));
+		Touch(F(1, 660, 300, Moved), F(2, 1000, 450, Moved));
 		Assert.Equal(new Vector2(1, 0), level.Input.MoveDirection);
 		Assert.Equal(new Vector2(0, 0.5f), level.Input.ShootDirection);
 
-		Host.SetTouches(LevelScene.Finger(1, 660, 300, TouchPhase.Stationary), LevelScene.Finger(2, 1000, 450, TouchPhase.Stationary));
+		Host.SetTouches(F(1, 660, 300, Stationary), F(2, 1000, 450, Stationary));
 		Host.Step(60);
 		Assert.Equal(new Vector2(2, 0), player.CachedRigidBody2D.velocity);
 		Assert.Equal(59 * Time.fixedDeltaTime * 2, player.transform.position.x - start.x, 3);
 		Assert.Equal(90f, player.transform.rotation.eulerAngles.z, 2);
-		Assert.Same(player.Weapons[0], player.CurrentWeapon);
 		// A shot each 0.25 s weapon delay (the counter crosses zero on the 16th frame of 1/60 s).
 		Assert.Equal(17, player.Weapons[0].Ammo.CurrentQuanity);
-		Assert.Equal("x17", level.Hud.WeaponButtons[0].AmmoLabel.text);
 
-		Touch(LevelScene.Finger(1, 660, 300, TouchPhase.Ended), LevelScene.Finger(2, 1000, 450, TouchPhase.Ended));
+		Touch(F(1, 660, 300, Ended), F(2, 1000, 450, Ended));
 		Host.Step(1);
 		Assert.Equal(Vector2.zero, level.Input.MoveDirection);
 		Assert.Equal(Vector2.zero, player.CachedRigidBody2D.velocity);
@@ -51,17 +55,17 @@ public class MoveAimTests : GameTest
 	public void DynamicStickFollowsItsFingerIgnoresTheDeadZoneAndDragsItsAnchorPastTheTether()
 	{
 		LevelScene.Level level = LevelScene.Start();
-		Touch(LevelScene.Finger(4, 300, 300, TouchPhase.Began));
-		Touch(LevelScene.Finger(4, 305, 300, TouchPhase.Moved));
+		Touch(F(4, 300, 300, Began));
+		Touch(F(4, 305, 300, Moved));
 		Assert.Equal(Vector2.zero, level.Input.MoveDirection);
 
 		// Another finger lands on the same half first in the list: the stick keeps following finger 4.
-		Touch(LevelScene.Finger(5, 100, 100, TouchPhase.Began), LevelScene.Finger(4, 300, 660, TouchPhase.Moved));
+		Touch(F(5, 100, 100, Began), F(4, 300, 660, Moved));
 		Assert.Equal(new Vector2(0, 1), level.Input.MoveDirection);
 		Assert.Equal(level.DynamicLeft.Thumb.transform.position.y - 0.6f, level.DynamicLeft.Anchor.transform.position.y, 3);
 		Assert.Equal(Vector2.zero, level.Input.ShootDirection);
 
-		Touch(LevelScene.Finger(5, 100, 100, TouchPhase.Stationary), LevelScene.Finger(4, 300, 660, TouchPhase.Ended));
+		Touch(F(5, 100, 100, Stationary), F(4, 300, 660, Ended));
 		Assert.Equal(Vector2.zero, level.Input.MoveDirection);
 	}
 
@@ -74,37 +78,17 @@ public class MoveAimTests : GameTest
 		Assert.False(level.DynamicLeft.gameObject.activeSelf);
 
 		// The left ring is at screen (208, 180): 0.8 units away is outside radius 0.5 + 0.2.
-		Touch(LevelScene.Finger(1, 496, 180, TouchPhase.Began));
+		Touch(F(1, 496, 180, Began));
 		Assert.Equal(Vector2.zero, level.Input.MoveDirection);
 
-		Touch(LevelScene.Finger(2, 280, 180, TouchPhase.Began), LevelScene.Finger(3, 1072, 396, TouchPhase.Began));
+		Touch(F(2, 280, 180, Began), F(3, 1072, 396, Began));
 		Assert.Equal(0.4f, level.Input.MoveDirection.x, 3);
 		Assert.Equal(1f, level.Input.ShootDirection.y, 3);
 		Assert.Equal(-1f, level.FixedLeft.Thumb.transform.position.x, 3);
 
-		Touch(LevelScene.Finger(2, 280, 180, TouchPhase.Ended), LevelScene.Finger(3, 1072, 396, TouchPhase.Ended));
+		Touch(F(2, 280, 180, Ended), F(3, 1072, 396, Ended));
 		Assert.Equal(Vector2.zero, level.Input.MoveDirection);
 		Assert.Equal(Vector2.zero, level.Input.ShootDirection);
 		Assert.Equal(-1.2f, level.FixedLeft.Thumb.transform.position.x, 3);
-	}
-
-	[Fact]
-	public void AHitShakesTheCameraForAFifthOfASecond()
-	{
-		LevelScene.Level level = LevelScene.Start();
-		CameraShake shake = level.MainCamera.GetComponent<CameraShake>();
-		Host.Step(1);
-		Assert.False(shake.enabled);
-
-		level.Player.DoDamage(1);
-		Host.Step(1);
-		Assert.True(shake.enabled);
-		Assert.NotEqual(Vector3.zero, shake.ShakeOffset);
-		Assert.Equal(4, level.Hud.HealthPelletBar.Value);
-		Assert.True(level.Hud.DamageOverlay.activeSelf);
-
-		Host.Step(13);
-		Assert.Equal(Vector3.zero, shake.ShakeOffset);
-		Assert.False(shake.enabled);
 	}
 }

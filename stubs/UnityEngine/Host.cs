@@ -117,7 +117,11 @@ namespace UnityEngine
 			}
 			foreach (MonoBehaviour behaviour in target.GetComponents<MonoBehaviour>())
 			{
-				Engine.Send(behaviour, message, argument);
+				// Unity also calls the message when it is declared without its argument.
+				if (!Engine.Send(behaviour, message, argument))
+				{
+					Engine.Send(behaviour, message);
+				}
 			}
 		}
 	}

@@ -1,0 +1,186 @@
+using UnityEngine;
+using Xunit;
+
+// Job 20: destructibles and hazards of a level.
+public class DestructibleTests : GameTest
+{
+	static T Live<T>(string name, float x, float y, int health) where T : DestructibleObject
+	{
+		return LevelScene.Live(LevelScene.Placed<T>(name, new Vector3(x, y, 0), health));
+	}
+
+	[Fact]
+	public void ShotBarrelExplodesAndBreaksWhatLiesInRange()
+	{
+		LevelScene.Level level = LevelScene.Play(null);
+		Player player = level.Player;
+		Vector3 at = player.transform.position + new Vector3(4, 0, 0);
+		ExplosiveBarrell barrel = LevelScene.Placed<ExplosiveBarrell>("Barrel", at, 1);
+		barrel.Radius = 1.5f;
+		barrel.HitLayers = (1 << LevelScene.ObstacleLayer) | (1 << LevelScene.ZombieLayer) | (1 << LevelScene.PlayerLayer);
+		LevelScene.Live(barrel);
+		Window window = Live<Window>("Window", at.x + 1, at.y, 3);
+		Window farWindow = Live<Window>("FarWindow", at.x + 3, at.y, 3);
+		Barricade barricade = Live<Barricade>("Barricade", at.x, at.y + 1, 5);
+		Door door = LevelScene.Placed<Door>("Door", at - Vector3.up, 5);
+		door.gameObject.AddComponent<HingeJoint2D>();
+		door.DamageSprite = LevelScene.Inactive("Cracks", door.gameObject).AddComponent<SpriteRenderer>();
+		LevelScene.Live(door);
+		Zombie zombie = LevelScene.TakeZombie(level, EnemyType.ZOMBIE, at + new Vector3(0.5f, 0.5f, 0));
+
+		LevelScene.Hit(player, barrel, 1);
+		Host.Step(1);
+
+		Assert.Null(window.collider2D);
+		Assert.NotNull(farWindow.collider2D);
+		Assert.True(barricade == null);
+		Assert.Null(door.GetComponent<HingeJoint2D>());
+		Assert.True(zombie.IsDestroyed());
+		// The player who shot the barrel is credited with all it destroyed.
+		foreach (string metric in new string[] { "barrels_destroyed", "windows_destroyed", "ranged_kills" })
+			Assert.Equal(1UL, player.Metrics.GetMetricValue(metric));
+		Assert.Equal(2UL, player.Metrics.GetMetricValue("objects_destroyed"));
+	}
+
+	[Fact]
+	public void DamageMultipliersByKindAndWhatBarrelsLeave()
+	{
+		Player player = LevelScene.Play(null).Player;
+		IDamageDealer shot = LevelScene.Shot(player, 1), blast = Live<ExplosiveBarrell>("Blast", 9, 9, 1);
+		IDamageDealer fire = new GameObject("Fire").AddComponent<OnFire>(), melee = ((MeleeWeapon)player.Pistol).AttackCollider;
+
+		DestructibleObject crate = Live<DestructibleObject>("Crate", 0, 0, 25);
+		crate.DoDamage(shot, 2);
+		crate.DoDamage(blast, 2);
+		crate.DoDamage(fire, 2);
+		Assert.Equal(1, crate.Health.CurrentValue);
+		crate.DoDamage(shot, 1);
+		crate.DoDamage(shot, 1);
+		Assert.Equal(1UL, player.Metrics.GetMetricValue("objects_destroyed"));
+
+		Live<Barricade>("Barricade", 0, 0, 601).DoDamage(blast, 2);
+		Assert.Equal(1, Object.FindObjectOfType<Barricade>().Health.CurrentValue);
+
+		Window window = Live<Window>("Window", 5, 5, 3);
+		window.DoDamage(fire, 10);
+		Assert.Equal(3, window.Health.CurrentValue);
+		window.DoDamage(shot, 1);
+		Assert.Equal(new Vector3(5.5f, 5, 0), window.transform.position);
+		window.DoDamage(blast, 1);
+		Assert.True(window.IsDestroyed());
+
+		// Melee leaves barrels; a burst barrel spreads flames (for its player) or slime.
+		FlameBarrel flames = LevelScene.Placed<FlameBarrel>("FlameBarrel", new Vector3(6, 6, 0), 1);
+		flames.Shrapnel = 3;
+		LevelScene.Live(flames);
+		ToxicBarrell toxic = LevelScene.Placed<ToxicBarrell>("ToxicBarrel", new Vector3(-6, 6, 0), 1);
+		toxic.Slime = LevelScene.Inactive("Slime", toxic.gameObject);
+		LevelScene.Live(toxic);
+		flames.DoDamage(melee, 5);
+		toxic.DoDamage(melee, 5);
+		Assert.False(flames.IsDestroyed() || toxic.IsDestroyed());
+
+		flames.DoDamage(shot, 1);
+		Assert.Equal(3, LevelScene.Flying(LevelScene.Current, ProjectileType.FLAME).Count);
+		foreach (Projectile flame in LevelScene.Flying(LevelScene.Current, ProjectileType.FLAME))
+			Assert.Same(player, flame.Shooter);
+
+		toxic.DoDamage(1);
+		Host.Step(1);
+		Assert.True(toxic == null);
+		Assert.True(toxic.Slime.activeInHierarchy);
+	}
+
+	[Fact]
+	public void DeathTriggerAndRunningTrainKill()
+	{
+		LevelScene.Level level = LevelScene.Play(null);
+		Player player = level.Player;
+		player.AddInvulnability();
+		DeathTrigger pit = LevelScene.Area<DeathTrigger>("Pit", Vector3.zero);
+		pit.PlayerKillMetric = "pit_deaths";
+		LevelScene.Enter(pit, player);
+		Assert.True(player.IsDestroyed());
+		Assert.Equal(1UL, player.Metrics.GetMetricValue("pit_deaths"));
+
+		// The train waits, runs, turns at its end and waits again; only a running train hurts.
+		GameObject trainObject = LevelScene.Inactive("Train", null);
+		trainObject.AddComponent<Rigidbody2D>();
+		trainObject.AddComponent<BoxCollider2D>();
+		Train train = trainObject.AddComponent<Train>();
+		train.EndTransform = LevelScene.Area<TrainEndTrigger>("TrainEnd", new Vector3(10, 0, 0)).transform;
+		train.DelayTime = 1;
+		train.TrainCars = new GameObject[0];
+		trainObject.SetActive(true);
+		Zombie zombie = LevelScene.TakeZombie(level, EnemyType.ZOMBIE, new Vector3(3, 0, 0));
+		LevelScene.Enter(train, zombie);
+		Assert.False(zombie.IsDestroyed());
+		Host.Step(61);
+		LevelScene.Enter(train, zombie);
+		Assert.True(zombie.IsDestroyed());
+		LevelScene.Enter(train.EndTransform, train);
+		Assert.Equal(Vector2.zero, train.rigidbody2D.velocity);
+		Host.Step(61);
+		Assert.Equal(new Vector2(-5, 0), train.rigidbody2D.velocity);
+		LevelScene.Enter(LevelScene.Area<TrainStopTrigger>("Stop", Vector3.zero), train);
+		Host.Step(121);
+		Assert.Equal(Vector2.zero, train.rigidbody2D.velocity);
+	}
+
+	[Fact]
+	public void SlimeConveyorCoasterAndFactoryButtonsAct()
+	{
+		LevelScene.Level level = LevelScene.Play(null);
+		Player player = level.Player;
+
+		// Slime halves a body's speed for the step it stays in.
+		level.Input.MoveDirection = new Vector2(1, 0);
+		Host.Step(1);
+		float x = player.transform.position.x;
+		LevelScene.Enter(LevelScene.Area<Slime>("Slime", Vector3.zero), player, "OnTriggerStay2D");
+		Host.Step(1);
+		Assert.Equal(Time.fixedDeltaTime, player.transform.position.x - x, 4);
+
+		// A conveyor pushes what stays on it along its up axis.
+		Conveyor belt = LevelScene.Area<Conveyor>("Belt", Vector3.zero);
+		belt.speed = 2;
+		belt.gameObject.AddComponent<TweenPosition>().enabled = false;
+		DestructibleObject crate = Live<DestructibleObject>("Crate", 10, 0, 5);
+		LevelScene.Enter(belt, crate, "OnTriggerStay2D");
+		Host.Step(2);
+		Assert.Equal(2 * Time.fixedDeltaTime, crate.transform.position.y, 4);
+
+		// Buttons: doors open and close; the lights power on, then the belt runs backwards.
+		Animator doors = LevelScene.Area<Animator>("Doors", Vector3.zero);
+		doors.gameObject.AddComponent<FactoryDoors>();
+		LightOverlay lights = LevelScene.Area<LightOverlay>("Lights", Vector3.zero);
+		foreach (string[] press in new string[][] { new string[] { "OpenDoors", "CloseDoors" }, new string[] { "PowerOn", "Reverse" } })
+		{
+			FactoryButton button = LevelScene.Area<FactoryButton>("Button", Vector3.zero);
+			button.OnMessage = press[0];
+			button.OffMessage = press[1];
+			button.MessageRecievers = new GameObject[] { doors.gameObject, lights.gameObject, belt.gameObject };
+			LevelScene.Enter(button, player);
+			LevelScene.Enter(button, player);
+		}
+		Assert.True(doors.GetBool("OpenDoors") && doors.GetBool("CloseDoors"));
+		Assert.Equal(new Color(0, 0, 0, 0.2f), lights.GetComponent<SpriteRenderer>().color);
+		Assert.Equal(-2f, belt.speed);
+		Assert.True(belt.GetComponent<TweenPosition>().enabled);
+
+		// Coaster carts run from point to point at 3 units a second.
+		GameObject coaster = LevelScene.Inactive("Coaster", null);
+		RollerCoaster track = coaster.AddComponent<RollerCoaster>();
+		track.MovePoints = new Transform[] { coaster.transform, new GameObject("P1").transform, new GameObject("P2").transform };
+		track.MovePoints[1].position = new Vector3(3, 0, 0);
+		track.MovePoints[2].position = new Vector3(3, 3, 0);
+		GameObject cart = LevelScene.Child("Cart", coaster);
+		cart.AddComponent<Rigidbody2D>();
+		cart.AddComponent<RollerCoasterCart>().MovePointIndex = 1;
+		coaster.SetActive(true);
+		Host.Step(75);
+		Assert.Equal(3f, cart.transform.position.x, 3);
+		Assert.Equal(0.75f, cart.transform.position.y, 3);
+		Assert.Equal(90f, cart.transform.eulerAngles.z, 2);
+	}
+}
