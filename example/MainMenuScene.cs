@@ -240,11 +240,33 @@ public static class MainMenuScene
 		menu.CreditsMenu.gameObject.AddComponent<Credits>();
 		menu.CreditsMenu.gameObject.AddComponent<CreditsScroll>().Scroller = Add<UIScrollView>("Scroll", menu.CreditsMenu.transform);
 
+		// The lobby and the LAN search behind the multiplayer button.
+		GameObject lobby = Root("Lobby");
+		lobby.AddComponent<NetworkView>();
+		lobby.AddComponent<MultiplayerLobby>();
+		menu.LANController = Lan("LAN");
+		NetworkDisconnect disconnect = menu.LANController.gameObject.AddComponent<NetworkDisconnect>();
+		disconnect.PlayMenu = menu.PlayMenu;
+		disconnect.ConnectingScreen = menu.ConnectingScreen;
+		disconnect.ActiveOnDisconnect = new GameObject[0];
+		disconnect.DeactiveOnDisconnect = new GameObject[0];
+
 		managers.SetActive(true);
 		music.SetActive(true);
 		data.SetActive(true);
+		lobby.SetActive(true);
+		menu.LANController.gameObject.SetActive(true);
 		menuObject.SetActive(true);
 		return menuObject;
+	}
+
+	// A LAN search object (search, answer, connect or host); here it looks for games on this machine only.
+	public static LANNetworkController Lan(string name)
+	{
+		GameObject lan = Root(name);
+		lan.AddComponent<LANBroadcast>().BroadcastAddress = "127.0.0.1";
+		lan.AddComponent<NetworkConnector>();
+		return lan.AddComponent<LANNetworkController>();
 	}
 
 	static T Menu<T>(string name, GameObject previous) where T : BackMenu

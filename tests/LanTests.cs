@@ -11,41 +11,26 @@ public static class LanScene
 {
 	static List<LANBroadcast> s_Lans = new List<LANBroadcast>();
 
-	// The main menu scene with its lobby and LAN objects; the menu's search gives up after timeout seconds.
-	public static MainMenu LoadMainMenu(float timeout)
+	// The main menu scene with its lobby and LAN objects.
+	public static MainMenu LoadMainMenu()
 	{
 		MainMenu menu = null;
 		Host.RegisterScene(MainMenuScene.Name, delegate
 		{
 			menu = MainMenuScene.Build().GetComponent<MainMenu>();
-			GameObject lobby = new GameObject("Lobby");
-			lobby.SetActive(false);
-			lobby.AddComponent<NetworkView>();
-			lobby.AddComponent<MultiplayerLobby>();
-			lobby.SetActive(true);
-			menu.LANController = Lan("LAN", timeout);
-			NetworkDisconnect disconnect = menu.LANController.gameObject.AddComponent<NetworkDisconnect>();
-			disconnect.PlayMenu = menu.PlayMenu;
-			disconnect.ConnectingScreen = menu.ConnectingScreen;
-			disconnect.ActiveOnDisconnect = new GameObject[0];
-			disconnect.DeactiveOnDisconnect = new GameObject[0];
+			s_Lans.Add(menu.LANController.LANController);
 		});
 		Application.LoadLevel(MainMenuScene.Name);
 		return menu;
 	}
 
-	// Another machine's search (or host): a LANBroadcast / NetworkConnector / LANNetworkController object.
+	// Another machine's search (or host).
 	public static LANNetworkController Lan(string name, float timeout)
 	{
-		GameObject lan = new GameObject(name);
-		lan.SetActive(false);
-		LANBroadcast broadcast = lan.AddComponent<LANBroadcast>();
-		broadcast.BroadcastAddress = "127.0.0.1";
-		lan.AddComponent<NetworkConnector>();
-		LANNetworkController controller = lan.AddComponent<LANNetworkController>();
+		LANNetworkController controller = MainMenuScene.Lan(name);
 		controller.TimeoutLength = timeout;
-		lan.SetActive(true);
-		s_Lans.Add(broadcast);
+		controller.gameObject.SetActive(true);
+		s_Lans.Add(controller.LANController);
 		return controller;
 	}
 
@@ -169,7 +154,7 @@ public class LanTests : LanTest
 	[Fact]
 	public void FindOrHost_TheSearchFindsAListeningHostAndConnects()
 	{
-		MainMenu menu = LanScene.LoadMainMenu(5);
+		MainMenu menu = LanScene.LoadMainMenu();
 		LANNetworkController host = LanScene.Lan("OtherMachine", 5);
 		Host.Step(1);
 		host.LANController.ListenForClients();
@@ -194,7 +179,7 @@ public class LanTests : LanTest
 	[Fact]
 	public void ALoneSearchHostsAfterTimeoutLengthAndAnswersTheNextSearch()
 	{
-		MainMenu menu = LanScene.LoadMainMenu(5);
+		MainMenu menu = LanScene.LoadMainMenu();
 		PlayersMenu players = LanScene.PlayersMenu(menu, 1);
 		Host.Step(1);
 

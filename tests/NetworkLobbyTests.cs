@@ -18,7 +18,7 @@ public class NetworkLobbyTests : LanTest
 	// The host: server started, the play menu's level select picks the first survival level, the lobby menu opens.
 	void HostLobby()
 	{
-		menu = LanScene.LoadMainMenu(5);
+		menu = LanScene.LoadMainMenu();
 		lobbyMenu = LanScene.LobbyMenu(menu);
 		Host.Step(1);
 		menu.LANController.NetConnector.StartServer();
@@ -110,7 +110,7 @@ public class NetworkLobbyTests : LanTest
 	public void ClientLobby_TakesTheHostsListAndLevelAndSendsItsReadyState()
 	{
 		Host.RegisterScene("Survival3", delegate { });
-		menu = LanScene.LoadMainMenu(5);
+		menu = LanScene.LoadMainMenu();
 		lobbyMenu = LanScene.LobbyMenu(menu);
 		Host.Step(1);
 		menu.LANController.NetConnector.ConnectToNetwork("127.0.0.1");
