@@ -18,6 +18,8 @@ public abstract class GameTest : IDisposable
 		SaveFolder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(SaveFolder);
 		Application.persistentDataPath = SaveFolder;
+		// The same random draws on every run.
+		UnityEngine.Random.seed = 1;
 		NewRun();
 	}
 
