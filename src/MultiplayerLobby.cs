@@ -162,8 +162,8 @@ public class MultiplayerLobby : MonoSingleton<MultiplayerLobby>
 			                data.SecondaryWeapon1,
 			                data.SecondaryWeapon2,
 			                data.SpecialItem,
-			                data.Level,
 			                data.Kills,
+			                data.Level,
 			                data.Hat);	
 		}
 

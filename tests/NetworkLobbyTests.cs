@@ -59,8 +59,13 @@ public class NetworkLobbyTests : LanTest
 		Assert.Equal("Softball Bat", lobbyMenu.WeaponPanels[0].Primary.NameLabel.text);
 		Assert.Equal("Start Game!", lobbyMenu.StartText.text);
 
+		MultiplayerLobby.instance.LobbyData[Network.player].Kills = 12;
+		MultiplayerLobby.instance.LobbyData[Network.player].Level = 3;
 		NetworkPlayer client = Host.ConnectPlayer();
 		Assert.Equal(new string[] { "AddPlayer", "AddCurrentPlayerToList", "SetLevel" }, SentTo(client));
+		// The list goes out as AddPlayer takes it from everyone: kills, then level.
+		Host.SentRpc entry = Host.SentRpcs.Find(delegate(Host.SentRpc rpc) { return rpc.Target == client && rpc.Name == "AddPlayer"; });
+		Assert.Equal(new object[] { 12, 3 }, new object[] { entry.Args[6], entry.Args[7] });
 		Join(client, "Samurai Sword", "cowboy");
 		Host.Step(1);
 		Assert.Equal("Samurai Sword", lobbyMenu.WeaponPanels[1].Primary.NameLabel.text);
