@@ -67,14 +67,7 @@ public static class MainMenuScene
 		play.Exp = Label("Exp", play.transform);
 		play.SkillPoints = Label("SkillPoints", play.transform);
 		play.SurvivalLevels = survival;
-		play.WeaponPanel = Add<WeaponPanel>("WeaponPanel", play.transform);
-		play.WeaponPanel.PrimaryWeapons = primaries;
-		play.WeaponPanel.SecondaryWeapons = secondaries;
-		play.WeaponPanel.SpecialWeapons = specials;
-		play.WeaponPanel.Primary = PanelItem("Primary", play.WeaponPanel.transform);
-		play.WeaponPanel.Weapon1 = PanelItem("Weapon1", play.WeaponPanel.transform);
-		play.WeaponPanel.Weapon2 = PanelItem("Weapon2", play.WeaponPanel.transform);
-		play.WeaponPanel.SpecialItem = PanelItem("SpecialItem", play.WeaponPanel.transform);
+		play.WeaponPanel = Panel("WeaponPanel", play.transform, primaries, secondaries, specials);
 
 		// Mode and level select, and the loader it starts.
 		ModeMenu mode = Menu<ModeMenu>("ModeMenu", play.gameObject);
@@ -86,6 +79,27 @@ public static class MainMenuScene
 		play.RealLevelSelect = select;
 		select.MultiplayerLobbyMenu = Menu<MultiplayerLobbyMenu>("MultiplayerLobbyMenu", play.gameObject);
 		play.MultiplayerLobby = select.MultiplayerLobbyMenu;
+
+		// The lobby screen: level, ready toggle, start button, and each player's weapons with a hat preview.
+		MultiplayerLobbyMenu lobbyMenu = select.MultiplayerLobbyMenu;
+		lobbyMenu.LevelSelect = select;
+		lobbyMenu.PlayMenu = play;
+		lobbyMenu.ModeMenu = mode;
+		lobbyMenu.StartButton = Add<UIButton>("Start", lobbyMenu.transform);
+		lobbyMenu.StartText = Label("StartText", lobbyMenu.StartButton.transform);
+		lobbyMenu.Toggle = Add<UIButton>("Ready", lobbyMenu.transform).gameObject.AddComponent<ToggleButton>();
+		lobbyMenu.LevelName = Label("LevelName", lobbyMenu.transform);
+		lobbyMenu.NeededKills = Label("NeededKills", lobbyMenu.transform);
+		lobbyMenu.LevelMode = Label("LevelMode", lobbyMenu.transform);
+		lobbyMenu.Description = Label("Description", lobbyMenu.transform);
+		lobbyMenu.ProgressBar = Add<UIProgressBar>("Progress", lobbyMenu.transform);
+		for (int i = 0; i < lobbyMenu.WeaponPanels.Length; i++)
+		{
+			WeaponPanel panel = lobbyMenu.WeaponPanels[i] = Panel("Panel" + i, lobbyMenu.transform, primaries, secondaries, specials);
+			AppearancePreview hatPreview = panel.gameObject.AddComponent<AppearancePreview>();
+			hatPreview.HatDataList = hats;
+			hatPreview.Hat = Add<SpriteRenderer>("Hat", panel.transform);
+		}
 		select.SurvivalLevelProgress = Obj("SurvivalProgress", select.transform);
 		select.LevelLoader = Root("LevelLoader");
 		select.LevelLoader.AddComponent<LevelLoader>().ProgressBar = Add<UISlider>("Progress", select.LevelLoader.transform);
@@ -307,7 +321,12 @@ public static class MainMenuScene
 		GameObject go = Obj(name, parent);
 		go.AddComponent<UISprite>();
 		go.AddComponent<UIButton>();
-		return go.GetComponent<T>() ?? go.AddComponent<T>();
+		T component = go.GetComponent<T>();
+		if (component == null)
+		{
+			component = go.AddComponent<T>();
+		}
+		return component;
 	}
 
 	static GameObject Prefab(string name)
@@ -374,6 +393,19 @@ public static class MainMenuScene
 		button.CostLabel = Label("Cost", go.transform);
 		button.WeaponSpriteRenderer = Add<UI2DSprite>("Sprite", go.transform);
 		return button;
+	}
+
+	static WeaponPanel Panel(string name, Transform parent, WeaponSelectDataList primaries, WeaponSelectDataList secondaries, WeaponSelectDataList specials)
+	{
+		WeaponPanel panel = Add<WeaponPanel>(name, parent);
+		panel.PrimaryWeapons = primaries;
+		panel.SecondaryWeapons = secondaries;
+		panel.SpecialWeapons = specials;
+		panel.Primary = PanelItem("Primary", panel.transform);
+		panel.Weapon1 = PanelItem("Weapon1", panel.transform);
+		panel.Weapon2 = PanelItem("Weapon2", panel.transform);
+		panel.SpecialItem = PanelItem("SpecialItem", panel.transform);
+		return panel;
 	}
 
 	static WeaponPanelItem PanelItem(string name, Transform parent)

@@ -1,7 +1,7 @@
 /*
  * Shows short messages ("+2 Health", "+1 Bolt") over a game object: a copy of FloatingTextPrefab
- * is placed on the UI at the object's screen point, carries the text, plays the prefab's own
- * tweens (drift and fade) and is destroyed after Lifetime seconds.
+ * is placed on the UI at the object's screen point, carries the text (any drift or fade is the
+ * prefab's own) and is destroyed after Lifetime seconds.
  */
 using UnityEngine;
 

@@ -48,55 +48,6 @@ public static class LanScene
 		return players;
 	}
 
-	// The scene's lobby menu with what the scene gives it: labels, start button, ready toggle and four weapon
-	// panels (the play menu's weapon lists) that each preview a hat.
-	public static MultiplayerLobbyMenu LobbyMenu(MainMenu menu)
-	{
-		PlayMenu play = (PlayMenu)menu.PlayMenu;
-		MultiplayerLobbyMenu lobby = (MultiplayerLobbyMenu)play.MultiplayerLobby;
-		lobby.LevelSelect = play.RealLevelSelect;
-		lobby.PlayMenu = play;
-		lobby.ModeMenu = (ModeMenu)play.LevelSelectScreen;
-		lobby.StartButton = Add<UIButton>("Start", lobby.transform);
-		lobby.StartText = Add<UILabel>("StartText", lobby.StartButton.transform);
-		lobby.Toggle = Add<UIButton>("Ready", lobby.transform).gameObject.AddComponent<ToggleButton>();
-		lobby.LevelName = Add<UILabel>("LevelName", lobby.transform);
-		lobby.NeededKills = Add<UILabel>("NeededKills", lobby.transform);
-		lobby.LevelMode = Add<UILabel>("LevelMode", lobby.transform);
-		lobby.Description = Add<UILabel>("Description", lobby.transform);
-		lobby.ProgressBar = Add<UIProgressBar>("Progress", lobby.transform);
-		for (int i = 0; i < lobby.WeaponPanels.Length; i++)
-		{
-			WeaponPanel panel = lobby.WeaponPanels[i] = Add<WeaponPanel>("Panel" + i, lobby.transform);
-			panel.PrimaryWeapons = play.WeaponPanel.PrimaryWeapons;
-			panel.SecondaryWeapons = play.WeaponPanel.SecondaryWeapons;
-			panel.SpecialWeapons = play.WeaponPanel.SpecialWeapons;
-			panel.Primary = Item(panel, "Primary");
-			panel.Weapon1 = Item(panel, "Weapon1");
-			panel.Weapon2 = Item(panel, "Weapon2");
-			panel.SpecialItem = Item(panel, "SpecialItem");
-			AppearancePreview preview = panel.gameObject.AddComponent<AppearancePreview>();
-			preview.HatDataList = (HatDataList)Object.FindObjectOfType(typeof(HatDataList));
-			preview.Hat = Add<SpriteRenderer>("Hat", panel.transform);
-		}
-		return lobby;
-	}
-
-	static WeaponPanelItem Item(WeaponPanel panel, string name)
-	{
-		WeaponPanelItem item = Add<WeaponPanelItem>(name, panel.transform);
-		item.NameLabel = Add<UILabel>("Name", item.transform);
-		item.WeaponSprite = Add<SpriteRenderer>("Sprite", item.transform);
-		return item;
-	}
-
-	static T Add<T>(string name, Transform parent) where T : Component
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent;
-		return go.AddComponent<T>();
-	}
-
 	public static Host.SentRpc Sent(string name)
 	{
 		return Host.SentRpcs.FindLast(delegate(Host.SentRpc rpc) { return rpc.Name == name; });

@@ -19,7 +19,7 @@ public class NetworkLobbyTests : LanTest
 	void HostLobby()
 	{
 		menu = LanScene.LoadMainMenu();
-		lobbyMenu = LanScene.LobbyMenu(menu);
+		lobbyMenu = (MultiplayerLobbyMenu)((PlayMenu)menu.PlayMenu).MultiplayerLobby;
 		Host.Step(1);
 		menu.LANController.NetConnector.StartServer();
 		Host.Step(40);
@@ -116,7 +116,7 @@ public class NetworkLobbyTests : LanTest
 	{
 		Host.RegisterScene("Survival3", delegate { });
 		menu = LanScene.LoadMainMenu();
-		lobbyMenu = LanScene.LobbyMenu(menu);
+		lobbyMenu = (MultiplayerLobbyMenu)((PlayMenu)menu.PlayMenu).MultiplayerLobby;
 		Host.Step(1);
 		menu.LANController.NetConnector.ConnectToNetwork("127.0.0.1");
 		Host.Step(40);

@@ -3,7 +3,6 @@
 // answers at once through the plugin's events: loadStore and retrieveProducDetails succeed (response 0);
 // purchase answers unpaid (response 3, Billing Unavailable) and consume answers not owned (response 8);
 // the inventory owns nothing.
-using System.Collections.Generic;
 using UnityEngine;
 
 public class AndroidInAppPurchaseManager : Singletone<AndroidInAppPurchaseManager>
@@ -13,15 +12,12 @@ public class AndroidInAppPurchaseManager : Singletone<AndroidInAppPurchaseManage
 	public const string ON_BILLING_SETUP_FINISHED = "on_billing_setup_finished";
 	public const string ON_RETRIEVE_PRODUC_FINISHED = "on_retrieve_produc_finished";
 
-	private List<string> _products = new List<string>();
 	private AndroidInventory _inventory = new AndroidInventory();
 
-	public List<string> products { get { return _products; } }
 	public AndroidInventory inventory { get { return _inventory; } }
 
 	public void addProduct(string SKU)
 	{
-		_products.Add(SKU);
 	}
 
 	public void loadStore(string base64EncodedPublicKey)

@@ -1,13 +1,10 @@
 // Stand-in for NGUI 3.x's UIGrid: a plain stand-in. Reposition lays the active children out in child
 // order, in cells of cellWidth x cellHeight from the grid's origin (x right, y down), maxPerLine to a
-// line (0 = one line), lines running along x (Horizontal) or y (Vertical).
+// line (0 = one line).
 using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement { Horizontal, Vertical }
-
-	public Arrangement arrangement = Arrangement.Horizontal;
 	public int maxPerLine = 0;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
@@ -21,10 +18,7 @@ public class UIGrid : MonoBehaviour
 			Transform t = transform.GetChild(i);
 			if (!t.gameObject.activeSelf) continue;
 			float z = t.localPosition.z;
-			if (arrangement == Arrangement.Horizontal)
-				t.localPosition = new Vector3(cellWidth * x, -cellHeight * y, z);
-			else
-				t.localPosition = new Vector3(cellWidth * y, -cellHeight * x, z);
+			t.localPosition = new Vector3(cellWidth * x, -cellHeight * y, z);
 			if (++x >= maxPerLine && maxPerLine > 0)
 			{
 				x = 0;

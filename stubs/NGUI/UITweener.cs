@@ -1,13 +1,12 @@
 // Stand-in for NGUI 3.x's UITweener, TweenPosition, TweenScale and TweenAlpha: a plain stand-in. While
 // enabled, Update moves the factor toward its end (1 forward, 0 reverse) by delta / duration, applies
 // from..to at that factor to the object (local position, local scale, or the alpha of its UIWidget or
-// UIPanel), and disables itself at the end. Time is real time unless ignoreTimeScale is cleared.
+// UIPanel), and disables itself at the end. It runs in real time, so it also plays while the game is paused.
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
 	public float duration = 1f;
-	public bool ignoreTimeScale = true;
 
 	protected float mFactor = 0f;
 	protected float mDirection = 1f;
@@ -21,7 +20,7 @@ public abstract class UITweener : MonoBehaviour
 	public void Update()
 	{
 		float now = Time.realtimeSinceStartup;
-		float delta = ignoreTimeScale ? now - mLastTime : Time.deltaTime;
+		float delta = now - mLastTime;
 		mLastTime = now;
 		mFactor += (duration > 0f ? delta / duration : 1f) * mDirection;
 		bool done = mDirection > 0f ? mFactor >= 1f : mFactor <= 0f;

@@ -1,5 +1,5 @@
-// Stand-in for Unity's UnityEngine.Animator: no animation runs; it keeps the parameters, triggers and the state
-// the game set, readable through GetBool and GetCurrentAnimatorStateInfo as in Unity.
+// Stand-in for Unity's UnityEngine.Animator: no animation runs; it keeps the parameters and triggers the game
+// set, readable through GetBool as in Unity.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -9,7 +9,6 @@ namespace UnityEngine
 		[SerializeField]
 		float m_Speed = 1f;
 		Dictionary<int, bool> m_Bools = new Dictionary<int, bool>();
-		int m_State;
 
 		public float speed
 		{
@@ -50,29 +49,6 @@ namespace UnityEngine
 
 		public void Play(string stateName)
 		{
-			m_State = StringToHash(stateName);
-		}
-
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
-		{
-			return new AnimatorStateInfo(m_State);
-		}
-	}
-
-	public struct AnimatorStateInfo
-	{
-		int m_Name;
-
-		internal AnimatorStateInfo(int name)
-		{
-			m_Name = name;
-		}
-
-		public int nameHash { get { return m_Name; } }
-
-		public bool IsName(string name)
-		{
-			return Animator.StringToHash(name) == m_Name;
 		}
 	}
 }

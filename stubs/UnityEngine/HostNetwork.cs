@@ -7,7 +7,6 @@ namespace UnityEngine
 	{
 		public class SentRpc
 		{
-			public NetworkView View;
 			public string Name;
 			public RPCMode Mode;
 			public NetworkPlayer Target;

@@ -128,7 +128,6 @@ namespace UnityEngine
 				return;
 			}
 			Host.SentRpc rpc = new Host.SentRpc();
-			rpc.View = view;
 			rpc.Name = name;
 			rpc.Mode = mode;
 			rpc.Target = target;

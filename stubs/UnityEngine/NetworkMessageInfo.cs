@@ -14,7 +14,6 @@ namespace UnityEngine
 			m_View = view;
 		}
 
-		public NetworkPlayer sender { get { return m_Sender; } }
 		public double timestamp { get { return m_TimeStamp; } }
 		public NetworkView networkView { get { return m_View; } }
 	}
