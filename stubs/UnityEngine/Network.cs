@@ -138,7 +138,7 @@ namespace UnityEngine
 
 		internal static NetworkPlayer AddPlayer()
 		{
-			NetworkPlayer joined = new NetworkPlayer(s_NextPlayer, "10.0.0." + s_NextPlayer);
+			NetworkPlayer joined = new NetworkPlayer(s_NextPlayer, "127.0.0." + (s_NextPlayer + 1));
 			s_NextPlayer++;
 			s_Connections.Add(joined);
 			return joined;
