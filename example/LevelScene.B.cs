@@ -1,52 +1,9 @@
-// A level scene's parts for playing it (jobs 20-27): the HUD's screens, objectives, hazards, the player's shots.
+// A level scene's parts for playing it: the HUD's screens, the layout every level shares (destructibles, hazards,
+// special zombies, pick-ups) and a campaign level's objectives.
 using UnityEngine;
 
 public static partial class LevelScene
 {
-	public const string MainMenuLevel = "Main Menu", NextLevel = "Burbs 2";
-
-	// Loads the level with its screens and what `extra` adds, as LevelLoader would, and plays the first frame.
-	public static Level Play(System.Action<Level> extra)
-	{
-		GlobalData global = Singleton<GlobalData>.Instance;
-		if (!GlobalData.StatsLoaded)
-			global.LoadData();
-		if (global.SelectedLevelData == null)
-			Choose(LevelType.SURVIVAL, 0, 10);
-		RegisterPrefabs();
-		Level level = null;
-		System.Action build = delegate
-		{
-			level = Current = Build();
-			Screens(level);
-			if (extra != null)
-				extra(level);
-		};
-		Host.RegisterScene(Name, build);
-		Host.RegisterScene(NextLevel, build);
-		Host.RegisterScene(MainMenuLevel, delegate { MainMenuScene.Build(); });
-		Application.LoadLevel(Name);
-		Host.Step(1);
-		return level;
-	}
-
-	// What the level select leaves for the level: mode, index and its data.
-	public static void Choose(LevelType mode, int index, int neededKills)
-	{
-		GlobalData global = Singleton<GlobalData>.Instance;
-		global.LevelMode = mode;
-		global.SelectedLevel = index;
-		global.CurrentLevel = Name;
-		LevelData data = global.SelectedLevelData = new LevelData();
-		data.LevelName = Name;
-		data.WinText = "You made it";
-		data.LoseText = "You died";
-		data.UnlockData = new LevelUnlockData();
-		data.UnlockData.NeededKills = neededKills;
-		data.NextLevel = new LevelData();
-		data.NextLevel.LevelName = NextLevel;
-	}
-
 	static void Screens(Level level)
 	{
 		GameObject loader = Inactive("LevelLoader", null);
@@ -87,6 +44,11 @@ public static partial class LevelScene
 		pause.OptionsMenu.InGame = true;
 		pause.OptionsMenu.MusicSlider = Child("Music", pause.OptionsMenu.gameObject).AddComponent<UISlider>();
 		pause.OptionsMenu.SoundSlider = Child("Sound", pause.OptionsMenu.gameObject).AddComponent<UISlider>();
+		InputToggle toggle = Child("InputToggle", pause.OptionsMenu.gameObject).AddComponent<InputToggle>();
+		toggle.InputController = level.Input;
+		toggle.DynamicButton = Child("Dynamic", toggle.gameObject).AddComponent<UIButton>();
+		toggle.FixedButton = Child("Fixed", toggle.gameObject).AddComponent<UIButton>();
+		toggle.TextLabel = Child("Text", toggle.gameObject).AddComponent<UILabel>();
 	}
 
 	static T Counter<T>(GameObject parent, string name) where T : CountUpLabel
@@ -105,17 +67,139 @@ public static partial class LevelScene
 		return menu;
 	}
 
-	// The ObjectiveManager with the level's objectives in order, each inactive and disabled.
-	public static ObjectiveManager Objectives(params Objective[] objectives)
+	// What every level holds away from the players' spawn points: one of each destructible and hazard, the special
+	// zombies' spawner and a group of pick-ups the game controller wakes.
+	static void Layout(Level level)
 	{
-		ObjectiveManager manager = Inactive("ObjectiveManager", null).AddComponent<ObjectiveManager>();
-		foreach (Objective objective in objectives)
+		Barricade barricade = Placed<Barricade>("Barricade", new Vector3(-14, 10, 0), 5);
+		DestructibleWall wall = Placed<DestructibleWall>("Wall", new Vector3(-10, 10, 0), 10);
+		wall.DamageSprite = Inactive("Cracks", wall.gameObject).AddComponent<SpriteRenderer>();
+		Door door = Placed<Door>("Door", new Vector3(-6, 10, 0), 5);
+		door.gameObject.AddComponent<HingeJoint2D>();
+		door.DamageSprite = Inactive("Cracks", door.gameObject).AddComponent<SpriteRenderer>();
+		Window window = Placed<Window>("Window", new Vector3(-2, 14, 0), 3);
+		window.BrokenSprite = new Sprite();
+		ExplosiveBarrell barrel = Placed<ExplosiveBarrell>("Barrel", new Vector3(14, 10, 0), 1);
+		barrel.Radius = 1.5f;
+		barrel.HitLayers = (1 << ObstacleLayer) | (1 << ZombieLayer) | (1 << PlayerLayer);
+		FlameBarrel flames = Placed<FlameBarrel>("FlameBarrel", new Vector3(18, 10, 0), 1);
+		flames.Shrapnel = 3;
+		ToxicBarrell toxic = Placed<ToxicBarrell>("ToxicBarrel", new Vector3(22, 10, 0), 1);
+		toxic.Slime = Inactive("Slime", toxic.gameObject);
+		foreach (DestructibleObject placed in new DestructibleObject[] { barricade, wall, door, window, barrel, flames, toxic })
 		{
-			objective.transform.parent = manager.transform;
+			placed.gameObject.SetActive(true);
+		}
+
+		Area<Slime>("Slime", new Vector3(-20, -6, 0));
+		Area<DeathTrigger>("Pit", new Vector3(-24, -12, 0)).PlayerKillMetric = "pit_deaths";
+
+		// The train runs between its start and its end trigger; a stop trigger halts it.
+		GameObject trainObject = Inactive("Train", null);
+		trainObject.transform.position = new Vector3(-28, -14, 0);
+		trainObject.AddComponent<Rigidbody2D>();
+		trainObject.AddComponent<BoxCollider2D>();
+		trainObject.AddComponent<NetworkView>();
+		Train train = trainObject.AddComponent<Train>();
+		train.EndTransform = Area<TrainEndTrigger>("TrainEnd", new Vector3(28, -14, 0)).transform;
+		train.TrainCars = new GameObject[] { Child("Car", trainObject) };
+		Area<TrainStopTrigger>("TrainStop", new Vector3(0, -14, 0));
+		trainObject.SetActive(true);
+
+		// The factory: a belt, doors and lights that a button's messages reach.
+		Conveyor belt = Area<Conveyor>("Belt", new Vector3(10, -6, 0));
+		belt.speed = 2;
+		belt.gameObject.AddComponent<TweenPosition>().enabled = false;
+		Animator doors = Area<Animator>("FactoryDoors", new Vector3(14, -6, 0));
+		doors.gameObject.AddComponent<FactoryDoors>();
+		LightOverlay lights = Area<LightOverlay>("Lights", new Vector3(18, -6, 0));
+		FactoryButton button = Area<FactoryButton>("Button", new Vector3(22, -6, 0));
+		button.OnMessage = "OpenDoors";
+		button.OffMessage = "CloseDoors";
+		button.MessageRecievers = new GameObject[] { doors.gameObject, lights.gameObject, belt.gameObject };
+
+		GameObject coaster = Inactive("Coaster", null);
+		coaster.transform.position = new Vector3(-20, 18, 0);
+		RollerCoaster track = coaster.AddComponent<RollerCoaster>();
+		track.MovePoints = new Transform[] { coaster.transform, new GameObject("P1").transform, new GameObject("P2").transform };
+		track.MovePoints[1].position = new Vector3(-17, 18, 0);
+		track.MovePoints[2].position = new Vector3(-17, 21, 0);
+		GameObject cart = Child("Cart", coaster);
+		cart.AddComponent<Rigidbody2D>();
+		cart.AddComponent<RollerCoasterCart>().MovePointIndex = 1;
+		coaster.SetActive(true);
+
+		SpecialSpawnManager special = Spawner<SpecialSpawnManager>(new Vector3(0, -16, 0));
+		special.SpecialZombiesIndicies = new int[] { 3 };
+		special.gameObject.SetActive(true);
+
+		// Pick-ups: three of the group's points get one each, from the pool's scrap, health and ammo prefabs.
+		GameObject group = Inactive("PickUps", null);
+		for (int i = 0; i < 4; i++)
+		{
+			Child("Point" + i, group).transform.position = new Vector3(24 + 2 * i, 18, 0);
+		}
+		WeightedSpawnList list = group.AddComponent<WeightedSpawnList>();
+		list.SpawnPrefabs = new WeightedSpawnObject[3];
+		for (int i = 0; i < 3; i++)
+		{
+			list.SpawnPrefabs[i] = new WeightedSpawnObject();
+			list.SpawnPrefabs[i].SpawnWeight = 1;
+			list.SpawnPrefabs[i].SpawnObject = level.Collectibles.CollectiblePools[i].InstancePrefab.gameObject;
+		}
+		RandomSpawnGroup spawnGroup = group.AddComponent<RandomSpawnGroup>();
+		spawnGroup.NumberToSpawn = 3;
+		spawnGroup.MaxToSpawn = 3;
+		GameObject controller = Inactive("GameController", null);
+		controller.AddComponent<GameController>().InstanceSpawnGroup = spawnGroup;
+		controller.SetActive(true);
+	}
+
+	// A campaign level: a spawner the objectives start, the fuel to find and the objectives in order; the last
+	// level begins with its boss.
+	static void Campaign(Level level, bool boss)
+	{
+		SpawnManager spawner = Spawner<SpawnManager>(new Vector3(0, 20, 0), new Vector3(20, 0, 0));
+		spawner.enabled = false;
+		spawner.gameObject.SetActive(true);
+		GameObject fuel = Inactive("Fuel", null);
+		fuel.transform.position = new Vector3(-8, 4, 0);
+		fuel.AddComponent<SpriteRenderer>();
+		fuel.AddComponent<CircleCollider2D>();
+		fuel.AddComponent<NetworkView>();
+		fuel.AddComponent<Collectiable>().CollectibleType = CollectibleType.OBJECTIVE;
+		fuel.SetActive(true);
+
+		ObjectiveManager manager = level.Objectives = Inactive("ObjectiveManager", null).AddComponent<ObjectiveManager>();
+		if (boss)
+		{
+			BossObjective bossObjective = Objective<BossObjective>("Kill the boss");
+			bossObjective.Zombie = Boss(new Vector3(0, 8, 0));
+			bossObjective.Zombie.gameObject.SetActive(true);
+			manager.LevelObjectives.Add(bossObjective);
+		}
+		SpawnEnemies spawn = Objective<SpawnEnemies>("Here they come!");
+		spawn.Spawner = spawner;
+		spawn.NumberToSpawn = 5;
+		KillsObjective kills = Objective<KillsObjective>("Kill 5 zombies");
+		kills.NeededKills = 5;
+		CollectObjective collect = Objective<CollectObjective>("Find the fuel");
+		collect.NeededObjectives = 1;
+		PlayersTriggerObjectve reach = Objective<PlayersTriggerObjectve>("Get to the car");
+		reach.transform.position = new Vector3(0, 12, 0);
+		CountUpObjective fill = Objective<CountUpObjective>("Fill up the car");
+		fill.transform.position = reach.transform.position;
+		TimeObjective hold = Objective<TimeObjective>("Hold out");
+		hold.NeededTime = 10;
+		foreach (Objective objective in new Objective[] { spawn, kills, collect, reach, fill, hold })
+		{
 			manager.LevelObjectives.Add(objective);
 		}
+		foreach (Objective objective in manager.LevelObjectives)
+		{
+			objective.transform.parent = manager.transform;
+		}
 		manager.gameObject.SetActive(true);
-		return manager;
 	}
 
 	public static T Objective<T>(string text) where T : Objective
@@ -126,36 +210,6 @@ public static partial class LevelScene
 		objective.ObjectiveText = text;
 		objective.enabled = false;
 		return objective;
-	}
-
-	// A bullet of the player's gun from the pool; Hit delivers it to the target.
-	public static Projectile Shot(Player shooter, byte damage)
-	{
-		Projectile bullet = MonoSingleton<ProjectilePoolManager>.instance.GrabProjectileInstance(ProjectileType.BULLET, shooter.transform.position, Quaternion.identity);
-		bullet.Shooter = shooter;
-		bullet.MetricKillsName = "zomretta_9mm_kills";
-		bullet.Damage = damage;
-		return bullet;
-	}
-
-	public static void Hit(Player shooter, DestructibleObject target, byte damage)
-	{
-		Host.SendCollision(Shot(shooter, damage).gameObject, target.gameObject);
-	}
-
-	// The player shoots `count` zombies of a type fresh from the pool.
-	public static void Kill(Level level, EnemyType type, int count)
-	{
-		for (int i = 0; i < count; i++)
-			Hit(level.Player, TakeZombie(level, type, new Vector3(0, 6, 0)), 10);
-	}
-
-	// What a dead player turns into in a networked game (Player.RemovePlayer).
-	public static PlayerZombie TurnToZombie(Player player)
-	{
-		PlayerZombie zombie = Object.Instantiate(PlayerZombiePrefab(), player.transform.position, player.transform.rotation) as PlayerZombie;
-		zombie.Init(player, null);
-		return zombie;
 	}
 
 	// A destructible on the obstacle layer, inactive so its fields can be set first.
@@ -172,18 +226,6 @@ public static partial class LevelScene
 		placed.Health = new Vital();
 		placed.Health.MaxValue = health;
 		return placed;
-	}
-
-	public static T Live<T>(T component) where T : Component
-	{
-		component.gameObject.SetActive(true);
-		return component;
-	}
-
-	// The host delivers a trigger message.
-	public static void Enter(Component area, Component other, string message = "OnTriggerEnter2D")
-	{
-		Host.SendTrigger(area.gameObject, message, other.gameObject);
 	}
 
 	// A trigger area of the level with one component.

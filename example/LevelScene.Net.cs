@@ -1,44 +1,17 @@
-// The network part of a level scene for the multiplayer tests: the NetworkedGameController that PlayerManager
-// and the pools send through, and the player zombie prefab (the player prefab's ZombiePrefab) a dead player
-// turns into.
+// The network part of a level scene: the NetworkedGameController that PlayerManager and the pools send through
+// once the lobby has started a networked game, and the player zombie prefab (the player prefab's ZombiePrefab) a
+// dead player turns into.
 using UnityEngine;
 
 public static partial class LevelScene
 {
-	// Plays the level (Play: with its screens) on a network this process starts, as server or as a client of it,
-	// right after the scene is built, so PlayerManager.Start spawns networked; four spawn points, as many as a
-	// lobby holds. The pools prespawn offline, so the collectible prefabs and instances get the NetworkView their
-	// RPCs need afterwards.
-	public static Level PlayNetworked(bool server)
+	static void NetworkPart(Level level)
 	{
-		return Play(delegate(Level level)
-		{
-			GameObject controller = Inactive("NetworkedGameController", null);
-			controller.AddComponent<NetworkView>();
-			NetworkedGameController game = controller.AddComponent<NetworkedGameController>();
-			controller.SetActive(true);
-			level.Players.NetworkGameController = level.Blood.NetworkGameController = game;
-			level.Particles.NetworkGameController = level.Effects.NetworkGameController = game;
-			level.Players.PlayerPrefab.ZombiePrefab = PlayerZombiePrefab();
-			Child("SpawnPoint3", level.Players.gameObject).transform.position = new Vector3(-2, -1, 0);
-			Child("SpawnPoint4", level.Players.gameObject).transform.position = new Vector3(2, -1, 0);
-			foreach (CollectiblePool pool in level.Collectibles.CollectiblePools)
-			{
-				pool.InstancePrefab.gameObject.AddComponent<NetworkView>();
-			}
-			foreach (Collectiable collectible in level.Collectibles.GetComponentsInChildren<Collectiable>(true))
-			{
-				collectible.gameObject.AddComponent<NetworkView>();
-			}
-			if (server)
-			{
-				Network.InitializeServer(3, 22043, false);
-			}
-			else
-			{
-				Network.Connect("127.0.0.1", 22043);
-			}
-		});
+		GameObject controller = Inactive("NetworkedGameController", null);
+		controller.AddComponent<NetworkView>();
+		level.NetworkGame = controller.AddComponent<NetworkedGameController>();
+		level.Players.NetworkGameController = level.Blood.NetworkGameController = level.NetworkGame;
+		level.Particles.NetworkGameController = level.Effects.NetworkGameController = level.NetworkGame;
 	}
 
 	static PlayerZombie PlayerZombiePrefab()

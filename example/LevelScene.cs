@@ -1,12 +1,13 @@
-// The host's part for a level scene: in Unity the level's scene file and the game's prefabs join these objects;
-// here they are built from the project's own classes with the fields the scene and prefabs set, and the prefabs
-// Resources.Load finds (weapons, special items, hats) are registered under the names saved equipment uses.
+// The host's part for the level scenes: in Unity each level's scene file and the game's prefabs join these objects;
+// here they are built from the project's own classes with the fields the scene and prefabs set. Every level holds
+// the same layout (LevelScene.B.cs) and its mode's part: survival levels a WaveManager, campaign levels their
+// objectives, the last campaign level the boss. The prefabs Resources.Load finds (weapons, special items, hats) are
+// registered under the names the menu's lists and saved equipment use.
 using System.Collections.Generic;
 using UnityEngine;
 
 public static partial class LevelScene
 {
-	public const string Name = "Burbs";
 	public const int PlayerLayer = 8, ZombieLayer = 9, ObstacleLayer = 10;
 	public const int ProjectilesEach = 4;
 
@@ -29,69 +30,14 @@ public static partial class LevelScene
 		public CollectiblePoolManager Collectibles;
 		public AudioManager Audio;
 		public FloatingGUIFactory FloatingText;
+		public NetworkedGameController NetworkGame;
+		public ObjectiveManager Objectives;
+		public WaveManager Waves;
 		public Player Player { get { return Hud.HUDPlayer; } }
 	}
 
-	// The level the last load built.
-	public static Level Current;
-
-	// Registers the prefabs and the scene and loads it as LevelLoader would.
-	public static Level Load()
-	{
-		RegisterPrefabs();
-		Host.RegisterScene(Name, delegate { Current = Build(); });
-		Application.LoadLevel(Name);
-		return Current;
-	}
-
-	// Load, then the first frame: PlayerManager.Start spawns the player and the HUD registers it.
-	public static Level Start()
-	{
-		Level level = Load();
-		Host.Step(1);
-		return level;
-	}
-
-	public static Touch Finger(int id, float x, float y, TouchPhase phase)
-	{
-		return new Touch { fingerId = id, position = new Vector2(x, y), phase = phase };
-	}
-
-	// Holds the dynamic shoot stick pushed toward (x, y): touch down, drag (two frames).
-	public static void Aim(float x, float y)
-	{
-		Host.SetTouches(Finger(9, 1000, 360, TouchPhase.Began));
-		Host.Step(1);
-		Host.SetTouches(Finger(9, 1000 + x * 360, 360 + y * 360, TouchPhase.Moved));
-		Host.Step(1);
-		Host.SetTouches(Finger(9, 1000 + x * 360, 360 + y * 360, TouchPhase.Stationary));
-	}
-
-	// Lifts the shoot finger (one frame).
-	public static void StopAiming()
-	{
-		Host.SetTouches(Finger(9, 1000, 360, TouchPhase.Ended));
-		Host.Step(1);
-		Host.SetTouches();
-	}
-
-	// A zombie of that pool, taken as a spawner takes it.
-	public static Zombie TakeZombie(Level level, EnemyType type, Vector3 position)
-	{
-		return level.Enemies.GrabEnemyInstance(type, position);
-	}
-
-	// The pool's projectiles of a type now in flight (enabled).
-	public static List<Projectile> Flying(Level level, ProjectileType type)
-	{
-		List<Projectile> flying = new List<Projectile>();
-		foreach (Projectile projectile in level.Projectiles.GetComponentsInChildren<Projectile>(true))
-			if (projectile.enabled && projectile.Type == type)
-				flying.Add(projectile);
-		return flying;
-	}
-
-	public static Level Build()
+	// The level scene of that name (a name of the menu's survival or campaign list).
+	public static Level Build(string levelName)
 	{
 		Level level = new Level();
 		GameObject cameraObject = Inactive("Main Camera", null);
@@ -137,12 +83,20 @@ public static partial class LevelScene
 		level.Collectibles = Manager<CollectiblePoolManager>();
 		level.Collectibles.CollectiblePools = new CollectiblePool[6];
 		for (int i = 0; i < 6; i++)
+		{
 			level.Collectibles.CollectiblePools[i] = Pool<CollectiblePool>(Sprite<Collectiable>("Collectible" + i), 1);
+			level.Collectibles.CollectiblePools[i].InstancePrefab.gameObject.AddComponent<NetworkView>();
+		}
 
+		// Four spawn points, as many players as a lobby holds.
 		level.Players = Manager<PlayerManager>();
 		level.Players.PlayerPrefab = PlayerPrefab();
+		level.Players.PlayerPrefab.ZombiePrefab = PlayerZombiePrefab();
 		Child("SpawnPoint1", level.Players.gameObject).transform.position = new Vector3(-2, 1, 0);
 		Child("SpawnPoint2", level.Players.gameObject).transform.position = new Vector3(2, 1, 0);
+		Child("SpawnPoint3", level.Players.gameObject).transform.position = new Vector3(-2, -1, 0);
+		Child("SpawnPoint4", level.Players.gameObject).transform.position = new Vector3(2, -1, 0);
+		NetworkPart(level);
 
 		level.Input = Manager<InputController>();
 		level.DynamicLeft = Stick<BetterJoystick>(level, "DynamicLeftStick", 0, 0);
@@ -155,11 +109,22 @@ public static partial class LevelScene
 		level.Input.FixedLeftStick = level.FixedLeft.gameObject;
 		level.Input.FixedRightStick = level.FixedRight.gameObject;
 		BuildHud(level);
+		Screens(level);
 
 		cameraObject.SetActive(true);
 		foreach (Component c in new Component[] { level.Audio, level.Projectiles, level.Particles, level.Blood,
-			level.Effects, level.Enemies, level.Collectibles, level.Input, level.Players, level.Hud })
+			level.Effects, level.Enemies, level.Collectibles, level.NetworkGame, level.Input, level.Players, level.Hud })
 			c.gameObject.SetActive(true);
+		Layout(level);
+		if (levelName.StartsWith("Campaign"))
+		{
+			Campaign(level, levelName == "Campaign" + MainMenuScene.CampaignLevels);
+		}
+		else
+		{
+			level.Waves = Spawner<WaveManager>(new Vector3(0, 20, 0), new Vector3(20, 0, 0), new Vector3(-20, 0, 0));
+			level.Waves.gameObject.SetActive(true);
+		}
 		return level;
 	}
 
@@ -281,10 +246,15 @@ public static partial class LevelScene
 		return arm.AddComponent<BossArmController>();
 	}
 
-	// Each weapon, special item and hat that saved equipment may name, registered under that name.
+	// Each weapon, special item and hat of the menu's lists, registered under the name saved equipment uses.
 	public static void RegisterPrefabs()
 	{
 		Melee("Softball Bat", "softball_bat_kills");
+		Chainsaw saw = Item<Chainsaw>("Chainsaw", 0.1f, 20);
+		saw.gameObject.AddComponent<Animator>();
+		saw.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
+		saw.AudioIdleSource = Child("Idle", saw.gameObject).AddComponent<AudioSource>();
+		saw.AudioRevSource = Child("Rev", saw.gameObject).AddComponent<AudioSource>();
 		Gun<ProjectileShooter>("Zomretta 9mm", ProjectileType.BULLET, "zomretta_9mm_kills", 0.25f, 20);
 		Gun<WaveProjectileShooter>("Blunderbuss", ProjectileType.BULLET, "blunderbuss_kills", 0.8f, 10);
 		Gun<BurstGun>("Taipan 919", ProjectileType.BULLET, "taipan_919_kills", 0.5f, 30);
@@ -292,27 +262,37 @@ public static partial class LevelScene
 		minigun.GunAnimator = minigun.gameObject.AddComponent<Animator>();
 		FlamethrowerV3 flamethrower = Gun<FlamethrowerV3>("Cacus", ProjectileType.FLAMETHROWER_FLAME, "cacus_kills", 0.05f, 100);
 		flamethrower.GunTransform = Child("Gun", flamethrower.gameObject).transform;
-		Chainsaw saw = Item<Chainsaw>("Chainsaw", 0.1f, 20);
-		saw.gameObject.AddComponent<Animator>();
-		saw.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
-		saw.AudioIdleSource = Child("Idle", saw.gameObject).AddComponent<AudioSource>();
-		saw.AudioRevSource = Child("Rev", saw.gameObject).AddComponent<AudioSource>();
 		DualWeapon dual = Item<DualWeapon>("Dual Zomretta", 0.15f, 40);
 		dual.Weapon1 = SubGun(dual.gameObject, "Left", 0.1f);
 		dual.Weapon2 = SubGun(dual.gameObject, "Right", -0.1f);
 		Gun<ProjectileShooter>("DD Crossbow", ProjectileType.CROSSBOW_BOLT, "dd_crossbow_kills", 0.6f, 10);
 		Gun<ProjectileShooter>("Boomzooka", ProjectileType.BAZOOKA_SHELL, "boomzooka_kills", 1f, 5);
+		Gun<ProjectileShooter>("Scrap & Boom GL", ProjectileType.GRENADE_SHELL, "scrap_boom_kills", 1f, 6);
 		Gun<ProjectileShooter>("Grenade", ProjectileType.GRENADE, "grenade_kills", 1f, 3);
 		Gun<ProjectileShooter>("Landmine", ProjectileType.MINE, "landmine_kills", 1f, 3);
 		Gun<ProjectileShooter>("Molotov", ProjectileType.FLAME, "molotov_kills", 1f, 3);
 		Item<HealthKit>("Health Kit", 0.5f, 2);
 		Item<Stimulants>("Energy Drink", 0.5f, 2);
-		Host.RegisterPrefab("Cowboy Hat", Prefab("Cowboy Hat"));
+		foreach (string id in InAppPurchasingManager.HAT_BUY_IDS)
+		{
+			GameObject hat = Prefab(id.Substring(8));
+			hat.AddComponent<SpriteRenderer>().sprite = NewSprite();
+			hat.transform.position = new Vector3(0, 0.4f, 0);
+			Host.RegisterPrefab(hat.name, hat);
+		}
+	}
+
+	public static Sprite NewSprite()
+	{
+		Sprite sprite = new Sprite();
+		sprite.textureRect = new Rect(0, 0, 64, 32);
+		return sprite;
 	}
 
 	static T Item<T>(string name, float delay, int ammo) where T : Weapon
 	{
 		T item = Sprite<T>(name);
+		item.GetComponent<SpriteRenderer>().sprite = NewSprite();
 		Host.RegisterPrefab(name, item.gameObject);
 		item.Ammo = new CharacterInventoryItem();
 		item.Ammo.PickUpQuanity = ammo;
@@ -384,7 +364,7 @@ public static partial class LevelScene
 		data.AttackLayerMask = (1 << PlayerLayer) | (1 << ObstacleLayer);
 		data.MinHealth = 2;
 		data.KilledMetricName = index == 3 ? "bomber_zombie_kills" : "regular_zombie_kills";
-		data.KillMetricName = "deaths";
+		data.KillMetricName = "zombie_bite_deaths";
 		data.DeadSprite = new Sprite();
 		data.MoanSounds = new AudioClip[] { new AudioClip() };
 		zombie.Health = new Vital();

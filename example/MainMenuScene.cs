@@ -1,11 +1,13 @@
 // The host's part for the game's first scene: in Unity the editor's scene file joins these objects; here the
 // builder creates them from the project's own classes with the fields the scene sets: the menus with their
-// labels, buttons and panels, and the level, weapon, hat and skill data lists the scene holds.
+// labels, buttons and panels, and the level, weapon, hat and skill data lists the scene holds. The lists name the
+// weapon, special item and hat prefabs LevelScene.RegisterPrefabs registered, and the level scenes of that name.
 using UnityEngine;
 
 public static class MainMenuScene
 {
 	public const string Name = "MainMenu";
+	public const int SurvivalLevels = 12, CampaignLevels = 36;
 
 	public static GameObject Build()
 	{
@@ -31,23 +33,24 @@ public static class MainMenuScene
 
 		// The data lists.
 		GameObject data = Root("Data");
-		LevelDataList survival = Levels("Survival", data.transform, 12);
-		LevelDataList campaign = Levels("Campaign", data.transform, 36);
+		LevelDataList survival = Levels("Survival", data.transform, SurvivalLevels);
+		LevelDataList campaign = Levels("Campaign", data.transform, CampaignLevels);
 		WeaponSelectDataList primaries = Add<WeaponSelectDataList>("PrimaryWeapons", data.transform);
-		primaries.WeaponsDataList = new WeaponSelectData[] { Weapon<MeleeWeapon>("Softball Bat", 0, 0), Weapon<MeleeWeapon>("Samurai Sword", 500, 0), Weapon<Chainsaw>("Chainsaw", 2000, 0) };
+		primaries.WeaponsDataList = new WeaponSelectData[] { Weapon("Softball Bat", 0), Weapon("Chainsaw", 2000) };
 		WeaponSelectDataList secondaries = Add<WeaponSelectDataList>("SecondaryWeapons", data.transform);
-		secondaries.WeaponsDataList = new WeaponSelectData[] { Weapon<ProjectileShooter>("Zomretta 9mm", 0, 30), Weapon<ProjectileShooter>("Blunderbuss", 0, 8), Weapon<ProjectileShooter>("Lupara", 300, 10) };
+		secondaries.WeaponsDataList = new WeaponSelectData[] { Weapon("Zomretta 9mm", 0), Weapon("Blunderbuss", 0),
+			Weapon("Taipan 919", 300), Weapon("Dual Zomretta", 800), Weapon("DD Crossbow", 600), Weapon("Cacus", 1200),
+			Weapon("Zomtech 86", 1500), Weapon("Scrap & Boom GL", 2000), Weapon("Boomzooka", 2500) };
 		WeaponSelectDataList specials = Add<WeaponSelectDataList>("SpecialItems", data.transform);
-		specials.WeaponsDataList = new WeaponSelectData[] { Weapon<ProjectileShooter>("Grenade", 0, 3), Weapon<HealthKit>("Health Kit", 150, 1) };
+		specials.WeaponsDataList = new WeaponSelectData[] { Weapon("Grenade", 0), Weapon("Energy Drink", 100),
+			Weapon("Health Kit", 150), Weapon("Landmine", 200), Weapon("Molotov", 250) };
 		HatDataList hats = Add<HatDataList>("Hats", data.transform);
 		hats.Hats = new HatData[InAppPurchasingManager.HAT_BUY_IDS.Length];
 		for (int i = 0; i < hats.Hats.Length; i++)
 		{
 			hats.Hats[i] = new HatData();
 			hats.Hats[i].HatBuyID = InAppPurchasingManager.HAT_BUY_IDS[i];
-			hats.Hats[i].HatPrefab = Prefab(hats.Hats[i].HatBuyID.Substring(8));
-			hats.Hats[i].HatPrefab.AddComponent<SpriteRenderer>().sprite = NewSprite();
-			hats.Hats[i].HatPrefab.transform.position = new Vector3(0, 0.4f, 0);
+			hats.Hats[i].HatPrefab = Registered(hats.Hats[i].HatBuyID.Substring(8));
 		}
 
 		GameObject menuObject = Root("MainMenu");
@@ -265,6 +268,12 @@ public static class MainMenuScene
 		disconnect.ActiveOnDisconnect = new GameObject[0];
 		disconnect.DeactiveOnDisconnect = new GameObject[0];
 
+		// The players screen: single player, or the same LAN search for a multiplayer game.
+		PlayersMenu players = Menu<PlayersMenu>("PlayersMenu", menuObject);
+		players.PlayMenu = play;
+		players.ConnectingScreen = menu.ConnectingScreen;
+		players.LANController = menu.LANController;
+
 		managers.SetActive(true);
 		music.SetActive(true);
 		data.SetActive(true);
@@ -336,13 +345,6 @@ public static class MainMenuScene
 		return go;
 	}
 
-	static Sprite NewSprite()
-	{
-		Sprite sprite = new Sprite();
-		sprite.textureRect = new Rect(0, 0, 64, 32);
-		return sprite;
-	}
-
 	static ParticleSystem Particle()
 	{
 		GameObject go = Prefab("BuyParticle");
@@ -355,27 +357,41 @@ public static class MainMenuScene
 	static LevelDataList Levels(string name, Transform parent, int count)
 	{
 		LevelDataList list = Add<LevelDataList>(name + "Levels", parent);
-		list.LevelData = new LevelData[count];
+		list.LevelData = LevelList(name, count);
+		return list;
+	}
+
+	// The levels of a list (Survival or Campaign) as the scene's data lists hold them; each names its level scene.
+	public static LevelData[] LevelList(string name, int count)
+	{
+		LevelData[] list = new LevelData[count];
 		for (int i = 0; i < count; i++)
 		{
-			LevelData level = list.LevelData[i] = new LevelData();
+			LevelData level = list[i] = new LevelData();
 			level.LevelName = name + (i + 1);
 			level.LevelDescription = "Level " + (i + 1) + " of " + name;
 			level.LeaderBoard = "leaderboard_" + level.LevelName;
+			level.WinText = level.LevelName + " is clear.";
+			level.LoseText = "The zombies got you in " + level.LevelName + ".";
 			level.UnlockData = new LevelUnlockData();
 			level.UnlockData.NeededKills = 100 * (i + 1);
+			if (name == "Campaign" && i > 0)
+			{
+				list[i - 1].NextLevel = level;
+			}
 		}
 		return list;
 	}
 
-	static WeaponSelectData Weapon<T>(string name, int cost, int ammo) where T : Weapon
+	static GameObject Registered(string name)
 	{
-		GameObject prefab = Prefab(name);
-		prefab.AddComponent<SpriteRenderer>().sprite = NewSprite();
+		return (GameObject)Resources.Load(name, typeof(GameObject));
+	}
+
+	static WeaponSelectData Weapon(string name, int cost)
+	{
 		WeaponSelectData data = new WeaponSelectData();
-		data.WeaponPrefab = prefab.AddComponent<T>();
-		data.WeaponPrefab.Ammo = new CharacterInventoryItem();
-		data.WeaponPrefab.Ammo.PickUpQuanity = ammo;
+		data.WeaponPrefab = Registered(name).GetComponent<Weapon>();
 		data.Cost = cost;
 		data.WeaponDescription = name + ": description";
 		data.FlavorText = name + ": flavor";
@@ -427,7 +443,7 @@ public static class MainMenuScene
 			skill.Description = skill.Name + ": description";
 			skill.Flavor = skill.Name + ": flavor";
 			skill.Level = i + 1;
-			skill.Image = NewSprite();
+			skill.Image = LevelScene.NewSprite();
 		}
 		return list;
 	}

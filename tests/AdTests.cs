@@ -8,7 +8,7 @@ public class AdTests : GameTest
 	[Fact]
 	public void BannersShowWithTheirScreenAndGoWithTheLevel()
 	{
-		LevelScene.Level level = LevelScene.Play(null);
+		LevelScene.Level level = TestLevel.Play(null);
 		AndroidAdMobController ads = Singletone<AndroidAdMobController>.instance;
 		level.Hud.OnPauseButton();
 		Host.Step(1);

@@ -9,13 +9,13 @@ public class BoostTests : GameTest
 		PlayerPrefs.SetInt("StrengthSkills", strength);
 		PlayerPrefs.SetInt("QuicknessSkills", quickness);
 		PlayerPrefs.SetString("SpecialItem", "Energy Drink");
-		return LevelScene.Play(null).Player;
+		return TestLevel.Play(null).Player;
 	}
 
 	// A zombie's bite, as its attack trigger deals it.
 	static void Bite(Player player)
 	{
-		Zombie zombie = LevelScene.TakeZombie(LevelScene.Current, EnemyType.ZOMBIE, new Vector3(0, 9, 0));
+		Zombie zombie = TestLevel.TakeZombie(TestLevel.Current, EnemyType.ZOMBIE, new Vector3(0, 9, 0));
 		player.DoDamage(zombie.GetComponentInChildren<ZombieAttack>(), 1);
 	}
 
@@ -35,7 +35,7 @@ public class BoostTests : GameTest
 		Assert.Equal(1f, player.AttackSpeedMultiplier);
 		Assert.Equal(1f, player.MoveSpeedMultiplier);
 
-		LevelScene.Current.Hud.OnSpecialItem();
+		TestLevel.Current.Hud.OnSpecialItem();
 		Assert.Equal(1.3f, player.MoveSpeedMultiplier);
 		Assert.Equal(1.3f, player.AttackSpeedMultiplier);
 		Assert.Equal(1UL, player.Metrics.GetMetricValue("energy_drinks_used"));

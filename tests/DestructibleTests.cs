@@ -6,29 +6,29 @@ public class DestructibleTests : GameTest
 {
 	static T Live<T>(string name, float x, float y, int health) where T : DestructibleObject
 	{
-		return LevelScene.Live(LevelScene.Placed<T>(name, new Vector3(x, y, 0), health));
+		return TestLevel.Live(LevelScene.Placed<T>(name, new Vector3(x, y, 0), health));
 	}
 
 	[Fact]
 	public void ShotBarrelExplodesAndBreaksWhatLiesInRange()
 	{
-		LevelScene.Level level = LevelScene.Play(null);
+		LevelScene.Level level = TestLevel.Play(null);
 		Player player = level.Player;
 		Vector3 at = player.transform.position + new Vector3(4, 0, 0);
 		ExplosiveBarrell barrel = LevelScene.Placed<ExplosiveBarrell>("Barrel", at, 1);
 		barrel.Radius = 1.5f;
 		barrel.HitLayers = (1 << LevelScene.ObstacleLayer) | (1 << LevelScene.ZombieLayer) | (1 << LevelScene.PlayerLayer);
-		LevelScene.Live(barrel);
+		TestLevel.Live(barrel);
 		Window window = Live<Window>("Window", at.x + 1, at.y, 3);
 		Window farWindow = Live<Window>("FarWindow", at.x + 3, at.y, 3);
 		Barricade barricade = Live<Barricade>("Barricade", at.x, at.y + 1, 5);
 		Door door = LevelScene.Placed<Door>("Door", at - Vector3.up, 5);
 		door.gameObject.AddComponent<HingeJoint2D>();
 		door.DamageSprite = LevelScene.Inactive("Cracks", door.gameObject).AddComponent<SpriteRenderer>();
-		LevelScene.Live(door);
-		Zombie zombie = LevelScene.TakeZombie(level, EnemyType.ZOMBIE, at + new Vector3(0.5f, 0.5f, 0));
+		TestLevel.Live(door);
+		Zombie zombie = TestLevel.TakeZombie(level, EnemyType.ZOMBIE, at + new Vector3(0.5f, 0.5f, 0));
 
-		LevelScene.Hit(player, barrel, 1);
+		TestLevel.Hit(player, barrel, 1);
 		Host.Step(1);
 
 		Assert.Null(window.collider2D);
@@ -45,8 +45,8 @@ public class DestructibleTests : GameTest
 	[Fact]
 	public void DamageMultipliersByKindAndWhatBarrelsLeave()
 	{
-		Player player = LevelScene.Play(null).Player;
-		IDamageDealer shot = LevelScene.Shot(player, 1), blast = Live<ExplosiveBarrell>("Blast", 9, 9, 1);
+		Player player = TestLevel.Play(null).Player;
+		IDamageDealer shot = TestLevel.Shot(player, 1), blast = Live<ExplosiveBarrell>("Blast", 9, 9, 1);
 		IDamageDealer fire = new GameObject("Fire").AddComponent<OnFire>(), melee = ((MeleeWeapon)player.Pistol).AttackCollider;
 
 		DestructibleObject crate = Live<DestructibleObject>("Crate", 0, 0, 25);
@@ -72,17 +72,17 @@ public class DestructibleTests : GameTest
 		// Melee leaves barrels; a burst barrel spreads flames (for its player) or slime.
 		FlameBarrel flames = LevelScene.Placed<FlameBarrel>("FlameBarrel", new Vector3(6, 6, 0), 1);
 		flames.Shrapnel = 3;
-		LevelScene.Live(flames);
+		TestLevel.Live(flames);
 		ToxicBarrell toxic = LevelScene.Placed<ToxicBarrell>("ToxicBarrel", new Vector3(-6, 6, 0), 1);
 		toxic.Slime = LevelScene.Inactive("Slime", toxic.gameObject);
-		LevelScene.Live(toxic);
+		TestLevel.Live(toxic);
 		flames.DoDamage(melee, 5);
 		toxic.DoDamage(melee, 5);
 		Assert.False(flames.IsDestroyed() || toxic.IsDestroyed());
 
 		flames.DoDamage(shot, 1);
-		Assert.Equal(3, LevelScene.Flying(LevelScene.Current, ProjectileType.FLAME).Count);
-		foreach (Projectile flame in LevelScene.Flying(LevelScene.Current, ProjectileType.FLAME))
+		Assert.Equal(3, TestLevel.Flying(TestLevel.Current, ProjectileType.FLAME).Count);
+		foreach (Projectile flame in TestLevel.Flying(TestLevel.Current, ProjectileType.FLAME))
 			Assert.Same(player, flame.Shooter);
 
 		toxic.DoDamage(1);
@@ -94,12 +94,12 @@ public class DestructibleTests : GameTest
 	[Fact]
 	public void DeathTriggerAndRunningTrainKill()
 	{
-		LevelScene.Level level = LevelScene.Play(null);
+		LevelScene.Level level = TestLevel.Play(null);
 		Player player = level.Player;
 		player.AddInvulnability();
 		DeathTrigger pit = LevelScene.Area<DeathTrigger>("Pit", Vector3.zero);
 		pit.PlayerKillMetric = "pit_deaths";
-		LevelScene.Enter(pit, player);
+		TestLevel.Enter(pit, player);
 		Assert.True(player.IsDestroyed());
 		Assert.Equal(1UL, player.Metrics.GetMetricValue("pit_deaths"));
 
@@ -112,17 +112,17 @@ public class DestructibleTests : GameTest
 		train.DelayTime = 1;
 		train.TrainCars = new GameObject[0];
 		trainObject.SetActive(true);
-		Zombie zombie = LevelScene.TakeZombie(level, EnemyType.ZOMBIE, new Vector3(3, 0, 0));
-		LevelScene.Enter(train, zombie);
+		Zombie zombie = TestLevel.TakeZombie(level, EnemyType.ZOMBIE, new Vector3(3, 0, 0));
+		TestLevel.Enter(train, zombie);
 		Assert.False(zombie.IsDestroyed());
 		Host.Step(61);
-		LevelScene.Enter(train, zombie);
+		TestLevel.Enter(train, zombie);
 		Assert.True(zombie.IsDestroyed());
-		LevelScene.Enter(train.EndTransform, train);
+		TestLevel.Enter(train.EndTransform, train);
 		Assert.Equal(Vector2.zero, train.rigidbody2D.velocity);
 		Host.Step(61);
 		Assert.Equal(new Vector2(-5, 0), train.rigidbody2D.velocity);
-		LevelScene.Enter(LevelScene.Area<TrainStopTrigger>("Stop", Vector3.zero), train);
+		TestLevel.Enter(LevelScene.Area<TrainStopTrigger>("Stop", Vector3.zero), train);
 		Host.Step(121);
 		Assert.Equal(Vector2.zero, train.rigidbody2D.velocity);
 	}
@@ -130,14 +130,14 @@ public class DestructibleTests : GameTest
 	[Fact]
 	public void SlimeConveyorCoasterAndFactoryButtonsAct()
 	{
-		LevelScene.Level level = LevelScene.Play(null);
+		LevelScene.Level level = TestLevel.Play(null);
 		Player player = level.Player;
 
 		// Slime halves a body's speed for the step it stays in.
 		level.Input.MoveDirection = new Vector2(1, 0);
 		Host.Step(1);
 		float x = player.transform.position.x;
-		LevelScene.Enter(LevelScene.Area<Slime>("Slime", Vector3.zero), player, "OnTriggerStay2D");
+		TestLevel.Enter(LevelScene.Area<Slime>("Slime", Vector3.zero), player, "OnTriggerStay2D");
 		Host.Step(1);
 		Assert.Equal(Time.fixedDeltaTime, player.transform.position.x - x, 4);
 
@@ -146,7 +146,7 @@ public class DestructibleTests : GameTest
 		belt.speed = 2;
 		belt.gameObject.AddComponent<TweenPosition>().enabled = false;
 		DestructibleObject crate = Live<DestructibleObject>("Crate", 10, 0, 5);
-		LevelScene.Enter(belt, crate, "OnTriggerStay2D");
+		TestLevel.Enter(belt, crate, "OnTriggerStay2D");
 		Host.Step(2);
 		Assert.Equal(2 * Time.fixedDeltaTime, crate.transform.position.y, 4);
 
@@ -160,8 +160,8 @@ public class DestructibleTests : GameTest
 			button.OnMessage = press[0];
 			button.OffMessage = press[1];
 			button.MessageRecievers = new GameObject[] { doors.gameObject, lights.gameObject, belt.gameObject };
-			LevelScene.Enter(button, player);
-			LevelScene.Enter(button, player);
+			TestLevel.Enter(button, player);
+			TestLevel.Enter(button, player);
 		}
 		Assert.True(doors.GetBool("OpenDoors") && doors.GetBool("CloseDoors"));
 		Assert.Equal(new Color(0, 0, 0, 0.2f), lights.GetComponent<SpriteRenderer>().color);

@@ -20,6 +20,7 @@ public static class LanScene
 			menu = MainMenuScene.Build().GetComponent<MainMenu>();
 			s_Lans.Add(menu.LANController.LANController);
 		});
+		Program.Register();
 		Application.LoadLevel(MainMenuScene.Name);
 		return menu;
 	}

@@ -11,7 +11,7 @@ public abstract class LevelTest : GameTest
 		equipment.Weapon1 = weapon1;
 		equipment.Weapon2 = weapon2;
 		equipment.SpecialItem = special;
-		return LevelScene.Start();
+		return TestLevel.Play(null);
 	}
 
 	protected static void Counted(Player player, string metric, int count)
@@ -34,11 +34,11 @@ public class LevelStartTests : LevelTest
 	[Fact]
 	public void LevelStartSpawnsThePlayerWithTheSavedEquipmentAndWiresTheHud()
 	{
-		SaveEquipment("Softball Bat", "Taipan 919", "Blunderbuss", "Landmine", "Cowboy Hat");
+		SaveEquipment("Softball Bat", "Taipan 919", "Blunderbuss", "Landmine", "cowboy");
 		PlayerPrefs.SetInt("StrengthSkills", 2);
 		Singleton<GlobalData>.Instance.LoadData();
 
-		LevelScene.Level level = LevelScene.Start();
+		LevelScene.Level level = TestLevel.Play(null);
 		Player player = level.Player;
 
 		Assert.Equal(1f, player.transform.position.y);
@@ -84,7 +84,7 @@ public class LevelStartTests : LevelTest
 		PlayerPrefs.SetInt("QuicknessSkills", 3);
 		Singleton<GlobalData>.Instance.LoadData();
 
-		Player player = LevelScene.Start().Player;
+		Player player = TestLevel.Play(null).Player;
 
 		// Smarts 1: a second pick-up each; 2: one more special, bigger special pick-ups; 4: weapon pick-ups
 		// x1.5. Quickness 3: 15% faster.

@@ -107,9 +107,7 @@ public class MenuLevelTests : MenuTest
 	[Fact]
 	public void StartingALevelLoadsItBehindTheLoader()
 	{
-		GameObject level = null;
 		OpenLevelSelect(false);
-		Host.RegisterScene("Survival1", delegate { level = new GameObject("Level"); });
 		Info.OnLevelStart();
 		Assert.Equal("Survival1", Data.CurrentLevel);
 		Assert.False(Select.gameObject.activeSelf);
@@ -118,7 +116,7 @@ public class MenuLevelTests : MenuTest
 		UISlider bar = Select.LevelLoader.GetComponent<LevelLoader>().ProgressBar;
 		Host.Step(1);
 		Assert.Equal("Survival1", Application.loadedLevelName);
-		Assert.NotNull(level);
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<WaveManager>());
 		Assert.Equal(0f, bar.value);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Null(UnityEngine.Object.FindObjectOfType<MainMenu>());

@@ -32,8 +32,8 @@ public class MenuShopTests : MenuTest
 		Assert.Equal("300", lupara.CostLabel.text);
 		Assert.Equal(Color.black, lupara.WeaponSpriteRenderer.color);
 		lupara.OnSelectWeaponClicked();
-		Assert.Equal("Lupara", WeaponInfo.Title.text);
-		Assert.Equal("Lupara: description", WeaponInfo.Description.text);
+		Assert.Equal("Taipan 919", WeaponInfo.Title.text);
+		Assert.Equal("Taipan 919: description", WeaponInfo.Description.text);
 		Assert.Equal("BUY", WeaponInfo.ButtonText.text);
 
 		WeaponInfo.OnEquipOrBuyButtonPressed();
@@ -46,8 +46,8 @@ public class MenuShopTests : MenuTest
 		Assert.Equal("10", lupara.AmmoLabel.text);
 
 		WeaponInfo.OnEquipOrBuyButtonPressed();
-		Assert.Equal("Lupara", PlayerPrefs.GetString("Weapon1"));
-		Assert.Equal("Lupara", Equip.SecondaryWeapon1Button.WeaponName.text);
+		Assert.Equal("Taipan 919", PlayerPrefs.GetString("Weapon1"));
+		Assert.Equal("Taipan 919", Equip.SecondaryWeapon1Button.WeaponName.text);
 		Assert.False(Equip.SecondaryWeapons.WeaponsDataList[0].Equipped);
 		Assert.False(WeaponInfo.ButtonText.transform.parent.gameObject.activeSelf);
 	}

@@ -21,6 +21,7 @@ public abstract class MenuTest : GameTest
 	protected void Open()
 	{
 		Host.RegisterScene(MainMenuScene.Name, delegate { Menu = MainMenuScene.Build().GetComponent<MainMenu>(); });
+		Program.Register();
 		Application.LoadLevel(MainMenuScene.Name);
 		Host.Step(1);
 	}

@@ -53,7 +53,7 @@ public class MenuTests : MenuTest
 		PlayerPrefs.SetInt("PlayerLevel", 5);
 		PlayerPrefs.SetInt("Exp", 120);
 		PlayerPrefs.SetInt("SmartsSkills", 2);
-		PlayerPrefs.SetString("Weapon1", "Lupara");
+		PlayerPrefs.SetString("Weapon1", "Taipan 919");
 		SaveMetrics("kills\t77\n");
 		Open();
 		Click(Menu.SinglePlayerClicked);
@@ -64,7 +64,7 @@ public class MenuTests : MenuTest
 		Assert.Equal("2", Play.SkillPoints.text);
 		WeaponPanel panel = Play.WeaponPanel;
 		Assert.Equal("Softball Bat", panel.Primary.NameLabel.text);
-		Assert.Equal("Lupara", panel.Weapon1.NameLabel.text);
+		Assert.Equal("Taipan 919", panel.Weapon1.NameLabel.text);
 		Assert.Equal("Blunderbuss", panel.Weapon2.NameLabel.text);
 		Assert.Equal("Grenade", panel.SpecialItem.NameLabel.text);
 		Assert.Same(panel.SecondaryWeapons.WeaponsDataList[2].WeaponPrefab.GetComponent<SpriteRenderer>().sprite, panel.Weapon1.WeaponSprite.sprite);

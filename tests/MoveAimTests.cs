@@ -6,7 +6,7 @@ public class MoveAimTests : GameTest
 {
 	static Touch F(int id, float x, float y, TouchPhase phase)
 	{
-		return LevelScene.Finger(id, x, y, phase);
+		return TestLevel.Finger(id, x, y, phase);
 	}
 
 	static void Touch(params Touch[] touches)
@@ -18,7 +18,7 @@ public class MoveAimTests : GameTest
 	[Fact]
 	public void SticksMoveTurnAndFireThePlayerAndTheCameraFollowsWithinBounds()
 	{
-		LevelScene.Level level = LevelScene.Start();
+		LevelScene.Level level = TestLevel.Play(null);
 		Player player = level.Player;
 		level.Hud.OnWeaponButton1();
 		Vector3 start = player.transform.position;
@@ -54,7 +54,7 @@ public class MoveAimTests : GameTest
 	[Fact]
 	public void DynamicStickFollowsItsFingerIgnoresTheDeadZoneAndDragsItsAnchorPastTheTether()
 	{
-		LevelScene.Level level = LevelScene.Start();
+		LevelScene.Level level = TestLevel.Play(null);
 		Touch(F(4, 300, 300, Began));
 		Touch(F(4, 305, 300, Moved));
 		Assert.Equal(Vector2.zero, level.Input.MoveDirection);
@@ -73,7 +73,7 @@ public class MoveAimTests : GameTest
 	public void FixedSticksCatchOnlyTouchesOnTheirRingAndPushAtOnce()
 	{
 		Singleton<GlobalData>.Instance.InputType = Input_Type.FIXED_STICKS;
-		LevelScene.Level level = LevelScene.Start();
+		LevelScene.Level level = TestLevel.Play(null);
 		Assert.True(level.FixedLeft.gameObject.activeSelf);
 		Assert.False(level.DynamicLeft.gameObject.activeSelf);
 

@@ -32,7 +32,7 @@ public class NetworkLobbyTests : LanTest
 
 	void Join(NetworkPlayer player, string primary, string hat)
 	{
-		Host.DeliverRpc(LobbyView, "AddPlayer", player, player, "Name", primary, "Lupara", "Blunderbuss", "Health Kit", 3, 40, hat);
+		Host.DeliverRpc(LobbyView, "AddPlayer", player, player, "Name", primary, "Taipan 919", "Blunderbuss", "Health Kit", 3, 40, hat);
 	}
 
 	static List<string> SentTo(NetworkPlayer player)
@@ -51,7 +51,6 @@ public class NetworkLobbyTests : LanTest
 	[Fact]
 	public void Lobby_HostPicksTheLevelPlayersReadyUpAndTheGameStarts()
 	{
-		Host.RegisterScene("Survival1", delegate { });
 		HostLobby();
 		Assert.True(lobbyMenu.gameObject.activeSelf);
 		Assert.Equal("Survival1", lobbyMenu.LevelName.text);
@@ -66,9 +65,9 @@ public class NetworkLobbyTests : LanTest
 		// The list goes out as AddPlayer takes it from everyone: kills, then level.
 		Host.SentRpc entry = Host.SentRpcs.Find(delegate(Host.SentRpc rpc) { return rpc.Target == client && rpc.Name == "AddPlayer"; });
 		Assert.Equal(new object[] { 12, 3 }, new object[] { entry.Args[6], entry.Args[7] });
-		Join(client, "Samurai Sword", "cowboy");
+		Join(client, "Chainsaw", "cowboy");
 		Host.Step(1);
-		Assert.Equal("Samurai Sword", lobbyMenu.WeaponPanels[1].Primary.NameLabel.text);
+		Assert.Equal("Chainsaw", lobbyMenu.WeaponPanels[1].Primary.NameLabel.text);
 		HatDataList hats = (HatDataList)Object.FindObjectOfType(typeof(HatDataList));
 		Assert.Same(hats.FindHatData("cowboy").HatPrefab.GetComponent<SpriteRenderer>().sprite, lobbyMenu.WeaponPanels[1].GetComponent<AppearancePreview>().Hat.sprite);
 		Assert.False(lobbyMenu.StartButton.isEnabled);
@@ -114,7 +113,6 @@ public class NetworkLobbyTests : LanTest
 	[Fact]
 	public void ClientLobby_TakesTheHostsListAndLevelAndSendsItsReadyState()
 	{
-		Host.RegisterScene("Survival3", delegate { });
 		menu = LanScene.LoadMainMenu();
 		lobbyMenu = (MultiplayerLobbyMenu)((PlayMenu)menu.PlayMenu).MultiplayerLobby;
 		Host.Step(1);

@@ -17,7 +17,7 @@ public class NetworkPlayTests : GameTest
 	// This process hosts, one client has joined, the level is loaded and the client asked for its player.
 	Player HostWithClient()
 	{
-		level = LevelScene.PlayNetworked(true);
+		level = TestLevel.PlayNetworked(true);
 		client = Host.ConnectPlayer();
 		return Join(client);
 	}
@@ -105,7 +105,7 @@ public class NetworkPlayTests : GameTest
 	[Fact]
 	public void ClientSide_RegisterPlayerMakesThePlayerItsOwnAndADisconnectEndsTheRun()
 	{
-		level = LevelScene.PlayNetworked(false);
+		level = TestLevel.PlayNetworked(false);
 		Assert.Equal(RPCMode.Server, LanScene.Sent("SpawnPlayerFromClient").Mode);
 
 		// The server's player arrives and is registered to this client.

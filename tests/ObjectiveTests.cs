@@ -14,8 +14,8 @@ public class ObjectiveTests : GameTest
 	// A campaign level whose HUD has one objective icon (image 1) besides none (0).
 	static LevelScene.Level Campaign(System.Action objectives)
 	{
-		LevelScene.Choose(LevelType.CAMPAGIN, 0, 0);
-		return LevelScene.Play(delegate (LevelScene.Level level)
+		TestLevel.Choose(LevelType.CAMPAGIN, 0, 0);
+		return TestLevel.Play(delegate (LevelScene.Level level)
 		{
 			level.Hud.Images.Add(new ObjectiveImage());
 			level.Hud.Images[1].Image = new Sprite();
@@ -37,7 +37,7 @@ public class ObjectiveTests : GameTest
 			reach.transform.position = new Vector3(0, 10, 0);
 			TimeObjective hold = Objective<TimeObjective>("Hold out", 0);
 			hold.NeededTime = 1;
-			LevelScene.Objectives(kills, collect, reach, hold);
+			TestLevel.Objectives(kills, collect, reach, hold);
 		});
 		Hud hud = level.Hud;
 		Player player = level.Player;
@@ -45,14 +45,14 @@ public class ObjectiveTests : GameTest
 		Assert.Equal("0 / 2", hud.ObjectiveValue.text);
 		Assert.True(hud.ObjectiveTextBG.activeSelf);
 		Assert.Same(hud.Images[1].Image, hud.ObjectiveIcon.sprite2D);
-		LevelScene.Kill(level, EnemyType.ZOMBIE_2, 1);
+		TestLevel.Kill(level, EnemyType.ZOMBIE_2, 1);
 		Assert.Equal("1 / 2", hud.ObjectiveValue.text);
-		LevelScene.Kill(level, EnemyType.ZOMBIE, 1);
+		TestLevel.Kill(level, EnemyType.ZOMBIE, 1);
 		Host.Step(1);
 		Assert.Equal("Find the fuel", hud.ObjectiveText.Label.text);
 
 		Collectiable fuel = level.Collectibles.CreateCollectibleInstance(CollectibleType.OBJECTIVE, player.transform.position);
-		LevelScene.Enter(fuel, player);
+		TestLevel.Enter(fuel, player);
 		Assert.Equal("1 / 1", hud.ObjectiveValue.text);
 		Host.Step(2);
 		Assert.True(fuel == null);
@@ -61,7 +61,7 @@ public class ObjectiveTests : GameTest
 		Vector3 toCar = reach.transform.position - player.transform.position;
 		Assert.Equal(Mathf.Atan2(toCar.y, toCar.x) * Mathf.Rad2Deg, hud.ObjectiveArrow.transform.eulerAngles.z, 2);
 
-		LevelScene.Enter(reach, player);
+		TestLevel.Enter(reach, player);
 		Host.Step(1);
 		Assert.False(reach.gameObject.activeSelf || hud.ObjectiveArrow.gameObject.activeSelf);
 		Assert.Equal("Hold out", hud.ObjectiveText.Label.text);
@@ -98,30 +98,30 @@ public class ObjectiveTests : GameTest
 				part.gameObject.SetActive(true);
 				nested.Objectives.Add(part);
 			}
-			LevelScene.Objectives(bombers, nested);
+			TestLevel.Objectives(bombers, nested);
 		});
 		Hud hud = level.Hud;
-		LevelScene.Kill(level, EnemyType.ZOMBIE, 1);
+		TestLevel.Kill(level, EnemyType.ZOMBIE, 1);
 		Assert.Equal("0 / 1", hud.ObjectiveValue.text);
-		LevelScene.Kill(level, (EnemyType)3, 1);
+		TestLevel.Kill(level, (EnemyType)3, 1);
 		Host.Step(1);
 		Assert.Equal("0 / 3", hud.ObjectiveValue.text);
 
 		// The crate must be in the trigger, not just have passed through it.
-		LevelScene.Enter(delivery, delivery.ObjectToTest.transform);
-		LevelScene.Enter(delivery, delivery.ObjectToTest.transform, "OnTriggerExit2D");
-		LevelScene.Enter(delivery, level.Player);
+		TestLevel.Enter(delivery, delivery.ObjectToTest.transform);
+		TestLevel.Enter(delivery, delivery.ObjectToTest.transform, "OnTriggerExit2D");
+		TestLevel.Enter(delivery, level.Player);
 		Assert.False(delivery.IsObjectiveComplete());
-		LevelScene.Enter(delivery, delivery.ObjectToTest.transform);
+		TestLevel.Enter(delivery, delivery.ObjectToTest.transform);
 
 		// A count-up runs only while a player stays in it: one second there completes it.
-		LevelScene.Enter(valve, level.Player, "OnTriggerStay2D");
+		TestLevel.Enter(valve, level.Player, "OnTriggerStay2D");
 		Host.Step(10);
 		Assert.Equal("2%", valve.GetObjectiveHUDText());
 		for (int i = 0; i < 61; i++)
 		{
-			LevelScene.Enter(valve, level.Player, "OnTriggerStay2D");
-			LevelScene.Enter(hack, level.Player, "OnTriggerStay2D");
+			TestLevel.Enter(valve, level.Player, "OnTriggerStay2D");
+			TestLevel.Enter(hack, level.Player, "OnTriggerStay2D");
 			Host.Step(1);
 		}
 		Assert.False(hack.gameObject.activeSelf);
@@ -157,7 +157,7 @@ public class ObjectiveTests : GameTest
 			DisableComponents stop = Objective<DisableComponents>("Stop", 0);
 			stop.SpawnManager = spawner;
 			stop.Components = new MonoBehaviour[0];
-			LevelScene.Objectives(spawn, open, start, message, stop, Objective<KillRemainingZombiesObjective>("Kill them all", 1));
+			TestLevel.Objectives(spawn, open, start, message, stop, Objective<KillRemainingZombiesObjective>("Kill them all", 1));
 		});
 		Assert.Equal(3, level.Enemies.ActiveEnemies);
 		Host.Step(1);
@@ -172,7 +172,7 @@ public class ObjectiveTests : GameTest
 		Assert.Equal(level.Enemies.ActiveEnemies.ToString(), level.Hud.ObjectiveValue.text);
 		foreach (Zombie zombie in level.Enemies.GetComponentsInChildren<Zombie>(true))
 			if (zombie.enabled && !zombie.IsDestroyed())
-				LevelScene.Hit(level.Player, zombie, 10);
+				TestLevel.Hit(level.Player, zombie, 10);
 		Host.Step(2);
 		Assert.True(level.Hud.RetryScreen.gameObject.activeSelf);
 	}

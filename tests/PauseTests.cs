@@ -13,15 +13,15 @@ public class PauseTests : GameTest
 	[Fact]
 	public void PauseStopsTimeShowsTheObjectiveAndResumesOrQuits()
 	{
-		LevelScene.Choose(LevelType.CAMPAGIN, 0, 0);
-		LevelScene.Level level = LevelScene.Play(delegate { LevelScene.Objectives(LevelScene.Objective<KillsObjective>("Kill 100 zombies")); });
+		TestLevel.Choose(LevelType.CAMPAGIN, 0, 0);
+		LevelScene.Level level = TestLevel.Play(null);
 		PauseMenu pause = level.Hud.PauseScreen;
 		level.Hud.OnPauseButton();
 		Host.Step(1);
 		Assert.True(pause.gameObject.activeSelf);
 		Assert.False(level.Hud.gameObject.activeSelf || level.Input.gameObject.activeSelf);
 		Assert.Equal(0f, Time.timeScale);
-		Assert.Equal("Kill 100 zombies", pause.ObjectiveText.text);
+		Assert.Equal(level.Objectives.CurrentObjective.ObjectiveText, pause.ObjectiveText.text);
 		float alive = level.Player.TimeAlive;
 		Host.Step(30);
 		Assert.Equal(alive, level.Player.TimeAlive);
@@ -47,19 +47,19 @@ public class PauseTests : GameTest
 		Assert.True(pause.QuitMenu.gameObject.activeSelf);
 		pause.QuitMenu.OnQuit();
 		Host.Step(2);
-		Assert.Equal(LevelScene.MainMenuLevel, Application.loadedLevelName);
+		Assert.Equal(TestLevel.MainMenuLevel, Application.loadedLevelName);
 		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]
 	public void SurvivalPauseHasNoObjectiveAndNetworkedPlayNeverStops()
 	{
-		LevelScene.Level level = LevelScene.Play(null);
+		LevelScene.Level level = TestLevel.Play(null);
 		level.Hud.OnPauseButton();
 		Assert.False(level.Hud.PauseScreen.ObjectiveHelp.activeSelf);
 
 		Host.Reset();
-		level = LevelScene.PlayNetworked(true);
+		level = TestLevel.PlayNetworked(true);
 		Host.Broadcast("OnApplicationFocus", false);
 		Assert.True(level.Hud.gameObject.activeSelf);
 		level.Hud.OnPauseButton();

@@ -7,7 +7,7 @@ public class PickupTests : GameTest
 	static Collectiable Drop(CollectibleType type, Component taker)
 	{
 		Collectiable drop = MonoSingleton<CollectiblePoolManager>.instance.CreateCollectibleInstance(type, taker.transform.position);
-		LevelScene.Enter(drop, taker);
+		TestLevel.Enter(drop, taker);
 		return drop;
 	}
 
@@ -23,7 +23,7 @@ public class PickupTests : GameTest
 	[Fact]
 	public void EachPickUpGivesItsRewardAndGoesBackToThePool()
 	{
-		LevelScene.Level level = LevelScene.Play(null);
+		LevelScene.Level level = TestLevel.Play(null);
 		Player player = level.Player;
 
 		Collectiable scrap = Drop(CollectibleType.SCRAP, player);
@@ -55,7 +55,7 @@ public class PickupTests : GameTest
 	{
 		PlayerPrefs.SetInt("SmartsSkills", 3);
 		PlayerPrefs.SetString("Weapon2", "DD Crossbow");
-		LevelScene.Level level = LevelScene.Play(null);
+		LevelScene.Level level = TestLevel.Play(null);
 		Player player = level.Player;
 
 		Drop(CollectibleType.HEALTH, player);
@@ -89,9 +89,14 @@ public class PickupTests : GameTest
 	[Fact]
 	public void PlayerZombieStealsScrapFromAnyDropButBoltsAndObjectives()
 	{
-		LevelScene.Level level = LevelScene.Play(null);
+		// A networked game with a client's player alive: the host's player dies and turns.
+		LevelScene.Level level = TestLevel.PlayNetworked(true);
+		NetworkPlayer client = Host.ConnectPlayer();
+		Host.DeliverRpc(level.Players.NetworkGameController.networkView, "SpawnPlayerFromClient", client, client);
 		Player player = level.Player;
-		PlayerZombie zombie = LevelScene.TurnToZombie(player);
+		player.KillPlayer();
+		Host.Step(1);
+		PlayerZombie zombie = NetworkView.Find((NetworkViewID)LanScene.Sent("TurnToZombie").Args[0]).GetComponent<PlayerZombie>();
 
 		Collectiable health = Drop(CollectibleType.HEALTH, zombie);
 		Drop(CollectibleType.SCRAP, zombie);

@@ -23,11 +23,11 @@ public class RetryTests : GameTest
 	{
 		PlayerPrefs.SetInt("CurrentScrap", 100);
 		PlayerPrefs.SetInt("Exp", 45);
-		LevelScene.Choose(LevelType.SURVIVAL, 0, 3);
-		LevelScene.Level level = LevelScene.Play(null);
+		TestLevel.Choose(LevelType.SURVIVAL, 0, 3);
+		LevelScene.Level level = TestLevel.Play(null);
 		GlobalData global = Singleton<GlobalData>.Instance;
 		global.PlayerStats.MetricStats.IncreaseMetric("kills", 10);
-		LevelScene.Kill(level, EnemyType.ZOMBIE, 3);
+		TestLevel.Kill(level, EnemyType.ZOMBIE, 3);
 		level.Player.CollectScrap(2);
 		Host.Step(90);
 		level.Player.KillPlayer();
@@ -49,7 +49,7 @@ public class RetryTests : GameTest
 
 		retry.OnMainMenuButtonClicked();
 		Host.Step(2);
-		Assert.Equal(LevelScene.MainMenuLevel, Application.loadedLevelName);
+		Assert.Equal(TestLevel.MainMenuLevel, Application.loadedLevelName);
 		Assert.Equal(1f, Time.timeScale);
 
 		// All of it was saved: a new start reads it back.
@@ -68,7 +68,7 @@ public class RetryTests : GameTest
 	public void XpLevelsUpToThirtyAndNoFurther()
 	{
 		PlayerPrefs.SetInt("PlayerLevel", 28);
-		Hud hud = LevelScene.Play(null).Hud;
+		Hud hud = TestLevel.Play(null).Hud;
 		SkillsStats skills = Singleton<GlobalData>.Instance.Skills;
 		foreach (string metric in new string[] { "kills", "sprinter_zombie_kills", "beefcake_zombie_kills", "bomber_zombie_kills" })
 			hud.HUDPlayer.Metrics.IncreaseMetric(metric, 2);
@@ -92,10 +92,10 @@ public class RetryTests : GameTest
 	[Fact]
 	public void SurvivalUnlocksTheNextLevelOnceItsKillsAddUp()
 	{
-		LevelScene.Choose(LevelType.SURVIVAL, 0, 5);
-		LevelScene.Level level = LevelScene.Play(null);
+		TestLevel.Choose(LevelType.SURVIVAL, 0, 5);
+		LevelScene.Level level = TestLevel.Play(null);
 		GlobalData global = Singleton<GlobalData>.Instance;
-		LevelScene.Kill(level, EnemyType.ZOMBIE, 3);
+		TestLevel.Kill(level, EnemyType.ZOMBIE, 3);
 		Host.Step(120);
 		level.Player.KillPlayer();
 		Host.Step(200);
@@ -104,7 +104,7 @@ public class RetryTests : GameTest
 		float firstRun = global.Levels.Levels[0].LongestRun;
 
 		Hud hud = Retry(level.Hud);
-		LevelScene.Kill(LevelScene.Current, EnemyType.ZOMBIE, 2);
+		TestLevel.Kill(TestLevel.Current, EnemyType.ZOMBIE, 2);
 		hud.HUDPlayer.KillPlayer();
 		Host.Step(200);
 		LevelStat stat = global.Levels.Levels[0];
@@ -124,8 +124,8 @@ public class RetryTests : GameTest
 	[Fact]
 	public void CampaignUnlocksOnCompletionAndOffersTheNextLevel()
 	{
-		LevelScene.Choose(LevelType.CAMPAGIN, 0, 0);
-		Hud hud = LevelScene.Play(null).Hud;
+		TestLevel.Choose(LevelType.CAMPAGIN, 0, 0);
+		Hud hud = TestLevel.Play(null).Hud;
 		GlobalData global = Singleton<GlobalData>.Instance;
 		hud.HUDPlayer.KillPlayer();
 		Host.Step(20);
@@ -148,6 +148,6 @@ public class RetryTests : GameTest
 		retry.OnNextLevelClicked();
 		Host.Step(1);
 		Assert.Equal(1, global.SelectedLevel);
-		Assert.Equal(LevelScene.NextLevel, Application.loadedLevelName);
+		Assert.Equal("Campaign2", Application.loadedLevelName);
 	}
 }

@@ -12,7 +12,7 @@ public class SpecialItemTests : LevelTest
 
 	static void Shred(LevelScene.Level level, Zombie zombie)
 	{
-		foreach (Projectile shrapnel in LevelScene.Flying(level, ProjectileType.SHRAPNEL))
+		foreach (Projectile shrapnel in TestLevel.Flying(level, ProjectileType.SHRAPNEL))
 			Host.SendCollision(shrapnel.gameObject, zombie.gameObject);
 	}
 
@@ -21,15 +21,15 @@ public class SpecialItemTests : LevelTest
 	{
 		LevelScene.Level level = Start("Grenade");
 		Player player = level.Player;
-		Zombie zombie = LevelScene.TakeZombie(level, EnemyType.ZOMBIE, player.transform.position + new Vector3(2, 0, 0));
+		Zombie zombie = TestLevel.TakeZombie(level, EnemyType.ZOMBIE, player.transform.position + new Vector3(2, 0, 0));
 
 		level.Hud.OnSpecialItem();
 		Assert.Equal("x2", level.Hud.SpecialButton.AmmoLabel.text);
-		Projectile grenade = LevelScene.Flying(level, ProjectileType.GRENADE)[0];
+		Projectile grenade = TestLevel.Flying(level, ProjectileType.GRENADE)[0];
 		Assert.Same(player, grenade.Shooter);
 		Host.Step(61);
 		Assert.False(grenade.enabled);
-		Assert.Equal(8, LevelScene.Flying(level, ProjectileType.SHRAPNEL).Count);
+		Assert.Equal(8, TestLevel.Flying(level, ProjectileType.SHRAPNEL).Count);
 		Shred(level, zombie);
 		Assert.True(zombie.IsDestroyed());
 		Counted(player, "grenade_kills", 1);
@@ -39,7 +39,7 @@ public class SpecialItemTests : LevelTest
 		Assert.Equal("Empty", level.Hud.SpecialButton.AmmoLabel.text);
 		level.Hud.OnSpecialItem();
 		Assert.Equal(0, player.SpecialItem.Ammo.CurrentQuanity);
-		Assert.Equal(2, LevelScene.Flying(level, ProjectileType.GRENADE).Count);
+		Assert.Equal(2, TestLevel.Flying(level, ProjectileType.GRENADE).Count);
 	}
 
 	[Fact]
@@ -47,12 +47,12 @@ public class SpecialItemTests : LevelTest
 	{
 		LevelScene.Level level = Start("Landmine");
 		Player player = level.Player;
-		Zombie zombie = LevelScene.TakeZombie(level, EnemyType.ZOMBIE, player.transform.position);
+		Zombie zombie = TestLevel.TakeZombie(level, EnemyType.ZOMBIE, player.transform.position);
 		level.Hud.OnSpecialItem();
-		Mine mine = (Mine)LevelScene.Flying(level, ProjectileType.MINE)[0];
+		Mine mine = (Mine)TestLevel.Flying(level, ProjectileType.MINE)[0];
 
 		Host.SendTrigger(mine.gameObject, "OnTriggerEnter2D", zombie.gameObject);
-		Assert.Empty(LevelScene.Flying(level, ProjectileType.SHRAPNEL));
+		Assert.Empty(TestLevel.Flying(level, ProjectileType.SHRAPNEL));
 		Host.Step(31);
 		Host.SendTrigger(mine.gameObject, "OnTriggerStay2D", zombie.gameObject);
 		Assert.False(mine.enabled);
@@ -65,10 +65,10 @@ public class SpecialItemTests : LevelTest
 	{
 		LevelScene.Level level = Start("Molotov");
 		Player player = level.Player;
-		Zombie zombie = LevelScene.TakeZombie(level, EnemyType.ZOMBIE_2, player.transform.position + new Vector3(1, 0, 0));
+		Zombie zombie = TestLevel.TakeZombie(level, EnemyType.ZOMBIE_2, player.transform.position + new Vector3(1, 0, 0));
 		zombie.Health.CurrentValue = 4;
 		level.Hud.OnSpecialItem();
-		Flame flame = (Flame)LevelScene.Flying(level, ProjectileType.FLAME)[0];
+		Flame flame = (Flame)TestLevel.Flying(level, ProjectileType.FLAME)[0];
 		GameObject fire = flame.GetComponentInChildren<MotolovAttack>().gameObject;
 
 		Host.SendTrigger(fire, "OnTriggerEnter2D", zombie.gameObject);

@@ -9,11 +9,9 @@ public class StartTests : GameTest
 		PlayerPrefs.SetInt("CurrentScrap", 1234);
 		PlayerPrefs.Save();
 		Host.Reset();
-		MainMenu menu = null;
-		Host.RegisterScene(MainMenuScene.Name, delegate { menu = MainMenuScene.Build().GetComponent<MainMenu>(); });
 
-		Application.LoadLevel(MainMenuScene.Name);
-		Host.Step(3);
+		Assert.Equal(0, Program.Main(new string[] { SaveFolder }));
+		MainMenu menu = Object.FindObjectOfType<MainMenu>();
 		Assert.Equal("1234", menu.ScrapLabel.text);
 		Host.PressKey(KeyCode.Escape);
 		Host.Step(1);
@@ -23,8 +21,7 @@ public class StartTests : GameTest
 		Singleton<GlobalData>.Instance.CurrentScrap = 5;
 		Application.LoadLevel(MainMenuScene.Name);
 		Host.Step(1);
-		Assert.Equal("5", menu.ScrapLabel.text);
-		Assert.False(menu.gameObject.activeSelf);
-		Assert.True(menu.ResumeMenu.gameObject.activeSelf);
+		Assert.Null(Object.FindObjectOfType<MainMenu>());
+		Assert.Equal("5", Object.FindObjectOfType<PlayMenu>().ScrapLabel.text);
 	}
 }

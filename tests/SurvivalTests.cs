@@ -16,14 +16,14 @@ public class SurvivalTests : GameTest
 	{
 		foreach (Zombie zombie in level.Enemies.GetComponentsInChildren<Zombie>(true))
 			if (zombie.enabled && !zombie.IsDestroyed() && count-- > 0)
-				LevelScene.Hit(level.Player, zombie, 10);
+				TestLevel.Hit(level.Player, zombie, 10);
 	}
 
 	[Fact]
 	public void SurviveShowsKillsOnTheHudAndWavesComeUntilDeath()
 	{
 		WaveManager waves = null;
-		LevelScene.Level level = LevelScene.Play(delegate (LevelScene.Level l) { waves = Waves(l); });
+		LevelScene.Level level = TestLevel.Play(delegate (LevelScene.Level l) { waves = Waves(l); });
 		Assert.Equal("SURVIVE!!!", level.Hud.ObjectiveText.Label.text);
 
 		// A wave after each second of calm, five more zombies each, one every tenth of a second.
@@ -44,7 +44,7 @@ public class SurvivalTests : GameTest
 	public void WavesStopGrowingAtFortyAndWaitWhileSixtyZombiesWalk()
 	{
 		WaveManager waves = null;
-		LevelScene.Level level = LevelScene.Play(delegate (LevelScene.Level l) { waves = Waves(l); waves.WaveCounter = 8; });
+		LevelScene.Level level = TestLevel.Play(delegate (LevelScene.Level l) { waves = Waves(l); waves.WaveCounter = 8; });
 		Host.Step(60 + 300);
 		Assert.Equal(40, level.Enemies.ActiveEnemies);
 		Host.Step(260);

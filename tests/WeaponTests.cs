@@ -14,21 +14,21 @@ public class WeaponTests : LevelTest
 	{
 		LevelScene.Level level = Start("Softball Bat", "Zomretta 9mm", "Blunderbuss");
 		Player player = level.Player;
-		Zombie zombie = LevelScene.TakeZombie(level, EnemyType.ZOMBIE, player.transform.position + new Vector3(3, 0, 0));
+		Zombie zombie = TestLevel.TakeZombie(level, EnemyType.ZOMBIE, player.transform.position + new Vector3(3, 0, 0));
 
 		level.Hud.OnWeaponButton1();
-		LevelScene.Aim(1, 0);
+		TestLevel.Aim(1, 0);
 		Host.Step(14);
-		List<Projectile> bullets = LevelScene.Flying(level, ProjectileType.BULLET);
+		List<Projectile> bullets = TestLevel.Flying(level, ProjectileType.BULLET);
 		Assert.Same(player, bullets[0].Shooter);
 		Assert.Equal(10f, bullets[0].rigidbody2D.velocity.x, 3);
 
 		Host.SendCollision(bullets[0].gameObject, zombie.gameObject);
 		Assert.False(bullets[0].enabled);
 		Host.Step(16);
-		Projectile second = LevelScene.Flying(level, ProjectileType.BULLET)[0];
+		Projectile second = TestLevel.Flying(level, ProjectileType.BULLET)[0];
 		Host.SendCollision(second.gameObject, zombie.gameObject);
-		LevelScene.StopAiming();
+		TestLevel.StopAiming();
 
 		Assert.True(zombie.IsDestroyed());
 		Counted(player, "zomretta_9mm_kills", 1);
@@ -58,7 +58,7 @@ public class WeaponTests : LevelTest
 		DualWeapon dual = (DualWeapon)Ready(player, 0);
 		player.Attack(Quaternion.identity);
 		player.Attack(Quaternion.identity);
-		List<Projectile> bullets = LevelScene.Flying(level, ProjectileType.BULLET);
+		List<Projectile> bullets = TestLevel.Flying(level, ProjectileType.BULLET);
 		Assert.Equal(2, bullets.Count);
 		Assert.Equal(0.2f, Mathf.Abs(bullets[0].transform.position.y - bullets[1].transform.position.y), 3);
 		Assert.Equal(38, dual.Ammo.CurrentQuanity);
@@ -69,7 +69,7 @@ public class WeaponTests : LevelTest
 		level.Projectiles.ReturnProjectileToPool(bullets[1]);
 		player.Attack(Quaternion.identity);
 		Host.Step(13);
-		Assert.Equal(3, LevelScene.Flying(level, ProjectileType.BULLET).Count);
+		Assert.Equal(3, TestLevel.Flying(level, ProjectileType.BULLET).Count);
 		Assert.Equal(27, burst.Ammo.CurrentQuanity);
 
 		level = Start("Softball Bat", "Blunderbuss", "Zomtech 86");
@@ -77,7 +77,7 @@ public class WeaponTests : LevelTest
 		Weapon wave = Ready(player, 0);
 		player.Attack(Quaternion.identity);
 		List<int> angles = new List<int>();
-		foreach (Projectile pellet in LevelScene.Flying(level, ProjectileType.BULLET))
+		foreach (Projectile pellet in TestLevel.Flying(level, ProjectileType.BULLET))
 			angles.Add((int)System.Math.Round(Mathf.DeltaAngle(0, pellet.transform.rotation.eulerAngles.z)));
 		angles.Sort();
 		Assert.Equal(new List<int> { -10, 0, 10 }, angles);
@@ -91,7 +91,7 @@ public class WeaponTests : LevelTest
 		Player player = level.Player;
 		MiniGun minigun = (MiniGun)Ready(player, 0);
 		int frames = 0;
-		while (LevelScene.Flying(level, ProjectileType.BULLET).Count == 0 && frames < 200)
+		while (TestLevel.Flying(level, ProjectileType.BULLET).Count == 0 && frames < 200)
 		{
 			player.Attack(Quaternion.identity);
 			Host.Step(1);
@@ -103,9 +103,9 @@ public class WeaponTests : LevelTest
 		Assert.False(minigun.GunAnimator.enabled);
 
 		Ready(player, 1);
-		Zombie zombie = LevelScene.TakeZombie(level, EnemyType.ZOMBIE, player.transform.position + new Vector3(2, 0, 0));
+		Zombie zombie = TestLevel.TakeZombie(level, EnemyType.ZOMBIE, player.transform.position + new Vector3(2, 0, 0));
 		player.Attack(Quaternion.identity);
-		FlamethrowerFlame flame = (FlamethrowerFlame)LevelScene.Flying(level, ProjectileType.FLAMETHROWER_FLAME)[0];
+		FlamethrowerFlame flame = (FlamethrowerFlame)TestLevel.Flying(level, ProjectileType.FLAMETHROWER_FLAME)[0];
 		Assert.Same(player, flame.Attack.Attacker);
 		Host.SendTrigger(flame.Attack.gameObject, "OnTriggerEnter2D", zombie.gameObject);
 		Host.Step(61);
@@ -124,7 +124,7 @@ public class WeaponTests : LevelTest
 		Player player = level.Player;
 		MeleeWeapon bat = (MeleeWeapon)player.Pistol;
 		Host.Step(1);
-		Zombie zombie = LevelScene.TakeZombie(level, EnemyType.ZOMBIE, player.transform.position + new Vector3(0.5f, 0, 0));
+		Zombie zombie = TestLevel.TakeZombie(level, EnemyType.ZOMBIE, player.transform.position + new Vector3(0.5f, 0, 0));
 		Assert.Equal(2, bat.AttackCollider.Damage);
 
 		player.Attack(Quaternion.identity);
@@ -139,7 +139,7 @@ public class WeaponTests : LevelTest
 
 		// The chainsaw spends a round at most each 0.25 s and stops cutting after a hit or when idle.
 		Chainsaw saw = (Chainsaw)Ready(player, 0);
-		zombie = LevelScene.TakeZombie(level, EnemyType.ZOMBIE, player.transform.position + new Vector3(0.5f, 0, 0));
+		zombie = TestLevel.TakeZombie(level, EnemyType.ZOMBIE, player.transform.position + new Vector3(0.5f, 0, 0));
 		player.Attack(Quaternion.identity);
 		player.Attack(Quaternion.identity);
 		Assert.Equal(19, saw.Ammo.CurrentQuanity);
@@ -161,7 +161,7 @@ public class WeaponTests : LevelTest
 		Player player = level.Player;
 		level.Hud.OnWeaponButton1();
 		player.Weapons[0].Ammo.CurrentQuanity = 1;
-		LevelScene.Aim(1, 0);
+		TestLevel.Aim(1, 0);
 		Host.Step(14);
 		Assert.Equal("Empty", level.Hud.WeaponButtons[0].AmmoLabel.text);
 		Assert.False(level.Hud.WeaponButtons[0].GetComponent<UIButton>().isEnabled);
@@ -187,7 +187,7 @@ public class WeaponTests : LevelTest
 
 		Ready(player, 0);
 		player.Attack(Quaternion.identity);
-		Projectile bullet = LevelScene.Flying(level, ProjectileType.BULLET)[0];
+		Projectile bullet = TestLevel.Flying(level, ProjectileType.BULLET)[0];
 		Host.SendCollision(bullet.gameObject, wall);
 		Assert.False(bullet.enabled);
 		PooledParticleSystem spark = level.Particles.GetComponentInChildren<PooledParticleSystem>();
@@ -195,10 +195,10 @@ public class WeaponTests : LevelTest
 		Assert.Equal(new Vector3(5, 5, 0), spark.transform.position);
 
 		player.Attack(Quaternion.identity);
-		Assert.Same(bullet, LevelScene.Flying(level, ProjectileType.BULLET)[0]);
+		Assert.Same(bullet, TestLevel.Flying(level, ProjectileType.BULLET)[0]);
 		for (int i = 0; i < LevelScene.ProjectilesEach; i++)
 			player.Attack(Quaternion.identity);
-		Assert.Equal(LevelScene.ProjectilesEach + 1, LevelScene.Flying(level, ProjectileType.BULLET).Count);
+		Assert.Equal(LevelScene.ProjectilesEach + 1, TestLevel.Flying(level, ProjectileType.BULLET).Count);
 		Assert.Equal(9 * LevelScene.ProjectilesEach + 1, level.Projectiles.GetComponentsInChildren<Projectile>(true).Length);
 	}
 }

@@ -25,7 +25,7 @@ public class ZombieTests : LevelTest
 	[Fact]
 	public void SpawnedZombieChasesAndBitesThePlayerDiesFadesAndIsTakenAgain()
 	{
-		LevelScene.Level level = LevelScene.Start();
+		LevelScene.Level level = TestLevel.Play(null);
 		Player player = level.Player;
 		SpawnManager spawner = LevelScene.Spawner<SpawnManager>(player.transform.position + new Vector3(2, 0, 0));
 		spawner.SpawnDelay = 100;
@@ -53,7 +53,7 @@ public class ZombieTests : LevelTest
 		Assert.Equal(0.5f, ((SpriteRenderer)zombie.renderer).color.a, 1);
 		Host.Step(151);
 		Assert.False(zombie.enabled);
-		Assert.Same(zombie, LevelScene.TakeZombie(level, zombie.EnemyType, Vector3.zero));
+		Assert.Same(zombie, TestLevel.TakeZombie(level, zombie.EnemyType, Vector3.zero));
 		Assert.Equal(zombie.Health.MaxValue, zombie.Health.CurrentValue);
 		Assert.Same(zombie.OldSprite, ((SpriteRenderer)zombie.renderer).sprite);
 		Assert.Equal(1, level.Enemies.ActiveEnemies);
@@ -62,8 +62,8 @@ public class ZombieTests : LevelTest
 	[Fact]
 	public void ADeadZombieDropsARandomPickUpOneTimeInTwentyFiveElseScrapOneTimeInTen()
 	{
-		LevelScene.Level level = LevelScene.Start();
-		Zombie zombie = LevelScene.TakeZombie(level, EnemyType.ZOMBIE, new Vector3(5, 5, 0));
+		LevelScene.Level level = TestLevel.Play(null);
+		Zombie zombie = TestLevel.TakeZombie(level, EnemyType.ZOMBIE, new Vector3(5, 5, 0));
 		int[] drops = new int[6];
 		Random.seed = 7;
 		for (int i = 0; i < 2000; i++)
@@ -84,7 +84,7 @@ public class ZombieTests : LevelTest
 	[Fact]
 	public void WavesGrowAndSpecialSpawnsBringMoreSpecialZombiesEachTime()
 	{
-		LevelScene.Level level = LevelScene.Start();
+		LevelScene.Level level = TestLevel.Play(null);
 		WaveManager waves = LevelScene.Spawner<WaveManager>(new Vector3(8, 8, 0), new Vector3(-8, 8, 0));
 		waves.WaveIncrement = 1;
 		waves.gameObject.SetActive(true);
@@ -109,7 +109,7 @@ public class ZombieTests : LevelTest
 	[Fact]
 	public void GameControllerWakesASpawnGroupThatPlacesWeightedPrefabsOnceEachPoint()
 	{
-		LevelScene.Level level = LevelScene.Start();
+		LevelScene.Level level = TestLevel.Play(null);
 		GameObject group = LevelScene.Inactive("ZombieGroup", null);
 		for (int i = 0; i < 3; i++)
 			LevelScene.Child("Point" + i, group).transform.position = new Vector3(10 + i, 0, 0);
@@ -135,14 +135,14 @@ public class ZombieTests : LevelTest
 	[Fact]
 	public void ZombiesBiteBarricadesTheAttackFrameZombieTwiceAsHardAndABiteCanKillThePlayer()
 	{
-		LevelScene.Level level = LevelScene.Start();
+		LevelScene.Level level = TestLevel.Play(null);
 		Player player = level.Player;
 		Vector3 p = player.transform.position;
 		// Each zombie stands still facing the player, its barricade in front of it (bites each 0.55-0.65 s).
-		Barricade plain = LevelScene.Live(LevelScene.Placed<Barricade>("Barricade", p + new Vector3(-5.7f, 0, 0), 3));
-		Barricade framed = LevelScene.Live(LevelScene.Placed<Barricade>("Barricade", p + new Vector3(-2.7f, 0, 0), 3));
-		Zombie biter = LevelScene.TakeZombie(level, EnemyType.ZOMBIE, new Vector3(50, 50, 0));
-		Zombie framer = LevelScene.TakeZombie(level, EnemyType.ZOMBIE_3, new Vector3(50, 50, 0));
+		Barricade plain = TestLevel.Live(LevelScene.Placed<Barricade>("Barricade", p + new Vector3(-5.7f, 0, 0), 3));
+		Barricade framed = TestLevel.Live(LevelScene.Placed<Barricade>("Barricade", p + new Vector3(-2.7f, 0, 0), 3));
+		Zombie biter = TestLevel.TakeZombie(level, EnemyType.ZOMBIE, new Vector3(50, 50, 0));
+		Zombie framer = TestLevel.TakeZombie(level, EnemyType.ZOMBIE_3, new Vector3(50, 50, 0));
 		biter.Speed = framer.Speed = 0;
 		biter.transform.position = p + new Vector3(-6, 0, 0);
 		framer.transform.position = p + new Vector3(-3, 0, 0);
@@ -158,7 +158,7 @@ public class ZombieTests : LevelTest
 		Assert.Equal(5, player.Health.CurrentValue);
 
 		player.Health.CurrentValue = 1;
-		LevelScene.TakeZombie(level, EnemyType.ZOMBIE_2, p + new Vector3(-0.3f, 0, 0));
+		TestLevel.TakeZombie(level, EnemyType.ZOMBIE_2, p + new Vector3(-0.3f, 0, 0));
 		Assert.True(player.IsDestroyed());
 		Counted(player, "deaths", 1);
 		Assert.False(level.Players.PlayersAlive());
@@ -167,13 +167,13 @@ public class ZombieTests : LevelTest
 	[Fact]
 	public void ABomberBlowsUpWhatIsAroundAndItsKillerGetsTheKills()
 	{
-		LevelScene.Level level = LevelScene.Start();
+		LevelScene.Level level = TestLevel.Play(null);
 		Player player = level.Player;
 		Vector3 at = new Vector3(10, -10, 0);
-		Zombie bomber = LevelScene.TakeZombie(level, (EnemyType)3, at);
-		Zombie near = LevelScene.TakeZombie(level, EnemyType.ZOMBIE, at + new Vector3(0.5f, 0, 0));
-		Zombie far = LevelScene.TakeZombie(level, EnemyType.ZOMBIE, at + new Vector3(1.5f, 0, 0));
-		Barricade barricade = LevelScene.Live(LevelScene.Placed<Barricade>("Barricade", at + new Vector3(0, 0.5f, 0), 100));
+		Zombie bomber = TestLevel.TakeZombie(level, (EnemyType)3, at);
+		Zombie near = TestLevel.TakeZombie(level, EnemyType.ZOMBIE, at + new Vector3(0.5f, 0, 0));
+		Zombie far = TestLevel.TakeZombie(level, EnemyType.ZOMBIE, at + new Vector3(1.5f, 0, 0));
+		Barricade barricade = TestLevel.Live(LevelScene.Placed<Barricade>("Barricade", at + new Vector3(0, 0.5f, 0), 100));
 		near.Health.CurrentValue = 99;
 		far.Speed = 0;
 
@@ -188,7 +188,7 @@ public class ZombieTests : LevelTest
 		Assert.Equal(at, level.Effects.GetComponentInChildren<PooledSingleEffect>().transform.position);
 
 		// Explosions do ten times their damage (300 times to barricades); fire does ten times to a bomber.
-		bomber = LevelScene.TakeZombie(level, (EnemyType)3, at);
+		bomber = TestLevel.TakeZombie(level, (EnemyType)3, at);
 		bomber.Health.CurrentValue = 20;
 		bomber.gameObject.AddComponent<OnFire>().Owner = player;
 		bomber.GetComponent<OnFire>().MetricIncreaseName = "molotov_kills";
@@ -200,17 +200,13 @@ public class ZombieTests : LevelTest
 	[Fact]
 	public void BossFightRunsItsStatesShootsLosesItsArmsAndDiesCompletingItsObjective()
 	{
-		Singleton<GlobalData>.Instance.LevelMode = LevelType.CAMPAGIN;
-		LevelScene.Level level = LevelScene.Start();
+		// The last campaign level opens on its boss.
+		TestLevel.Choose(LevelType.CAMPAGIN, MainMenuScene.CampaignLevels - 1, 0);
+		LevelScene.Level level = TestLevel.Play(null);
 		Player player = level.Player;
-		BossZombie boss = LevelScene.Boss(player.transform.position + new Vector3(0, 6, 0));
-		BossObjective objective = LevelScene.Objective<BossObjective>("Kill the boss");
-		objective.Zombie = boss;
-		TimeObjective next = LevelScene.Objective<TimeObjective>("Survive");
-		next.NeededTime = 999;
-		ObjectiveManager objectives = LevelScene.Objectives(objective, next);
-		boss.gameObject.SetActive(true);
-		Host.Step(1);
+		ObjectiveManager objectives = level.Objectives;
+		BossObjective objective = (BossObjective)objectives.CurrentObjective;
+		BossZombie boss = objective.Zombie;
 		Assert.Same(boss.gameObject, level.CameraController.Target);
 		Host.Step(61);
 		Assert.Same(player.gameObject, level.CameraController.Target);
@@ -237,7 +233,7 @@ public class ZombieTests : LevelTest
 		Assert.Same(objective, objectives.CurrentObjective);
 		Host.Step(400);
 		Assert.True(boss.IsReallyDead);
-		Assert.Same(next, objectives.CurrentObjective);
+		Assert.Equal("Kill 5 zombies", level.Hud.ObjectiveText.Label.text);
 		Counted(player, "boos_zombie_kills", 1);
 	}
 }
