@@ -160,7 +160,6 @@ public static class MainMenuScene
 		equip.SelectPanel = Add<WeaponSelectPanel>("SelectPanel", equip.WeaponScroll.transform);
 		equip.SelectPanel.gameObject.AddComponent<UIGrid>().maxPerLine = 3;
 		equip.SelectPanel.WeaponSelectPrefab = SelectButton(Prefab("WeaponSelectButton"));
-		equip.SelectPanel.NumberOfButtonsToSpawn = 6;
 		WeaponInfoPanel weaponInfo = Add<WeaponInfoPanel>("WeaponInfo", equip.transform);
 		weaponInfo.EquipMenu = equip;
 		weaponInfo.InfoText = Label("InfoText", weaponInfo.transform);

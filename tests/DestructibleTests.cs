@@ -58,8 +58,9 @@ public class DestructibleTests : GameTest
 		crate.DoDamage(shot, 1);
 		Assert.Equal(1UL, player.Metrics.GetMetricValue("objects_destroyed"));
 
-		Live<Barricade>("Barricade", 0, 0, 601).DoDamage(blast, 2);
-		Assert.Equal(1, Object.FindObjectOfType<Barricade>().Health.CurrentValue);
+		Barricade barricade = Live<Barricade>("Barricade", 0, 0, 601);
+		barricade.DoDamage(blast, 2);
+		Assert.Equal(1, barricade.Health.CurrentValue);
 
 		Window window = Live<Window>("Window", 5, 5, 3);
 		window.DoDamage(fire, 10);

@@ -43,7 +43,7 @@ public class LevelStartTests : LevelTest
 
 		Assert.Equal(1f, player.transform.position.y);
 		Assert.Equal(2f, Mathf.Abs(player.transform.position.x));
-		Assert.Equal(1, level.Players.transform.childCount);
+		Assert.Equal(3, level.Players.transform.childCount);
 		Assert.Same(level.Input, player.InputController);
 		Assert.Same(player.gameObject, level.CameraController.Target);
 

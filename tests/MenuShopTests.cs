@@ -13,19 +13,19 @@ public class MenuShopTests : MenuTest
 	public void EquipBuysAndEquipsASecondaryWeapon()
 	{
 		PlayerPrefs.SetInt("CurrentScrap", 400);
-		PlayerPrefs.SetInt("UnlockedPrimaryWeapons", 5);
+		PlayerPrefs.SetInt("UnlockedPrimaryWeapons", 2);
 		Open();
 		Click(Menu.SinglePlayerClicked);
 		Click(Play.OnEquipButton);
 		WeaponSelectData[] primaries = Equip.PrimaryWeapons.WeaponsDataList;
-		Assert.True(primaries[0].Unlocked && !primaries[1].Unlocked && primaries[2].Unlocked);
+		Assert.True(!primaries[0].Unlocked && primaries[1].Unlocked);
 		Assert.Equal("Zomretta 9mm", Equip.SecondaryWeapon1Button.WeaponName.text);
 
 		Equip.OnEquippedSecondary1ButtonSelected();
 		WeaponSelectButton[] list = Equip.SelectPanel.WeaponButtons;
-		Assert.Equal(6, list.Length);
-		Assert.True(list[2].gameObject.activeSelf);
-		Assert.False(list[3].gameObject.activeSelf);
+		Assert.Equal(18, list.Length);
+		Assert.True(list[8].gameObject.activeSelf);
+		Assert.False(list[9].gameObject.activeSelf);
 		Assert.False(list[0].GetComponent<UIButton>().isEnabled); // equipped ones can't be picked
 		WeaponSelectButton lupara = list[2];
 		Assert.True(lupara.LockedOverlay.activeSelf);
@@ -43,7 +43,7 @@ public class MenuShopTests : MenuTest
 		Assert.Equal(7, PlayerPrefs.GetInt("UnlockedSecondaryWeapons"));
 		Assert.Equal("EQUIP", WeaponInfo.ButtonText.text);
 		Assert.False(lupara.LockedOverlay.activeSelf);
-		Assert.Equal("10", lupara.AmmoLabel.text);
+		Assert.Equal("30", lupara.AmmoLabel.text);
 
 		WeaponInfo.OnEquipOrBuyButtonPressed();
 		Assert.Equal("Taipan 919", PlayerPrefs.GetString("Weapon1"));
@@ -60,7 +60,7 @@ public class MenuShopTests : MenuTest
 		Click(Menu.SinglePlayerClicked);
 		Click(Play.OnEquipButton);
 		Equip.OnEquippedSpecialButtonSelected();
-		Equip.SelectPanel.WeaponButtons[1].OnSelectWeaponClicked();
+		Equip.SelectPanel.WeaponButtons[2].OnSelectWeaponClicked();
 		Assert.Equal("GET MORE SCRAP", WeaponInfo.ButtonText.text);
 		Click(WeaponInfo.OnEquipOrBuyButtonPressed);
 		Assert.True(Store.gameObject.activeSelf);

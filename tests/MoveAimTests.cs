@@ -72,7 +72,7 @@ public class MoveAimTests : GameTest
 	[Fact]
 	public void FixedSticksCatchOnlyTouchesOnTheirRingAndPushAtOnce()
 	{
-		Singleton<GlobalData>.Instance.InputType = Input_Type.FIXED_STICKS;
+		PlayerPrefs.SetInt("InputType", (int)Input_Type.FIXED_STICKS);
 		LevelScene.Level level = TestLevel.Play(null);
 		Assert.True(level.FixedLeft.gameObject.activeSelf);
 		Assert.False(level.DynamicLeft.gameObject.activeSelf);

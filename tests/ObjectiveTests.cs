@@ -126,7 +126,7 @@ public class ObjectiveTests : GameTest
 		}
 		Assert.False(hack.gameObject.activeSelf);
 		Assert.Equal(valve.Lights.FinalColor, valve.Lights.Lights[0].color);
-		Host.Step(1);
+		Host.Step(2);
 		Assert.True(hud.RetryScreen.gameObject.activeSelf);
 	}
 

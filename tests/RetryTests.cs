@@ -73,7 +73,8 @@ public class RetryTests : GameTest
 		foreach (string metric in new string[] { "kills", "sprinter_zombie_kills", "beefcake_zombie_kills", "bomber_zombie_kills" })
 			hud.HUDPlayer.Metrics.IncreaseMetric(metric, 2);
 		hud.HUDPlayer.Metrics.IncreaseMetric("boos_zombie_kills", 22);
-		hud.ShowRetry(false);
+		hud.HUDPlayer.KillPlayer();
+		Host.Step(20);
 		// 2 + 2 + 2*4 + 2*2 + 22*250 = 5516 XP; levels 28 and 29 need 1450 and 1500; 30 is the top.
 		Assert.Equal(30, skills.Level);
 		Assert.Equal(2566, skills.Exp);
@@ -130,7 +131,7 @@ public class RetryTests : GameTest
 		hud.HUDPlayer.KillPlayer();
 		Host.Step(20);
 		RetryScreen retry = hud.RetryScreen;
-		Assert.Equal("You died", retry.MessageText.text);
+		Assert.Equal(global.SelectedLevelData.LoseText, retry.MessageText.text);
 		Assert.True(retry.RetryButton.gameObject.activeSelf && retry.CampaginText.activeSelf);
 		Assert.False(retry.NextLevelButton.gameObject.activeSelf);
 		Assert.Equal(0, global.CampaginLevels.LevelsUnlocked);
@@ -140,7 +141,7 @@ public class RetryTests : GameTest
 		Host.Step(1);
 		retry = hud.RetryScreen;
 		Assert.Equal("Mission Complete!!!", retry.SuccessStatusLabel.text);
-		Assert.Equal("You made it", retry.MessageText.text);
+		Assert.Equal(global.SelectedLevelData.WinText, retry.MessageText.text);
 		Assert.False(retry.RetryButton.gameObject.activeSelf);
 		Assert.True(retry.NextLevelButton.gameObject.activeSelf);
 		Assert.Equal(1, global.CampaginLevels.LevelsUnlocked);

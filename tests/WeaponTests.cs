@@ -119,7 +119,7 @@ public class WeaponTests : LevelTest
 	[Fact]
 	public void MeleeAndChainsawHitWhatTheirCollidersTouchAndCountMeleeKills()
 	{
-		Singleton<GlobalData>.Instance.Skills.StrengthSkills = 3;
+		PlayerPrefs.SetInt("StrengthSkills", 3);
 		LevelScene.Level level = Start("Softball Bat", "Chainsaw", "Blunderbuss");
 		Player player = level.Player;
 		MeleeWeapon bat = (MeleeWeapon)player.Pistol;

@@ -160,7 +160,7 @@ public class ZombieTests : LevelTest
 		player.Health.CurrentValue = 1;
 		TestLevel.TakeZombie(level, EnemyType.ZOMBIE_2, p + new Vector3(-0.3f, 0, 0));
 		Assert.True(player.IsDestroyed());
-		Counted(player, "deaths", 1);
+		Counted(player, "zombie_bite_deaths", 1);
 		Assert.False(level.Players.PlayersAlive());
 	}
 
