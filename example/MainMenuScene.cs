@@ -9,6 +9,9 @@ public static class MainMenuScene
 	public const string Name = "MainMenu";
 	public const int SurvivalLevels = 12, CampaignLevels = 36;
 
+	// The players screen of the last build (no other screen leads to it; the scene's button opens it).
+	public static PlayersMenu Players;
+
 	public static GameObject Build()
 	{
 		GameObject camera = new GameObject("Main Camera");
@@ -268,7 +271,7 @@ public static class MainMenuScene
 		disconnect.DeactiveOnDisconnect = new GameObject[0];
 
 		// The players screen: single player, or the same LAN search for a multiplayer game.
-		PlayersMenu players = Menu<PlayersMenu>("PlayersMenu", menuObject);
+		PlayersMenu players = Players = Menu<PlayersMenu>("PlayersMenu", menuObject);
 		players.PlayMenu = play;
 		players.ConnectingScreen = menu.ConnectingScreen;
 		players.LANController = menu.LANController;

@@ -35,18 +35,11 @@ public static class LanScene
 		return controller;
 	}
 
-	// The players menu with a search of its own, enabled while offline (its OnEnable disconnects).
-	public static PlayersMenu PlayersMenu(MainMenu menu, float timeout)
+	// The scene's players screen, shown while offline (its OnEnable disconnects).
+	public static PlayersMenu PlayersMenu()
 	{
-		GameObject root = new GameObject("PlayersMenu");
-		root.SetActive(false);
-		PlayersMenu players = root.AddComponent<PlayersMenu>();
-		players.PreviousMenu = menu.gameObject;
-		players.PlayMenu = menu.PlayMenu;
-		players.ConnectingScreen = menu.ConnectingScreen;
-		players.LANController = Lan("PlayersLAN", timeout);
-		players.gameObject.SetActive(true);
-		return players;
+		MainMenuScene.Players.gameObject.SetActive(true);
+		return MainMenuScene.Players;
 	}
 
 	public static Host.SentRpc Sent(string name)
@@ -132,11 +125,11 @@ public class LanTests : LanTest
 	public void ALoneSearchHostsAfterTimeoutLengthAndAnswersTheNextSearch()
 	{
 		MainMenu menu = LanScene.LoadMainMenu();
-		PlayersMenu players = LanScene.PlayersMenu(menu, 1);
+		PlayersMenu players = LanScene.PlayersMenu();
 		Host.Step(1);
 
 		players.MultiplayerClicked();
-		Host.Step(55);
+		Host.Step(295);
 		Assert.False(Network.isServer);
 		Host.Step(10);
 		Assert.True(Network.isServer);

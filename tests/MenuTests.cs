@@ -113,19 +113,12 @@ public class MenuTests : MenuTest
 	public void InputToggleSwitchesTheStickPairOfAnInputController()
 	{
 		// The options screen inside a level joins the toggle to the level's InputController.
-		GameObject root = new GameObject("Input");
-		root.SetActive(false);
-		InputController input = root.AddComponent<InputController>();
-		input.DynamicLeftStick = new GameObject("DynamicLeft");
-		input.DynamicRightStick = new GameObject("DynamicRight");
-		input.FixedLeftStick = new GameObject("FixedLeft");
-		input.FixedRightStick = new GameObject("FixedRight");
-		InputToggle toggle = root.AddComponent<InputToggle>();
-		toggle.InputController = input;
-		toggle.DynamicButton = new GameObject("Dynamic").AddComponent<UIButton>();
-		toggle.FixedButton = new GameObject("Fixed").AddComponent<UIButton>();
-		toggle.TextLabel = new GameObject("Text").AddComponent<UILabel>();
-		root.SetActive(true);
+		LevelScene.Level level = TestLevel.Play(null);
+		InputController input = level.Input;
+		level.Hud.OnPauseButton();
+		level.Hud.PauseScreen.OnOptionsClicked();
+		Host.Step(1);
+		InputToggle toggle = level.Hud.PauseScreen.OptionsMenu.GetComponentInChildren<InputToggle>();
 		Assert.False(input.FixedLeftStick.activeSelf);
 		toggle.FixedPressed();
 		Assert.True(input.FixedLeftStick.activeSelf && input.FixedRightStick.activeSelf);
