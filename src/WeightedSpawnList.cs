@@ -61,7 +61,7 @@ public class WeightedSpawnList : MonoBehaviour, ISpawnable
 		
 		// If we hit another spawn list, recur
 		if (list != null)
-			return list.SpawnRandomPrefab();
+			return list.SpawnRandomPrefab(transform);
 		
 		// Spawn that fucker!
 		if (objectToSpawn != null)
@@ -94,7 +94,7 @@ public class WeightedSpawnList : MonoBehaviour, ISpawnable
 		
 		// If we hit another spawn list, recur
 		if (list != null)
-			return list.SpawnRandomPrefab();
+			return list.SpawnRandomPrefab(location);
 		
 		// Spawn that fucker!
 		if (objectToSpawn != null)

@@ -106,18 +106,34 @@ public class ZombieTests : LevelTest
 		Assert.Equal(6, Awake(level).FindAll(delegate(Zombie z) { return z is BomberZombie; }).Count);
 	}
 
+	// An inactive spawn group with three points from x along x.
+	static GameObject Group(string name, float x)
+	{
+		GameObject group = LevelScene.Inactive(name, null);
+		for (int i = 0; i < 3; i++)
+			LevelScene.Child("Point" + i, group).transform.position = new Vector3(x + i, 0, 0);
+		return group;
+	}
+
+	// A spawn list on the object; only the last prefab has weight.
+	static void List(GameObject go, params GameObject[] prefabs)
+	{
+		WeightedSpawnList list = go.AddComponent<WeightedSpawnList>();
+		list.SpawnPrefabs = new WeightedSpawnObject[prefabs.Length];
+		for (int i = 0; i < prefabs.Length; i++)
+		{
+			list.SpawnPrefabs[i] = new WeightedSpawnObject();
+			list.SpawnPrefabs[i].SpawnObject = prefabs[i];
+		}
+		list.SpawnPrefabs[prefabs.Length - 1].SpawnWeight = 1;
+	}
+
 	[Fact]
 	public void GameControllerWakesASpawnGroupThatPlacesWeightedPrefabsOnceEachPoint()
 	{
 		LevelScene.Level level = LevelScene.Start();
-		GameObject group = LevelScene.Inactive("ZombieGroup", null);
-		for (int i = 0; i < 3; i++)
-			LevelScene.Child("Point" + i, group).transform.position = new Vector3(10 + i, 0, 0);
-		WeightedSpawnList list = group.AddComponent<WeightedSpawnList>();
-		list.SpawnPrefabs = new WeightedSpawnObject[] { new WeightedSpawnObject(), new WeightedSpawnObject() };
-		list.SpawnPrefabs[0].SpawnObject = LevelScene.Prefab("NeverSpawned");
-		list.SpawnPrefabs[1].SpawnObject = level.Enemies.EnemyPools[1].InstancePrefab.gameObject;
-		list.SpawnPrefabs[1].SpawnWeight = 1;
+		GameObject group = Group("ZombieGroup", 10);
+		List(group, LevelScene.Prefab("NeverSpawned"), level.Enemies.EnemyPools[1].InstancePrefab.gameObject);
 		RandomSpawnGroup spawnGroup = group.AddComponent<RandomSpawnGroup>();
 		spawnGroup.NumberToSpawn = 2;
 		spawnGroup.MaxToSpawn = 2;
@@ -130,6 +146,21 @@ public class ZombieTests : LevelTest
 		Assert.Equal(2, level.Enemies.ActiveEnemies);
 		List<Zombie> placed = Awake(level);
 		Assert.NotEqual(placed[0].transform.position.x, placed[1].transform.position.x);
+	}
+
+	[Fact]
+	public void ASpawnGroupsNestedListPlacesItsPrefabsAtTheGroupsPoints()
+	{
+		LevelScene.Start();
+		GameObject group = Group("CrateGroup", 30);
+		GameObject crates = LevelScene.Prefab("Crates");
+		List(crates, LevelScene.Prefab("Crate"));
+		List(group, crates);
+		group.AddComponent<SpawnGroup>().NumberToSpawn = 3;
+		group.SetActive(true);
+		Assert.Equal(3, group.transform.childCount);
+		for (int i = 0; i < 3; i++)
+			Assert.InRange(group.transform.GetChild(i).position.x, 30, 32);
 	}
 
 	[Fact]
