@@ -423,6 +423,7 @@ public static partial class LevelScene
 		// In ProjectileType order.
 		Projectile[] prefabs = { Body<Projectile>("Bullet"), Body<Projectile>("Shrapnel"), Body<CrossbowBolt>("Bolt"), grenade, mine,
 			Body<GrenadeShell>("GrenadeShell"), Body<BazookaShell>("BazookaShell"), flame, jet };
+		prefabs[(int)ProjectileType.GRENADE_SHELL].rigidbody2D.drag = 2;
 		ProjectilePool[] pools = new ProjectilePool[prefabs.Length];
 		for (int i = 0; i < prefabs.Length; i++)
 			pools[i] = Pool<ProjectilePool>(prefabs[i], ProjectilesEach);

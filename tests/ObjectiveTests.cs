@@ -176,4 +176,13 @@ public class ObjectiveTests : GameTest
 		Host.Step(2);
 		Assert.True(level.Hud.RetryScreen.gameObject.activeSelf);
 	}
+
+	[Fact]
+	public void ATimeObjectiveFirstCountsDownFromItsTime()
+	{
+		LevelScene.Level level = Campaign(delegate { LevelScene.Objectives(Objective<TimeObjective>("Hold out", 1)); });
+		Host.Step(2);
+		Assert.Equal("02:59", level.Hud.ObjectiveValue.text);
+		Assert.False(level.Hud.RetryScreen.gameObject.activeSelf);
+	}
 }

@@ -201,4 +201,19 @@ public class WeaponTests : LevelTest
 		Assert.Equal(LevelScene.ProjectilesEach + 1, LevelScene.Flying(level, ProjectileType.BULLET).Count);
 		Assert.Equal(9 * LevelScene.ProjectilesEach + 1, level.Projectiles.GetComponentsInChildren<Projectile>(true).Length);
 	}
+
+	[Fact]
+	public void AGrenadeShellThatHitsNothingSlowsDownAndBursts()
+	{
+		LevelScene.Level level = Start("Softball Bat", "Zomretta 9mm", "Blunderbuss");
+		Projectile shell = level.Projectiles.GrabProjectileInstance(ProjectileType.GRENADE_SHELL, Vector3.zero, Quaternion.identity);
+		shell.Shooter = level.Player;
+		shell.Shoot();
+		int frames = 0;
+		while (shell.enabled && frames++ < 300)
+			Host.Step(1);
+		Assert.InRange(frames, 70, 80);
+		Assert.InRange(shell.transform.position.x, 4.5f, 5f);
+		Assert.Equal(20, LevelScene.Flying(level, ProjectileType.SHRAPNEL).Count);
+	}
 }

@@ -1,7 +1,8 @@
 // Stand-in for the part of Unity's player that runs the scripts (internal): the scene's objects, messages found by
 // reflection (public or private, declared or inherited; an IEnumerator result runs as a coroutine), activation with
 // Awake / OnEnable / OnDisable, the frame (Start, FixedUpdate, Update, coroutines, LateUpdate, end-of-frame
-// destroys and level loads) and Instantiate's cloning.
+// destroys and level loads) and Instantiate's cloning. As in Unity, an exception a life-cycle message or a coroutine
+// throws is logged (Debug.LogException) and the engine goes on with the next script.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -93,6 +94,20 @@ namespace UnityEngine
 			return true;
 		}
 
+		// Send for the engine's own messages: an exception the script throws is logged, not passed to the caller.
+		internal static bool Deliver(MonoBehaviour behaviour, string name, params object[] args)
+		{
+			try
+			{
+				return Send(behaviour, name, args);
+			}
+			catch (Exception exception)
+			{
+				Debug.LogException(exception);
+				return true;
+			}
+		}
+
 		// Every MonoBehaviour of every GameObject active in the scene, enabled or not.
 		internal static List<MonoBehaviour> Behaviours()
 		{
@@ -113,7 +128,7 @@ namespace UnityEngine
 			{
 				if (behaviour.m_Started && behaviour.m_Live)
 				{
-					Send(behaviour, message);
+					Deliver(behaviour, message);
 				}
 			}
 		}
@@ -173,7 +188,7 @@ namespace UnityEngine
 			if (!behaviour.m_Awoken)
 			{
 				behaviour.m_Awoken = true;
-				Send(behaviour, "Awake");
+				Deliver(behaviour, "Awake");
 			}
 			EnabledChanged(behaviour);
 		}
@@ -212,7 +227,7 @@ namespace UnityEngine
 				return;
 			}
 			behaviour.m_Live = live;
-			Send(behaviour, live ? "OnEnable" : "OnDisable");
+			Deliver(behaviour, live ? "OnEnable" : "OnDisable");
 		}
 
 		// ---- destroy ----
@@ -289,7 +304,7 @@ namespace UnityEngine
 				EnabledChanged(behaviour);
 				if (behaviour.m_Awoken)
 				{
-					Send(behaviour, "OnDestroy");
+					Deliver(behaviour, "OnDestroy");
 				}
 			}
 		}
@@ -335,7 +350,15 @@ namespace UnityEngine
 			{
 				if (coroutine.Due)
 				{
-					coroutine.Advance();
+					try
+					{
+						coroutine.Advance();
+					}
+					catch (Exception exception)
+					{
+						coroutine.m_Done = true;
+						Debug.LogException(exception);
+					}
 				}
 			}
 			coroutines.RemoveAll(IsDone);
@@ -355,12 +378,18 @@ namespace UnityEngine
 			{
 				Time.BeginFrame(frameTime);
 				Input.BeginFrame();
-				foreach (MonoBehaviour behaviour in Behaviours())
+				// A behaviour that becomes live during the Start calls gets its Start in this frame too.
+				bool started = true;
+				while (started)
 				{
-					if (!behaviour.m_Started && behaviour.m_Live)
+					started = false;
+					foreach (MonoBehaviour behaviour in Behaviours())
 					{
-						behaviour.m_Started = true;
-						Send(behaviour, "Start");
+						if (!behaviour.m_Started && behaviour.m_Live)
+						{
+							behaviour.m_Started = started = true;
+							Deliver(behaviour, "Start");
+						}
 					}
 				}
 				if (Time.timeScale > 0f)

@@ -60,8 +60,10 @@ namespace UnityEngine
 			}
 		}
 
-		// Each frame: Start for new behaviours, FixedUpdate (one per frame while timeScale > 0; bodies move by
-		// velocity x fixedDeltaTime), Update, coroutines, LateUpdate, then destroys and a requested level load.
+		// Each frame: Start for new behaviours (and for those they make live), FixedUpdate (one per frame while
+		// timeScale > 0; bodies slow by their drag and move by velocity x fixedDeltaTime), Update, coroutines,
+		// LateUpdate, then destroys and a requested level load. A script's exception is logged (Debug.LogException)
+		// and the frame goes on with the next script.
 		public static void Step(int frames = 1)
 		{
 			for (int i = 0; i < frames; i++)
@@ -109,6 +111,7 @@ namespace UnityEngine
 			SendTo(target, message, other.GetComponent<Collider2D>());
 		}
 
+		// As in Unity, an exception a receiver throws is logged and the next behaviour still gets the message.
 		static void SendTo(GameObject target, string message, object argument)
 		{
 			if (!target.activeInHierarchy)
@@ -118,9 +121,9 @@ namespace UnityEngine
 			foreach (MonoBehaviour behaviour in target.GetComponents<MonoBehaviour>())
 			{
 				// Unity also calls the message when it is declared without its argument.
-				if (!Engine.Send(behaviour, message, argument))
+				if (!Engine.Deliver(behaviour, message, argument))
 				{
-					Engine.Send(behaviour, message);
+					Engine.Deliver(behaviour, message);
 				}
 			}
 		}

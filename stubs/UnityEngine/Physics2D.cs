@@ -1,7 +1,8 @@
 // Stand-in for Unity's 2D physics: Collider2D (Box, Circle), Rigidbody2D, joints, Collision2D / ContactPoint2D and
-// Physics2D's overlap queries. There is no solver: each fixed step moves a body by its velocity (and turns it by
-// its angularVelocity unless fixedAngle); collisions and triggers are sent by the host; an overlap query finds the
-// enabled colliders on active objects of the mask's layers whose object position lies within the radius.
+// Physics2D's overlap queries. There is no solver: each fixed step slows a body by its linear drag (velocity x
+// 1 / (1 + drag x step), as Box2D damps), then moves it by its velocity (and turns it by its angularVelocity unless
+// fixedAngle); collisions and triggers are sent by the host; an overlap query finds the enabled colliders on active
+// objects of the mask's layers whose object position lies within the radius.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -55,6 +56,8 @@ namespace UnityEngine
 		[SerializeField]
 		float m_Mass = 1f;
 		[SerializeField]
+		float m_LinearDrag;
+		[SerializeField]
 		bool m_FixedAngle;
 		float m_Inertia;
 		Vector2 m_Velocity;
@@ -76,6 +79,12 @@ namespace UnityEngine
 		{
 			get { return m_Mass; }
 			set { m_Mass = value; }
+		}
+
+		public float drag
+		{
+			get { return m_LinearDrag; }
+			set { m_LinearDrag = value; }
 		}
 
 		public float inertia
@@ -103,6 +112,7 @@ namespace UnityEngine
 
 		internal void Move(float deltaTime)
 		{
+			m_Velocity /= 1f + m_LinearDrag * deltaTime;
 			if (m_Velocity.x != 0f || m_Velocity.y != 0f)
 			{
 				transform.position += new Vector3(m_Velocity.x, m_Velocity.y, 0f) * deltaTime;
