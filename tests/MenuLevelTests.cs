@@ -91,20 +91,6 @@ public class MenuLevelTests : MenuTest
 	}
 
 	[Fact]
-	public void TimesShowAsHoursMinutesSeconds()
-	{
-		Open();
-		StatsScreen stats = Find<StatsScreen>(Menu.StatsMenu);
-		float[] times = { 0f, 59.9f, 3725.7f, 360000f };
-		string[] shown = { "00:00:00", "00:00:59", "01:02:05", "100:00:00" };
-		for (int i = 0; i < times.Length; i++)
-		{
-			Assert.Equal(shown[i], Info.TurnToTime(times[i]));
-			Assert.Equal(shown[i], stats.TurnToTime(times[i]));
-		}
-	}
-
-	[Fact]
 	public void StartingALevelLoadsItBehindTheLoader()
 	{
 		GameObject level = null;

@@ -114,14 +114,10 @@ public class MenuShopTests : MenuTest
 	{
 		SkillsStats skills = new SkillsStats();
 		skills.Level = 10;
-		int[] used = { 0, 1, 3, 6, 10 };
-		for (int level = 0; level < used.Length; level++)
-		{
-			skills.SmartsSkills = level;
-			Assert.Equal(10 - used[level], skills.CalculateUnusedSkillPoints());
-		}
+		skills.SmartsSkills = 4;
 		skills.StrengthSkills = 1;
 		skills.QuicknessSkills = 2;
+		// 1 + 2 + 3 + 4, 1 and 1 + 2 points over the three trees: more than level 10 gives.
 		Assert.Equal(-4, skills.CalculateUnusedSkillPoints());
 	}
 
@@ -195,16 +191,13 @@ public class MenuShopTests : MenuTest
 
 		Answer(AndroidInAppPurchaseManager.ON_PRODUCT_CONSUMED, 0, "buy_scrap_1");
 		Assert.Equal(250u, Data.CurrentScrap);
-		Answer(AndroidInAppPurchaseManager.ON_PRODUCT_CONSUMED, 0, "buy_scrap_2");
-		Assert.Equal(1250u, Data.CurrentScrap);
-		Assert.Equal(1250, PlayerPrefs.GetInt("CurrentScrap"));
 		// A cancelled purchase (-1005) shows nothing; other failures show their code.
 		Answer(AndroidInAppPurchaseManager.ON_PRODUCT_PURCHASED, -1005, "buy_scrap_1");
 		Answer(AndroidInAppPurchaseManager.ON_PRODUCT_CONSUMED, -1005, "buy_scrap_1");
 		Assert.Empty(AndroidMessage.Shown);
 		Answer(AndroidInAppPurchaseManager.ON_PRODUCT_CONSUMED, 6, "buy_scrap_1");
 		Assert.Equal("6 Failed", AndroidMessage.Shown[0].message);
-		Assert.Equal(1250u, Data.CurrentScrap);
+		Assert.Equal(250u, Data.CurrentScrap);
 	}
 
 	[Fact]

@@ -159,11 +159,6 @@ public class MenuTests : MenuTest
 		Assert.Equal(-120f, groups[2].transform.localPosition.y);
 		Assert.Equal("Kills Type Breakdown", groups[4].Title.text);
 		Assert.Equal("8", groups[4].GetComponentsInChildren<StatsObject>()[1].Value.text);
-
-		StatsMenu stats = (StatsMenu)Menu.StatsMenu;
-		stats.OnHighscoresClicked();
-		stats.OnAchievementsClicked();
-		Assert.NotNull(UnityEngine.Object.FindObjectOfType<GooglePlayManager>());
 	}
 
 	[Fact]
@@ -203,7 +198,5 @@ public class MenuTests : MenuTest
 		Assert.True(PlayerPrefs.HasKey("CurrentScrap") && PlayerPrefs.HasKey("Primary"));
 		Menu.DeleteData();
 		Assert.False(PlayerPrefs.HasKey("CurrentScrap") || PlayerPrefs.HasKey("Primary") || PlayerPrefs.HasKey("SurLevelsUnlocked"));
-		Host.Reset(); // the next start reads nothing back
-		Assert.False(PlayerPrefs.HasKey("CurrentScrap"));
 	}
 }

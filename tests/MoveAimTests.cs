@@ -1,6 +1,5 @@
 using UnityEngine;
 using Xunit;
-using static UnityEngine.TouchPhase;
 
 public class MoveAimTests : GameTest
 {
@@ -24,12 +23,12 @@ public class MoveAimTests : GameTest
 		Vector3 start = player.transform.position;
 
 		// Left thumb lands left and drags one unit right; right thumb lands right and pushes a quarter unit up.
-		Touch(F(1, 300, 300, Began), F(2, 1000, 360, Began));
-		Touch(F(1, 660, 300, Moved), F(2, 1000, 450, Moved));
+		Touch(F(1, 300, 300, TouchPhase.Began), F(2, 1000, 360, TouchPhase.Began));
+		Touch(F(1, 660, 300, TouchPhase.Moved), F(2, 1000, 450, TouchPhase.Moved));
 		Assert.Equal(new Vector2(1, 0), level.Input.MoveDirection);
 		Assert.Equal(new Vector2(0, 0.5f), level.Input.ShootDirection);
 
-		Host.SetTouches(F(1, 660, 300, Stationary), F(2, 1000, 450, Stationary));
+		Host.SetTouches(F(1, 660, 300, TouchPhase.Stationary), F(2, 1000, 450, TouchPhase.Stationary));
 		Host.Step(60);
 		Assert.Equal(new Vector2(2, 0), player.CachedRigidBody2D.velocity);
 		Assert.Equal(59 * Time.fixedDeltaTime * 2, player.transform.position.x - start.x, 3);
@@ -37,7 +36,7 @@ public class MoveAimTests : GameTest
 		// A shot each 0.25 s weapon delay (the counter crosses zero on the 16th frame of 1/60 s).
 		Assert.Equal(17, player.Weapons[0].Ammo.CurrentQuanity);
 
-		Touch(F(1, 660, 300, Ended), F(2, 1000, 450, Ended));
+		Touch(F(1, 660, 300, TouchPhase.Ended), F(2, 1000, 450, TouchPhase.Ended));
 		Host.Step(1);
 		Assert.Equal(Vector2.zero, level.Input.MoveDirection);
 		Assert.Equal(Vector2.zero, player.CachedRigidBody2D.velocity);
@@ -55,17 +54,17 @@ public class MoveAimTests : GameTest
 	public void DynamicStickFollowsItsFingerIgnoresTheDeadZoneAndDragsItsAnchorPastTheTether()
 	{
 		LevelScene.Level level = LevelScene.Start();
-		Touch(F(4, 300, 300, Began));
-		Touch(F(4, 305, 300, Moved));
+		Touch(F(4, 300, 300, TouchPhase.Began));
+		Touch(F(4, 305, 300, TouchPhase.Moved));
 		Assert.Equal(Vector2.zero, level.Input.MoveDirection);
 
 		// Another finger lands on the same half first in the list: the stick keeps following finger 4.
-		Touch(F(5, 100, 100, Began), F(4, 300, 660, Moved));
+		Touch(F(5, 100, 100, TouchPhase.Began), F(4, 300, 660, TouchPhase.Moved));
 		Assert.Equal(new Vector2(0, 1), level.Input.MoveDirection);
 		Assert.Equal(level.DynamicLeft.Thumb.transform.position.y - 0.6f, level.DynamicLeft.Anchor.transform.position.y, 3);
 		Assert.Equal(Vector2.zero, level.Input.ShootDirection);
 
-		Touch(F(5, 100, 100, Stationary), F(4, 300, 660, Ended));
+		Touch(F(5, 100, 100, TouchPhase.Stationary), F(4, 300, 660, TouchPhase.Ended));
 		Assert.Equal(Vector2.zero, level.Input.MoveDirection);
 	}
 
@@ -78,15 +77,15 @@ public class MoveAimTests : GameTest
 		Assert.False(level.DynamicLeft.gameObject.activeSelf);
 
 		// The left ring is at screen (208, 180): 0.8 units away is outside radius 0.5 + 0.2.
-		Touch(F(1, 496, 180, Began));
+		Touch(F(1, 496, 180, TouchPhase.Began));
 		Assert.Equal(Vector2.zero, level.Input.MoveDirection);
 
-		Touch(F(2, 280, 180, Began), F(3, 1072, 396, Began));
+		Touch(F(2, 280, 180, TouchPhase.Began), F(3, 1072, 396, TouchPhase.Began));
 		Assert.Equal(0.4f, level.Input.MoveDirection.x, 3);
 		Assert.Equal(1f, level.Input.ShootDirection.y, 3);
 		Assert.Equal(-1f, level.FixedLeft.Thumb.transform.position.x, 3);
 
-		Touch(F(2, 280, 180, Ended), F(3, 1072, 396, Ended));
+		Touch(F(2, 280, 180, TouchPhase.Ended), F(3, 1072, 396, TouchPhase.Ended));
 		Assert.Equal(Vector2.zero, level.Input.MoveDirection);
 		Assert.Equal(Vector2.zero, level.Input.ShootDirection);
 		Assert.Equal(-1.2f, level.FixedLeft.Thumb.transform.position.x, 3);

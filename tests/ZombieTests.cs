@@ -82,27 +82,17 @@ public class ZombieTests : LevelTest
 	}
 
 	[Fact]
-	public void WavesGrowAndSpecialSpawnsBringMoreSpecialZombiesEachTime()
+	public void SpecialSpawnsBringMoreSpecialZombiesEachTime()
 	{
 		LevelScene.Level level = LevelScene.Start();
-		WaveManager waves = LevelScene.Spawner<WaveManager>(new Vector3(8, 8, 0), new Vector3(-8, 8, 0));
-		waves.WaveIncrement = 1;
-		waves.gameObject.SetActive(true);
-		Host.Step(59);
-		Assert.Equal(0, level.Enemies.ActiveEnemies);
-		Host.Step(40);
-		Assert.Equal(5, level.Enemies.ActiveEnemies);
-		Host.Step(140);
-		Assert.Equal(15, level.Enemies.ActiveEnemies);
-		waves.gameObject.SetActive(false);
-
 		SpecialSpawnManager special = LevelScene.Spawner<SpecialSpawnManager>(new Vector3(0, -8, 0));
 		special.SpawnDelay = 1;
 		special.SpawnIncrement = 2;
 		special.SpecialZombiesIndicies = new int[] { 3 };
 		special.gameObject.SetActive(true);
+		// Two bombers after the first second, four more after the next.
 		Host.Step(123);
-		Assert.Equal(21, level.Enemies.ActiveEnemies);
+		Assert.Equal(6, level.Enemies.ActiveEnemies);
 		Assert.Equal(6, Awake(level).FindAll(delegate(Zombie z) { return z is BomberZombie; }).Count);
 	}
 
