@@ -1,76 +1,54 @@
-// Stand-in for NGUI 3.x's UIButtonColor and UIButton: a plain stand-in. The button's colour is the
-// widget's colour on tweenTarget (its own object unless set), taken when the button first starts;
-// ResetDefaultColor goes back to it. A disabled button shows disabledColor. Clicks are the host's.
+// Stand-in for NGUI 3.x's UIButton: a plain stand-in. The button starts with the colour of the widget on
+// its object (white without one), taken when it wakes or is first used; defaultColor sets the colour and
+// shows it on that widget, ResetDefaultColor goes back to the starting colour. isEnabled is the switch the
+// game sets (and false while the component is disabled). Clicks are the host's.
 using UnityEngine;
 
-public class UIButtonColor : MonoBehaviour
+public class UIButton : MonoBehaviour
 {
-	public GameObject tweenTarget;
+	[SerializeField] bool switchedOn = true;
+	Color startColor = Color.white;
+	Color color = Color.white;
+	bool colorTaken;
 
-	protected Color mStartingColor = Color.white;
-	protected Color mDefaultColor = Color.white;
-	protected UIWidget mWidget;
-	protected bool mInitDone = false;
+	public bool isEnabled
+	{
+		get { return enabled && switchedOn; }
+		set { switchedOn = value; }
+	}
 
 	public Color defaultColor
 	{
 		get
 		{
-			if (!mInitDone) OnInit();
-			return mDefaultColor;
+			TakeColor();
+			return color;
 		}
 		set
 		{
-			if (!mInitDone) OnInit();
-			mDefaultColor = value;
-			UpdateColor();
+			TakeColor();
+			color = value;
+			UIWidget widget = GetComponent<UIWidget>();
+			if (widget != null) widget.color = value;
 		}
 	}
 
 	public void Awake()
 	{
-		if (!mInitDone) OnInit();
+		TakeColor();
 	}
 
 	public void ResetDefaultColor()
 	{
-		defaultColor = mStartingColor;
+		defaultColor = startColor;
 	}
 
-	protected void OnInit()
+	void TakeColor()
 	{
-		mInitDone = true;
-		if (tweenTarget == null) tweenTarget = gameObject;
-		mWidget = tweenTarget.GetComponent<UIWidget>();
-		if (mWidget != null) mDefaultColor = mWidget.color;
-		mStartingColor = mDefaultColor;
-	}
-
-	protected virtual void UpdateColor()
-	{
-		if (mWidget != null) mWidget.color = mDefaultColor;
-	}
-}
-
-public class UIButton : UIButtonColor
-{
-	public Color disabledColor = new Color(0.5f, 0.5f, 0.5f, 1f);
-
-	[SerializeField] protected bool mIsEnabled = true;
-
-	public bool isEnabled
-	{
-		get { return enabled && mIsEnabled; }
-		set
-		{
-			if (!mInitDone) OnInit();
-			mIsEnabled = value;
-			UpdateColor();
-		}
-	}
-
-	protected override void UpdateColor()
-	{
-		if (mWidget != null) mWidget.color = mIsEnabled ? mDefaultColor : disabledColor;
+		if (colorTaken) return;
+		colorTaken = true;
+		UIWidget widget = GetComponent<UIWidget>();
+		if (widget != null) startColor = widget.color;
+		color = startColor;
 	}
 }

@@ -1,85 +1,85 @@
-// Stand-in for NGUI 3.x's UITweener, TweenPosition, TweenScale and TweenAlpha: a plain stand-in. While
-// enabled, Update moves the factor toward its end (1 forward, 0 reverse) by delta / duration, applies
-// from..to at that factor to the object (local position, local scale, or the alpha of its UIWidget or
-// UIPanel), and disables itself at the end. It runs in real time, so it also plays while the game is paused.
+// Stand-in for NGUI 3.x's TweenPosition, TweenScale and TweenAlpha: a plain stand-in on a base of its own
+// (Tween). While enabled, a tween goes from `from` to `to` (forward) or back (reverse) over `duration`
+// seconds of real time, so it also plays while the game is paused, setting its object's local position,
+// local scale, or the alpha of the UIWidget or UIPanel on it; at the end it disables itself.
+// ResetToBeginning puts it at the start of the way it plays.
 using UnityEngine;
 
-public abstract class UITweener : MonoBehaviour
+public abstract class Tween : MonoBehaviour
 {
 	public float duration = 1f;
 
-	protected float mFactor = 0f;
-	protected float mDirection = 1f;
-	private float mLastTime;
+	// 0 at `from`, 1 at `to`.
+	float done;
+	bool backward;
+	float lastTime;
 
 	public void OnEnable()
 	{
-		mLastTime = Time.realtimeSinceStartup;
+		lastTime = Time.realtimeSinceStartup;
 	}
 
 	public void Update()
 	{
 		float now = Time.realtimeSinceStartup;
-		float delta = now - mLastTime;
-		mLastTime = now;
-		mFactor += (duration > 0f ? delta / duration : 1f) * mDirection;
-		bool done = mDirection > 0f ? mFactor >= 1f : mFactor <= 0f;
-		mFactor = mFactor < 0f ? 0f : (mFactor > 1f ? 1f : mFactor);
-		OnUpdate(mFactor);
-		if (done) enabled = false;
+		float step = duration > 0f ? (now - lastTime) / duration : 1f;
+		lastTime = now;
+		done = Mathf.Clamp01(backward ? done - step : done + step);
+		Set(done);
+		if (done == (backward ? 0f : 1f)) enabled = false;
 	}
 
 	public void PlayForward()
 	{
-		mDirection = 1f;
+		backward = false;
 		enabled = true;
 	}
 
 	public void PlayReverse()
 	{
-		mDirection = -1f;
+		backward = true;
 		enabled = true;
 	}
 
 	public void ResetToBeginning()
 	{
-		mFactor = mDirection < 0f ? 1f : 0f;
-		OnUpdate(mFactor);
+		done = backward ? 1f : 0f;
+		Set(done);
 	}
 
-	protected abstract void OnUpdate(float factor);
+	protected abstract void Set(float t);
 }
 
-public class TweenPosition : UITweener
+public class TweenPosition : Tween
 {
 	public Vector3 from;
 	public Vector3 to;
 
-	protected override void OnUpdate(float factor)
+	protected override void Set(float t)
 	{
-		transform.localPosition = from * (1f - factor) + to * factor;
+		transform.localPosition = Vector3.Lerp(from, to, t);
 	}
 }
 
-public class TweenScale : UITweener
+public class TweenScale : Tween
 {
 	public Vector3 from = Vector3.one;
 	public Vector3 to = Vector3.one;
 
-	protected override void OnUpdate(float factor)
+	protected override void Set(float t)
 	{
-		transform.localScale = from * (1f - factor) + to * factor;
+		transform.localScale = Vector3.Lerp(from, to, t);
 	}
 }
 
-public class TweenAlpha : UITweener
+public class TweenAlpha : Tween
 {
 	public float from = 1f;
 	public float to = 1f;
 
-	protected override void OnUpdate(float factor)
+	protected override void Set(float t)
 	{
 		UIRect rect = GetComponent<UIRect>();
-		if (rect != null) rect.alpha = from * (1f - factor) + to * factor;
+		if (rect != null) rect.alpha = Mathf.Lerp(from, to, t);
 	}
 }
