@@ -4,11 +4,11 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum GoogleGenger { Unknown, Male, Female }
+public enum GoogleGenger { Male }
 
-public enum AndroidMonth { JANUARY, FEBRUARY, MARCH, APRIL, MAY, JUNE, JULY, AUGUST, SEPTEMBER, OCTOBER, NOVEMBER, DECEMBER }
+public enum AndroidMonth { JANUARY }
 
-public enum GADBannerSize { BANNER, SMART_BANNER }
+public enum GADBannerSize { SMART_BANNER }
 
 public class AndroidAdMobController : Singletone<AndroidAdMobController>
 {
@@ -44,7 +44,7 @@ public class AndroidAdMobController : Singletone<AndroidAdMobController>
 
 	public GoogleMobileAdBanner CreateAdBanner(TextAnchor anchor, GADBannerSize size)
 	{
-		GoogleMobileAdBanner banner = new GoogleMobileAdBanner(_nextBannerId++, anchor, size);
+		GoogleMobileAdBanner banner = new GoogleMobileAdBanner(_nextBannerId++);
 		Banners.Add(banner.id, banner);
 		return banner;
 	}
@@ -62,20 +62,14 @@ public class AndroidAdMobController : Singletone<AndroidAdMobController>
 public class GoogleMobileAdBanner
 {
 	private int _id;
-	private TextAnchor _anchor;
-	private GADBannerSize _size;
 	private bool _IsOnScreen = false;
 
-	public GoogleMobileAdBanner(int id, TextAnchor anchor, GADBannerSize size)
+	internal GoogleMobileAdBanner(int id)
 	{
 		_id = id;
-		_anchor = anchor;
-		_size = size;
 	}
 
 	public int id { get { return _id; } }
-	public TextAnchor anchor { get { return _anchor; } }
-	public GADBannerSize size { get { return _size; } }
 	public bool IsOnScreen { get { return _IsOnScreen; } }
 
 	public void Show()

@@ -9,8 +9,8 @@ public class AndroidInAppPurchaseManager : Singletone<AndroidInAppPurchaseManage
 {
 	public const string ON_PRODUCT_PURCHASED = "on_product_purchased";
 	public const string ON_PRODUCT_CONSUMED = "on_product_consumed";
-	public const string ON_BILLING_SETUP_FINISHED = "on_billing_setup_finished";
-	public const string ON_RETRIEVE_PRODUC_FINISHED = "on_retrieve_produc_finished";
+	private const string ON_BILLING_SETUP_FINISHED = "on_billing_setup_finished";
+	private const string ON_RETRIEVE_PRODUC_FINISHED = "on_retrieve_produc_finished";
 
 	private AndroidInventory _inventory = new AndroidInventory();
 

@@ -10,16 +10,13 @@ namespace UnionAssets.FLE
 
 	public class CEvent
 	{
-		private string _name;
 		private object _data;
 
-		public CEvent(string name, object data)
+		internal CEvent(object data)
 		{
-			_name = name;
 			_data = data;
 		}
 
-		public string name { get { return _name; } }
 		public object data { get { return _data; } }
 	}
 
@@ -50,7 +47,7 @@ namespace UnionAssets.FLE
 			{
 				return;
 			}
-			CEvent e = new CEvent(eventName, data);
+			CEvent e = new CEvent(data);
 			foreach (DataEventHandlerFunction handler in listeners[eventName].ToArray())
 			{
 				handler(e);

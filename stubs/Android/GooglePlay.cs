@@ -3,7 +3,7 @@
 // connect does nothing, and the manager's calls do nothing.
 using UnityEngine;
 
-public enum GPConnectionState { STATE_UNCONFIGURED, STATE_DISCONNECTED, STATE_CONNECTING, STATE_CONNECTED }
+public enum GPConnectionState { STATE_DISCONNECTED, STATE_CONNECTED }
 
 public class GooglePlayConnection : Singletone<GooglePlayConnection>
 {

@@ -31,7 +31,7 @@ namespace UnityEngine
 			m_Bools[id] = value;
 		}
 
-		public bool GetBool(int id)
+		bool GetBool(int id)
 		{
 			bool value;
 			return m_Bools.TryGetValue(id, out value) && value;

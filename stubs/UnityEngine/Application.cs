@@ -80,11 +80,6 @@ namespace UnityEngine
 
 	public sealed class Resources
 	{
-		public static Object Load(string path)
-		{
-			return Load(path, typeof(Object));
-		}
-
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			Object asset;

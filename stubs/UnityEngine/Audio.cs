@@ -30,11 +30,7 @@ namespace UnityEngine
 			set { m_Loop = value; }
 		}
 
-		public bool playOnAwake
-		{
-			get { return m_PlayOnAwake; }
-			set { m_PlayOnAwake = value; }
-		}
+		internal bool playOnAwake { get { return m_PlayOnAwake; } }
 
 		public float volume
 		{
@@ -73,11 +69,7 @@ namespace UnityEngine
 	{
 		float m_Length;
 
-		// Seconds; settable here so the host can give a clip its length (0 by default: no samples).
-		public float length
-		{
-			get { return m_Length; }
-			set { m_Length = value; }
-		}
+		// Seconds; 0 here: a clip has no samples.
+		public float length { get { return m_Length; } }
 	}
 }

@@ -10,7 +10,7 @@ namespace UnityEngine
 			Console.WriteLine(message);
 		}
 
-		public static void LogError(object message)
+		internal static void LogError(object message)
 		{
 			Console.Error.WriteLine(message);
 		}

@@ -16,10 +16,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name)
 		{
 			m_Name = name;
@@ -63,7 +59,7 @@ namespace UnityEngine
 			Engine.ActiveChanged(this, was);
 		}
 
-		public Component AddComponent(Type componentType)
+		internal Component AddComponent(Type componentType)
 		{
 			foreach (RequireComponent require in componentType.GetCustomAttributes(typeof(RequireComponent), true))
 			{
@@ -93,7 +89,7 @@ namespace UnityEngine
 			return component;
 		}
 
-		public Component GetComponent(Type type)
+		internal Component GetComponent(Type type)
 		{
 			foreach (Component component in components)
 			{
@@ -159,21 +155,17 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName, SendMessageOptions options)
 		{
-			bool received = false;
-			if (activeInHierarchy)
+			if (!activeInHierarchy)
 			{
-				foreach (Component component in components.ToArray())
-				{
-					MonoBehaviour behaviour = component as MonoBehaviour;
-					if ((object)behaviour != null && Engine.Send(behaviour, methodName))
-					{
-						received = true;
-					}
-				}
+				return;
 			}
-			if (!received && options == SendMessageOptions.RequireReceiver)
+			foreach (Component component in components.ToArray())
 			{
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
+				MonoBehaviour behaviour = component as MonoBehaviour;
+				if ((object)behaviour != null)
+				{
+					Engine.Send(behaviour, methodName);
+				}
 			}
 		}
 	}

@@ -9,7 +9,7 @@ namespace UnityEngine
 	public static partial class Host
 	{
 		// Seconds of one frame Step plays (Time.deltaTime is this times Time.timeScale).
-		public static float FrameTime = 1f / 60f;
+		const float FrameTime = 1f / 60f;
 		public static List<string> OpenedUrls = new List<string>();
 		public static bool QuitCalled;
 
@@ -27,7 +27,6 @@ namespace UnityEngine
 			Application.s_LoadedLevelName = "";
 			Application.s_RunInBackground = false;
 			Screen.s_SleepTimeout = SleepTimeout.SystemSetting;
-			FrameTime = 1f / 60f;
 			OpenedUrls.Clear();
 			QuitCalled = false;
 			ResetNetwork();

@@ -5,9 +5,9 @@ namespace UnityEngine
 {
 	public struct Mathf
 	{
-		public const float PI = 3.14159274f;
-		public const float Infinity = float.PositiveInfinity;
-		public const float Deg2Rad = PI / 180f;
+		const float PI = 3.14159274f;
+		const float Infinity = float.PositiveInfinity;
+		internal const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
 
 		public static float Abs(float f) { return Math.Abs(f); }
@@ -17,14 +17,14 @@ namespace UnityEngine
 		public static int Min(int a, int b) { return a < b ? a : b; }
 		public static float Max(float a, float b) { return a > b ? a : b; }
 
-		public static float Clamp(float value, float min, float max)
+		internal static float Clamp(float value, float min, float max)
 		{
 			if (value < min) return min;
 			if (value > max) return max;
 			return value;
 		}
 
-		public static float Clamp01(float value)
+		internal static float Clamp01(float value)
 		{
 			return Clamp(value, 0f, 1f);
 		}
@@ -34,7 +34,7 @@ namespace UnityEngine
 			return from + (to - from) * Clamp01(t);
 		}
 
-		public static float Repeat(float t, float length)
+		internal static float Repeat(float t, float length)
 		{
 			return t - Floor(t / length) * length;
 		}
@@ -47,7 +47,7 @@ namespace UnityEngine
 		}
 
 		// Critically damped spring, as Unity's SmoothDamp: the step is limited to maxSpeed and never overshoots target.
-		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
+		internal static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
 		{
 			smoothTime = Max(0.0001f, smoothTime);
 			float omega = 2f / smoothTime;

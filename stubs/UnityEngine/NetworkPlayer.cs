@@ -26,10 +26,5 @@ namespace UnityEngine
 		{
 			return m_Index;
 		}
-
-		public override string ToString()
-		{
-			return m_Index.ToString();
-		}
 	}
 }

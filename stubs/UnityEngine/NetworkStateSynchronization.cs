@@ -4,7 +4,6 @@ namespace UnityEngine
 	public enum NetworkStateSynchronization
 	{
 		Off = 0,
-		ReliableDeltaCompressed = 1,
-		Unreliable = 2
+		ReliableDeltaCompressed = 1
 	}
 }

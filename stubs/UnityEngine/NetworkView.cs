@@ -30,7 +30,7 @@ namespace UnityEngine
 				}
 				return m_ViewID;
 			}
-			set
+			internal set
 			{
 				Network.views.Remove(m_ViewID.id);
 				m_ViewID = value;
@@ -59,7 +59,7 @@ namespace UnityEngine
 			{
 				Network.Send(this, name, mode, new NetworkPlayer(), false, args);
 			}
-			if (mode == RPCMode.All || mode == RPCMode.AllBuffered || (mode == RPCMode.Server && Network.isServer))
+			if (mode == RPCMode.Server && Network.isServer)
 			{
 				Receive(name, Network.player, args);
 			}
@@ -84,7 +84,7 @@ namespace UnityEngine
 
 		internal void Receive(string name, NetworkPlayer sender, object[] args)
 		{
-			NetworkMessageInfo info = new NetworkMessageInfo(sender, Network.time, this);
+			NetworkMessageInfo info = new NetworkMessageInfo(Network.time);
 			bool found = false;
 			foreach (MonoBehaviour behaviour in GetComponents<MonoBehaviour>())
 			{

@@ -9,23 +9,5 @@ namespace UnityEngine
 		{
 			this.id = id;
 		}
-
-		public static bool operator ==(NetworkViewID lhs, NetworkViewID rhs) { return lhs.id == rhs.id; }
-		public static bool operator !=(NetworkViewID lhs, NetworkViewID rhs) { return lhs.id != rhs.id; }
-
-		public override bool Equals(object other)
-		{
-			return other is NetworkViewID && ((NetworkViewID)other).id == id;
-		}
-
-		public override int GetHashCode()
-		{
-			return id;
-		}
-
-		public override string ToString()
-		{
-			return "AllocatedID: " + id;
-		}
 	}
 }

@@ -21,11 +21,7 @@ namespace UnityEngine
 			set { m_Loop = value; }
 		}
 
-		public bool playOnAwake
-		{
-			get { return m_PlayOnAwake; }
-			set { m_PlayOnAwake = value; }
-		}
+		internal bool playOnAwake { get { return m_PlayOnAwake; } }
 
 		// Settable here so the host can shape one-shot effects.
 		public float duration

@@ -72,11 +72,7 @@ namespace UnityEngine
 			set { m_AngularVelocity = value; }
 		}
 
-		public float mass
-		{
-			get { return m_Mass; }
-			set { m_Mass = value; }
-		}
+		public float mass { get { return m_Mass; } }
 
 		public float inertia
 		{

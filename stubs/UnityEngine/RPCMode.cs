@@ -5,8 +5,6 @@ namespace UnityEngine
 	{
 		Server = 0,
 		Others = 1,
-		All = 2,
-		OthersBuffered = 5,
-		AllBuffered = 6
+		OthersBuffered = 5
 	}
 }

@@ -33,11 +33,6 @@ namespace UnityEngine
 				}
 				return m_Material;
 			}
-			set
-			{
-				m_Material = value;
-				m_OwnMaterial = true;
-			}
 		}
 
 		public int sortingLayerID
@@ -96,11 +91,11 @@ namespace UnityEngine
 		Vector2 m_MainTextureOffset = Vector2.zero;
 		Vector2 m_MainTextureScale = Vector2.one;
 
-		public Material()
+		internal Material()
 		{
 		}
 
-		public Material(Material source)
+		internal Material(Material source)
 		{
 			name = source.name;
 			m_MainTextureOffset = source.m_MainTextureOffset;
@@ -113,10 +108,6 @@ namespace UnityEngine
 			set { m_MainTextureOffset = value; }
 		}
 
-		public Vector2 mainTextureScale
-		{
-			get { return m_MainTextureScale; }
-			set { m_MainTextureScale = value; }
-		}
+		public Vector2 mainTextureScale { get { return m_MainTextureScale; } }
 	}
 }

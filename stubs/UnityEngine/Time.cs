@@ -7,21 +7,16 @@ namespace UnityEngine
 		internal static double s_Time;
 		internal static bool s_InFixedUpdate;
 		static float s_DeltaTime;
-		static float s_FixedDeltaTime = 0.02f;
+		const float FixedStep = 0.02f;
 		static float s_TimeScale = 1f;
 		static float s_Realtime;
 		static int s_FrameCount;
 
-		public static float time { get { return (float)s_Time; } }
-		public static float deltaTime { get { return s_InFixedUpdate ? s_FixedDeltaTime : s_DeltaTime; } }
-		public static float realtimeSinceStartup { get { return s_Realtime; } }
-		public static int frameCount { get { return s_FrameCount; } }
+		public static float deltaTime { get { return s_InFixedUpdate ? FixedStep : s_DeltaTime; } }
+		internal static float realtimeSinceStartup { get { return s_Realtime; } }
+		internal static int frameCount { get { return s_FrameCount; } }
 
-		public static float fixedDeltaTime
-		{
-			get { return s_FixedDeltaTime; }
-			set { s_FixedDeltaTime = value; }
-		}
+		public static float fixedDeltaTime { get { return FixedStep; } }
 
 		public static float timeScale
 		{
@@ -41,7 +36,6 @@ namespace UnityEngine
 		{
 			s_Time = 0;
 			s_DeltaTime = 0f;
-			s_FixedDeltaTime = 0.02f;
 			s_TimeScale = 1f;
 			s_Realtime = 0f;
 			s_FrameCount = 0;

@@ -30,7 +30,7 @@ namespace UnityEngine
 			}
 		}
 
-		public void Normalize()
+		internal void Normalize()
 		{
 			float m = magnitude;
 			if (m > 1E-05f)
