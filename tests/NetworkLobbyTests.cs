@@ -78,6 +78,9 @@ public class NetworkLobbyTests : LanTest
 		lobbyMenu.StartMultiplayerGame();
 		Assert.Equal("Survival1", Application.loadedLevelName);
 		Assert.Equal(RPCMode.OthersBuffered, LanScene.Sent("StartClientGame").Mode);
+		// The server's level spawns the host's player online and waits for the client's.
+		Host.Step(1);
+		Assert.Equal(Network.player, Object.FindObjectOfType<Hud>().HUDPlayer.Owner);
 	}
 
 	[Fact]
