@@ -102,7 +102,7 @@ public class MenuLevelTests : MenuTest
 		UISlider bar = Select.LevelLoader.GetComponent<LevelLoader>().ProgressBar;
 		Host.Step(1);
 		Assert.Equal("Survival1", Application.loadedLevelName);
-		Assert.NotNull(UnityEngine.Object.FindObjectOfType<WaveManager>());
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<PlayerManager>());
 		Assert.Equal(0f, bar.value);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Null(UnityEngine.Object.FindObjectOfType<MainMenu>());

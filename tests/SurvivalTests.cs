@@ -22,22 +22,24 @@ public class SurvivalTests : GameTest
 	[Fact]
 	public void SurviveShowsKillsOnTheHudAndWavesComeUntilDeath()
 	{
-		WaveManager waves = null;
-		LevelScene.Level level = TestLevel.Play(delegate (LevelScene.Level l) { waves = Waves(l); });
+		LevelScene.Level level = TestLevel.Play(null);
+		WaveManager waves = level.Waves;
+		// Only the level's waves bring zombies here.
+		Object.FindObjectOfType<SpecialSpawnManager>().enabled = false;
 		Assert.Equal("SURVIVE!!!", level.Hud.ObjectiveText.Label.text);
 
-		// A wave after each second of calm, five more zombies each, one every tenth of a second.
-		Host.Step(60 + 35);
+		// A wave after each 30 seconds of calm, five more zombies each, one every tenth of a second.
+		Host.Step(1800 + 35);
 		Assert.Equal(5, level.Enemies.ActiveEnemies);
-		KillSome(level, 2);
-		Assert.Equal("2", level.Hud.ObjectiveValue.text);
-		Host.Step(60 + 110);
+		KillSome(level, 5);
+		Assert.Equal("5", level.Hud.ObjectiveValue.text);
+		Host.Step(1800 + 110);
 		Assert.Equal(2, waves.WaveCounter);
-		Assert.Equal(13, level.Enemies.ActiveEnemies);
+		Assert.Equal(10, level.Enemies.ActiveEnemies);
 
 		level.Player.KillPlayer();
-		Host.Step(60 + 35);
-		Assert.Equal(13, level.Enemies.ActiveEnemies);
+		Host.Step(1800 + 35);
+		Assert.Equal(10, level.Enemies.ActiveEnemies);
 	}
 
 	[Fact]
