@@ -3,7 +3,6 @@
 // the same layout (LevelScene.B.cs) and its mode's part: survival levels a WaveManager, campaign levels their
 // objectives, the last campaign level the boss. The prefabs Resources.Load finds (weapons, special items, hats) are
 // registered under the names the menu's lists and saved equipment use.
-using System.Collections.Generic;
 using UnityEngine;
 
 public static partial class LevelScene

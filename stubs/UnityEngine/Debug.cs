@@ -15,7 +15,7 @@ namespace UnityEngine
 			Console.Error.WriteLine(message);
 		}
 
-		public static void LogException(Exception exception)
+		internal static void LogException(Exception exception)
 		{
 			Console.Error.WriteLine(exception);
 		}
