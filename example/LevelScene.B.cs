@@ -195,6 +195,7 @@ public static partial class LevelScene
 		{
 			manager.LevelObjectives.Add(objective);
 		}
+		kills.ImageType = collect.ImageType = fill.ImageType = (ObjectiveImageType)1;
 		foreach (Objective objective in manager.LevelObjectives)
 		{
 			objective.transform.parent = manager.transform;

@@ -165,7 +165,10 @@ public static partial class LevelScene
 		hud.ObjectiveIcon = Child("ObjectiveIcon", root).AddComponent<UI2DSprite>();
 		hud.ObjectiveArrow = Child("ObjectiveArrow", root).AddComponent<ObjectiveArrow>();
 		hud.ObjectiveArrow.gameObject.SetActive(false);
+		// The objective icons: none (0) and the counted objectives' one (1).
 		hud.Images.Add(new ObjectiveImage());
+		hud.Images.Add(new ObjectiveImage());
+		hud.Images[1].Image = NewSprite();
 		hud.WeaponButtons = new WeaponButton[] { Button<WeaponButton>(root, "WeaponButton1"), Button<WeaponButton>(root, "WeaponButton2") };
 		foreach (WeaponButton button in hud.WeaponButtons)
 			button.NameLabel = button.transform.GetChild(0).GetComponent<UILabel>();

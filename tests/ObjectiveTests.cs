@@ -11,43 +11,29 @@ public class ObjectiveTests : GameTest
 		return objective;
 	}
 
-	// A campaign level whose HUD has one objective icon (image 1) besides none (0).
+	// The first campaign level with other objectives in place of its own.
 	static LevelScene.Level Campaign(System.Action objectives)
 	{
 		TestLevel.Choose(LevelType.CAMPAGIN, 0, 0);
-		return TestLevel.Play(delegate (LevelScene.Level level)
-		{
-			level.Hud.Images.Add(new ObjectiveImage());
-			level.Hud.Images[1].Image = new Sprite();
-			objectives();
-		});
+		return TestLevel.Play(delegate { objectives(); });
 	}
 
 	[Fact]
 	public void ObjectivesRunInOrderOnTheHudAndTheLastEndsTheLevel()
 	{
-		PlayersTriggerObjectve reach = null;
-		LevelScene.Level level = Campaign(delegate
-		{
-			KillsObjective kills = Objective<KillsObjective>("Kill 2 zombies", 1);
-			kills.NeededKills = 2;
-			CollectObjective collect = Objective<CollectObjective>("Find the fuel", 1);
-			collect.NeededObjectives = 1;
-			reach = Objective<PlayersTriggerObjectve>("Get to the car", 0);
-			reach.transform.position = new Vector3(0, 10, 0);
-			TimeObjective hold = Objective<TimeObjective>("Hold out", 0);
-			hold.NeededTime = 1;
-			TestLevel.Objectives(kills, collect, reach, hold);
-		});
+		TestLevel.Choose(LevelType.CAMPAGIN, 0, 0);
+		LevelScene.Level level = TestLevel.Play(null);
 		Hud hud = level.Hud;
 		Player player = level.Player;
-		Assert.Equal("Kill 2 zombies", hud.ObjectiveText.Label.text);
-		Assert.Equal("0 / 2", hud.ObjectiveValue.text);
+		// The first spawns five zombies and is done at once; the kills follow with their icon and count.
+		Assert.Equal(5, level.Enemies.ActiveEnemies);
+		Assert.Equal("Kill 5 zombies", hud.ObjectiveText.Label.text);
+		Assert.Equal("0 / 5", hud.ObjectiveValue.text);
 		Assert.True(hud.ObjectiveTextBG.activeSelf);
 		Assert.Same(hud.Images[1].Image, hud.ObjectiveIcon.sprite2D);
 		TestLevel.Kill(level, EnemyType.ZOMBIE_2, 1);
-		Assert.Equal("1 / 2", hud.ObjectiveValue.text);
-		TestLevel.Kill(level, EnemyType.ZOMBIE, 1);
+		Assert.Equal("1 / 5", hud.ObjectiveValue.text);
+		TestLevel.Kill(level, EnemyType.ZOMBIE, 4);
 		Host.Step(1);
 		Assert.Equal("Find the fuel", hud.ObjectiveText.Label.text);
 
@@ -58,16 +44,24 @@ public class ObjectiveTests : GameTest
 		Assert.True(fuel == null);
 		Assert.Equal("Get to the car", hud.ObjectiveText.Label.text);
 		Assert.False(hud.ObjectiveTextBG.activeSelf);
+		PlayersTriggerObjectve reach = (PlayersTriggerObjectve)level.Objectives.CurrentObjective;
 		Vector3 toCar = reach.transform.position - player.transform.position;
 		Assert.Equal(Mathf.Atan2(toCar.y, toCar.x) * Mathf.Rad2Deg, hud.ObjectiveArrow.transform.eulerAngles.z, 2);
 
 		TestLevel.Enter(reach, player);
 		Host.Step(1);
 		Assert.False(reach.gameObject.activeSelf || hud.ObjectiveArrow.gameObject.activeSelf);
+		Assert.Equal("Fill up the car", hud.ObjectiveText.Label.text);
+		// A count-up runs while a player stays in it; then ten seconds to hold out.
+		for (int i = 0; i < 62; i++)
+		{
+			TestLevel.Enter(level.Objectives.CurrentObjective, player, "OnTriggerStay2D");
+			Host.Step(1);
+		}
 		Assert.Equal("Hold out", hud.ObjectiveText.Label.text);
-		Host.Step(60);
+		Host.Step(598);
 		Assert.False(hud.RetryScreen.gameObject.activeSelf);
-		Host.Step(2);
+		Host.Step(3);
 		Assert.Equal("Mission Complete!!!", hud.RetryScreen.SuccessStatusLabel.text);
 		Assert.False(level.DynamicLeft.gameObject.activeSelf);
 	}
