@@ -162,7 +162,7 @@ public static class MainMenuScene
 		equip.ScrollPanel = equip.WeaponScroll.gameObject.AddComponent<UIPanel>();
 		equip.SelectPanel = Add<WeaponSelectPanel>("SelectPanel", equip.WeaponScroll.transform);
 		equip.SelectPanel.gameObject.AddComponent<UIGrid>().maxPerLine = 3;
-		equip.SelectPanel.WeaponSelectPrefab = SelectButton(Prefab("WeaponSelectButton"));
+		equip.SelectPanel.WeaponSelectPrefab = SelectButton(LevelScene.Prefab("WeaponSelectButton"));
 		WeaponInfoPanel weaponInfo = Add<WeaponInfoPanel>("WeaponInfo", equip.transform);
 		weaponInfo.EquipMenu = equip;
 		weaponInfo.InfoText = Label("InfoText", weaponInfo.transform);
@@ -249,9 +249,9 @@ public static class MainMenuScene
 		menu.StatsMenu = Menu<StatsMenu>("StatsMenu", menuObject);
 		StatsScreen statsScreen = Add<StatsScreen>("StatsScreen", menu.StatsMenu.transform);
 		statsScreen.StartPoint = Obj("StartPoint", statsScreen.transform).transform;
-		statsScreen.StatGroupPrefab = Prefab("StatsGroup").AddComponent<StatsGroup>();
+		statsScreen.StatGroupPrefab = LevelScene.Prefab("StatsGroup").AddComponent<StatsGroup>();
 		statsScreen.StatGroupPrefab.Title = Label("Title", statsScreen.StatGroupPrefab.transform);
-		statsScreen.StatGroupPrefab.ObjectPrefab = Prefab("StatsObject").AddComponent<StatsObject>();
+		statsScreen.StatGroupPrefab.ObjectPrefab = LevelScene.Prefab("StatsObject").AddComponent<StatsObject>();
 		statsScreen.StatGroupPrefab.ObjectPrefab.Title = Label("Title", statsScreen.StatGroupPrefab.ObjectPrefab.transform);
 		statsScreen.StatGroupPrefab.ObjectPrefab.Value = Label("Value", statsScreen.StatGroupPrefab.ObjectPrefab.transform);
 
@@ -340,16 +340,9 @@ public static class MainMenuScene
 		return component;
 	}
 
-	static GameObject Prefab(string name)
-	{
-		GameObject go = new GameObject(name);
-		Host.MakePrefab(go);
-		return go;
-	}
-
 	static ParticleSystem Particle()
 	{
-		GameObject go = Prefab("BuyParticle");
+		GameObject go = LevelScene.Prefab("BuyParticle");
 		go.AddComponent<Renderer>();
 		ParticleSystem particle = go.AddComponent<ParticleSystem>();
 		particle.loop = false;
