@@ -86,6 +86,8 @@ public static partial class LevelScene
 		flames.Shrapnel = 3;
 		ToxicBarrell toxic = Placed<ToxicBarrell>("ToxicBarrel", new Vector3(22, 10, 0), 1);
 		toxic.Slime = Inactive("Slime", toxic.gameObject);
+		toxic.Slime.AddComponent<BoxCollider2D>().isTrigger = true;
+		toxic.Slime.AddComponent<Slime>();
 		foreach (DestructibleObject placed in new DestructibleObject[] { barricade, wall, door, window, barrel, flames, toxic })
 		{
 			placed.gameObject.SetActive(true);
@@ -98,7 +100,7 @@ public static partial class LevelScene
 		GameObject trainObject = Inactive("Train", null);
 		trainObject.transform.position = new Vector3(-28, -14, 0);
 		trainObject.AddComponent<Rigidbody2D>();
-		trainObject.AddComponent<BoxCollider2D>();
+		trainObject.AddComponent<BoxCollider2D>().isTrigger = true;
 		trainObject.AddComponent<NetworkView>();
 		Train train = trainObject.AddComponent<Train>();
 		train.EndTransform = Area<TrainEndTrigger>("TrainEnd", new Vector3(28, -14, 0)).transform;
@@ -133,7 +135,7 @@ public static partial class LevelScene
 		special.SpecialZombiesIndicies = new int[] { 3 };
 		special.gameObject.SetActive(true);
 
-		// Pick-ups: three of the group's points get one each, from the pool's scrap, health and ammo prefabs.
+		// Pick-ups: three of the group's points get one each, from the pool's random box, health and ammo prefabs.
 		GameObject group = Inactive("PickUps", null);
 		for (int i = 0; i < 4; i++)
 		{
@@ -162,22 +164,8 @@ public static partial class LevelScene
 		SpawnManager spawner = Spawner<SpawnManager>(new Vector3(0, 20, 0), new Vector3(20, 0, 0));
 		spawner.enabled = false;
 		spawner.gameObject.SetActive(true);
-		GameObject fuel = Inactive("Fuel", null);
-		fuel.transform.position = new Vector3(-8, 4, 0);
-		fuel.AddComponent<SpriteRenderer>();
-		fuel.AddComponent<CircleCollider2D>();
-		fuel.AddComponent<NetworkView>();
-		fuel.AddComponent<Collectiable>().CollectibleType = CollectibleType.OBJECTIVE;
-		fuel.SetActive(true);
 
 		ObjectiveManager manager = level.Objectives = Inactive("ObjectiveManager", null).AddComponent<ObjectiveManager>();
-		if (boss)
-		{
-			BossObjective bossObjective = Objective<BossObjective>("Kill the boss");
-			bossObjective.Zombie = Boss(new Vector3(0, 8, 0));
-			bossObjective.Zombie.gameObject.SetActive(true);
-			manager.LevelObjectives.Add(bossObjective);
-		}
 		SpawnEnemies spawn = Objective<SpawnEnemies>("Here they come!");
 		spawn.Spawner = spawner;
 		spawn.NumberToSpawn = 5;
@@ -185,6 +173,14 @@ public static partial class LevelScene
 		kills.NeededKills = 5;
 		CollectObjective collect = Objective<CollectObjective>("Find the fuel");
 		collect.NeededObjectives = 1;
+		// The fuel lies under its objective, so it is there to take only once the objective is current.
+		GameObject fuel = Child("Fuel", collect.gameObject);
+		fuel.transform.position = new Vector3(-8, 4, 0);
+		fuel.AddComponent<SpriteRenderer>();
+		fuel.AddComponent<CircleCollider2D>();
+		fuel.AddComponent<NetworkView>();
+		level.Fuel = fuel.AddComponent<Collectiable>();
+		level.Fuel.CollectibleType = CollectibleType.OBJECTIVE;
 		PlayersTriggerObjectve reach = Objective<PlayersTriggerObjectve>("Get to the car");
 		reach.transform.position = new Vector3(0, 12, 0);
 		CountUpObjective fill = Objective<CountUpObjective>("Fill up the car");
@@ -199,6 +195,15 @@ public static partial class LevelScene
 		foreach (Objective objective in manager.LevelObjectives)
 		{
 			objective.transform.parent = manager.transform;
+		}
+		// The boss's objective stands on the boss, so the HUD's arrow follows it.
+		if (boss)
+		{
+			BossObjective bossObjective = Boss(new Vector3(0, 8, 0)).gameObject.AddComponent<BossObjective>();
+			bossObjective.ObjectiveText = "Kill the boss";
+			bossObjective.Zombie = bossObjective.GetComponent<BossZombie>();
+			bossObjective.gameObject.SetActive(true);
+			manager.LevelObjectives.Insert(0, bossObjective);
 		}
 		manager.gameObject.SetActive(true);
 	}

@@ -32,6 +32,7 @@ public static partial class LevelScene
 		public NetworkedGameController NetworkGame;
 		public ObjectiveManager Objectives;
 		public WaveManager Waves;
+		public Collectiable Fuel;
 		public Player Player { get { return Hud.HUDPlayer; } }
 	}
 
@@ -84,6 +85,7 @@ public static partial class LevelScene
 		for (int i = 0; i < 6; i++)
 		{
 			level.Collectibles.CollectiblePools[i] = Pool<CollectiblePool>(Sprite<Collectiable>("Collectible" + i), 1);
+			level.Collectibles.CollectiblePools[i].InstancePrefab.CollectibleType = (CollectibleType)i;
 			level.Collectibles.CollectiblePools[i].InstancePrefab.gameObject.AddComponent<NetworkView>();
 		}
 
@@ -395,6 +397,7 @@ public static partial class LevelScene
 		mine.Speed = 0;
 		mine.ExplodeTime = 0.5f;
 		mine.Shrapnel = 8;
+		mine.collider2D.isTrigger = true;
 		Flame flame = Body<Flame>("Flame");
 		flame.Speed = 1;
 		FireTrigger(flame.gameObject);

@@ -45,7 +45,8 @@ public class DestructibleTests : GameTest
 	[Fact]
 	public void DamageMultipliersByKindAndWhatBarrelsLeave()
 	{
-		Player player = TestLevel.Play(null).Player;
+		LevelScene.Level level = TestLevel.Play(null);
+		Player player = level.Player;
 		IDamageDealer shot = TestLevel.Shot(player, 1), blast = Live<ExplosiveBarrell>("Blast", 9, 9, 1);
 		IDamageDealer fire = new GameObject("Fire").AddComponent<OnFire>(), melee = ((MeleeWeapon)player.Pistol).AttackCollider;
 
@@ -74,9 +75,7 @@ public class DestructibleTests : GameTest
 		FlameBarrel flames = LevelScene.Placed<FlameBarrel>("FlameBarrel", new Vector3(6, 6, 0), 1);
 		flames.Shrapnel = 3;
 		TestLevel.Live(flames);
-		ToxicBarrell toxic = LevelScene.Placed<ToxicBarrell>("ToxicBarrel", new Vector3(-6, 6, 0), 1);
-		toxic.Slime = LevelScene.Inactive("Slime", toxic.gameObject);
-		TestLevel.Live(toxic);
+		ToxicBarrell toxic = Object.FindObjectOfType<ToxicBarrell>();
 		flames.DoDamage(melee, 5);
 		toxic.DoDamage(melee, 5);
 		Assert.False(flames.IsDestroyed() || toxic.IsDestroyed());
@@ -89,7 +88,13 @@ public class DestructibleTests : GameTest
 		toxic.DoDamage(1);
 		Host.Step(1);
 		Assert.True(toxic == null);
-		Assert.True(toxic.Slime.activeInHierarchy);
+		// Its slime halves the speed of a player who stays in it, for that step.
+		level.Input.MoveDirection = new Vector2(1, 0);
+		Host.Step(1);
+		float x = player.transform.position.x;
+		TestLevel.Enter(toxic.Slime.transform, player, "OnTriggerStay2D");
+		Host.Step(1);
+		Assert.Equal(Time.fixedDeltaTime, player.transform.position.x - x, 4);
 	}
 
 	[Fact]
@@ -129,18 +134,10 @@ public class DestructibleTests : GameTest
 	}
 
 	[Fact]
-	public void SlimeConveyorCoasterAndFactoryButtonsAct()
+	public void ConveyorCoasterAndFactoryButtonsAct()
 	{
 		LevelScene.Level level = TestLevel.Play(null);
 		Player player = level.Player;
-
-		// Slime halves a body's speed for the step it stays in.
-		level.Input.MoveDirection = new Vector2(1, 0);
-		Host.Step(1);
-		float x = player.transform.position.x;
-		TestLevel.Enter(LevelScene.Area<Slime>("Slime", Vector3.zero), player, "OnTriggerStay2D");
-		Host.Step(1);
-		Assert.Equal(Time.fixedDeltaTime, player.transform.position.x - x, 4);
 
 		// A conveyor pushes what stays on it along its up axis.
 		Conveyor belt = LevelScene.Area<Conveyor>("Belt", Vector3.zero);

@@ -33,15 +33,16 @@ public class ObjectiveTests : GameTest
 		Assert.Same(hud.Images[1].Image, hud.ObjectiveIcon.sprite2D);
 		TestLevel.Kill(level, EnemyType.ZOMBIE_2, 1);
 		Assert.Equal("1 / 5", hud.ObjectiveValue.text);
+		// The fuel can't be taken before its objective.
+		TestLevel.Enter(level.Fuel, player);
 		TestLevel.Kill(level, EnemyType.ZOMBIE, 4);
 		Host.Step(1);
 		Assert.Equal("Find the fuel", hud.ObjectiveText.Label.text);
 
-		Collectiable fuel = level.Collectibles.CreateCollectibleInstance(CollectibleType.OBJECTIVE, player.transform.position);
-		TestLevel.Enter(fuel, player);
+		TestLevel.Enter(level.Fuel, player);
 		Assert.Equal("1 / 1", hud.ObjectiveValue.text);
 		Host.Step(2);
-		Assert.True(fuel == null);
+		Assert.True(level.Fuel == null);
 		Assert.Equal("Get to the car", hud.ObjectiveText.Label.text);
 		Assert.False(hud.ObjectiveTextBG.activeSelf);
 		PlayersTriggerObjectve reach = (PlayersTriggerObjectve)level.Objectives.CurrentObjective;

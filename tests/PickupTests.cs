@@ -25,6 +25,11 @@ public class PickupTests : GameTest
 	{
 		LevelScene.Level level = TestLevel.Play(null);
 		Player player = level.Player;
+		// The layout's spawn group placed its pick-ups, each of its prefab's kind.
+		Transform group = Object.FindObjectOfType<Collectiable>().transform.parent;
+		Assert.Equal(3, group.childCount);
+		foreach (Collectiable placed in group.GetComponentsInChildren<Collectiable>())
+			Assert.Equal("Collectible" + (int)placed.CollectibleType + "(Clone)", placed.name);
 
 		Collectiable scrap = Drop(CollectibleType.SCRAP, player);
 		Assert.False(scrap.gameObject.activeSelf);

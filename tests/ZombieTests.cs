@@ -236,6 +236,9 @@ public class ZombieTests : LevelTest
 		// After the five second intro it walks at the player and its arms shoot.
 		Host.Step(320);
 		Assert.True(boss.rigidbody2D.velocity.y < -0.9f);
+		// The HUD's arrow follows the boss.
+		Vector3 toBoss = boss.transform.position - player.transform.position;
+		Assert.Equal(Mathf.Atan2(toBoss.y, toBoss.x) * Mathf.Rad2Deg, level.Hud.ObjectiveArrow.transform.eulerAngles.z, 1);
 		BossProjectile shot = Object.FindObjectOfType<BossProjectile>();
 		Host.SendCollision(shot.gameObject, player.gameObject);
 		Assert.Equal(4, player.Health.CurrentValue);
