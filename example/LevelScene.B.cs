@@ -85,9 +85,9 @@ public static partial class LevelScene
 		FlameBarrel flames = Placed<FlameBarrel>("FlameBarrel", new Vector3(18, 10, 0), 1);
 		flames.Shrapnel = 3;
 		ToxicBarrell toxic = Placed<ToxicBarrell>("ToxicBarrel", new Vector3(22, 10, 0), 1);
-		toxic.Slime = Inactive("Slime", toxic.gameObject);
-		toxic.Slime.AddComponent<BoxCollider2D>().isTrigger = true;
-		toxic.Slime.AddComponent<Slime>();
+		toxic.Slime = Area<Slime>("Slime", toxic.transform.position).gameObject;
+		toxic.Slime.SetActive(false);
+		toxic.Slime.transform.parent = toxic.transform;
 		foreach (DestructibleObject placed in new DestructibleObject[] { barricade, wall, door, window, barrel, flames, toxic })
 		{
 			placed.gameObject.SetActive(true);

@@ -81,8 +81,8 @@ public class DestructibleTests : GameTest
 		Assert.False(flames.IsDestroyed() || toxic.IsDestroyed());
 
 		flames.DoDamage(shot, 1);
-		Assert.Equal(3, TestLevel.Flying(TestLevel.Current, ProjectileType.FLAME).Count);
-		foreach (Projectile flame in TestLevel.Flying(TestLevel.Current, ProjectileType.FLAME))
+		Assert.Equal(3, TestLevel.Flying(level, ProjectileType.FLAME).Count);
+		foreach (Projectile flame in TestLevel.Flying(level, ProjectileType.FLAME))
 			Assert.Same(player, flame.Shooter);
 
 		toxic.DoDamage(1);
