@@ -108,7 +108,8 @@ public class Chainsaw : Weapon, IDamageDealer {
 
 			CahinsawAnimator.enabled = false;
 			collider2D.enabled		= false;
-			AudioIdleSource.Stop();
+			if (AudioIdleSource != null)
+				AudioIdleSource.Stop();
 			transform.localPosition = LocalStartPoint;
 			MoveForward				= true;
 		}

@@ -16,8 +16,13 @@ public class DualWeapon : Weapon {
 
 	public override void ClientFakeAttack (float ping) {
 		
-		Weapon1.ClientFakeAttack (ping);
-		Weapon2.ClientFakeAttack (ping);
+		// Fake in the order the server attacks
+		if (!Reverse)
+			Weapon1.ClientFakeAttack (ping);
+		else
+			Weapon2.ClientFakeAttack (ping);
+
+		Reverse = !Reverse;
 		
 		// Decrement both ammo
 		if (!Ammo.Infinite)

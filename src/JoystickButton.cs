@@ -1,5 +1,5 @@
 /*
- * Stores half the screen width on Awake and clears InputController.Shooting in OnDiable.
+ * Stores half the screen width on Awake and clears InputController.Shooting in OnDisable.
  */
 using UnityEngine;
 
@@ -12,7 +12,7 @@ public class JoystickButton : TouchStick
 		HalfScreenWidth = Screen.width * 0.5f;
 	}
 
-	public void OnDiable()
+	public void OnDisable()
 	{
 		InputController.Shooting = false;
 	}

@@ -70,11 +70,7 @@ public class LevelSelect : BackMenu {
     {
         int totalLevelsUnlocked = LevelStats.LevelsUnlocked;
 
-        int remainingLevels = LevelData.LevelData.Length - (12 * pageIndex);
-
-        int amount = Mathf.Min(12,  remainingLevels);
-
-        LevelData.InitUnlockedLevels(totalLevelsUnlocked, LevelStats.Levels.GetRange(pageIndex * 12 , amount).ToArray());
+        LevelData.InitUnlockedLevels(totalLevelsUnlocked, LevelStats.Levels.ToArray());
         InitPage(pageIndex);
 
         if(totalLevelsUnlocked >= pageIndex * 12 + 11)

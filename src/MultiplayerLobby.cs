@@ -219,6 +219,10 @@ public class MultiplayerLobby : MonoSingleton<MultiplayerLobby>
 	[RPC]
 	public void AddPlayer(NetworkPlayer player, string name, string primary, string weapon1, string weapon2, string special, int level, int kills, string hat)
 	{
+		// A joining client hears of an earlier one from the host's list and from its buffered call
+		if(LobbyData.ContainsKey(player))
+			return;
+
 		PlayerList.Add (player);
 
 		LobbyData.Add(player, new PlayerLobbyData(name, primary, weapon1, weapon2, special, level, kills, hat));

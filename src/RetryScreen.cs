@@ -235,7 +235,7 @@ public class RetryScreen : MonoBehaviour {
         SurvivalCount = (int)playerMetrics.GetMetricValue("kills");
         SurvivalMax = global.SelectedLevelData.UnlockData.NeededKills;
 
-        SurvivalStart = (int)levelStats.Kills;
+        SurvivalStart = levelStats != null ? (int)levelStats.Kills : 0;
         if (levelStats != null)
         {
             levelStats.Kills = levelStats.Kills + (uint)playerMetrics.GetMetricValue("kills");
@@ -269,7 +269,7 @@ public class RetryScreen : MonoBehaviour {
         LevelData levelData = global.SelectedLevelData;
         if (levelData != null)
         {
-            if (levelStats.Kills >= levelData.UnlockData.NeededKills)
+            if (levelStats != null && levelStats.Kills >= levelData.UnlockData.NeededKills)
             {
                 if (global.Levels.LevelsUnlocked < global.SelectedLevel + 1)
                 {

@@ -1,6 +1,6 @@
 /*
  * Shows progress toward a survival goal as current / max text and a bar. It counts up from start
- * over about a second and unlocks when the count passes the maximum.
+ * over about a second and unlocks when the count reaches the maximum.
  */
 using UnityEngine;
 using System.Collections;
@@ -36,11 +36,11 @@ public class SurvivalCountUpBar : CountUpLabel
         yield return new WaitForSeconds(1.0f);
 
         // Steps run from start to start + count inclusive, each waiting 1/count seconds.
-        // Completion fires only when a step exceeds maxValue: start 8, count 5, max 10 shows 8, 9,
-        // 10, then 11 unlocks, plays the sound and stops.
+        // Completion fires when a step reaches maxValue: start 8, count 5, max 10 shows 8, 9, then
+        // 10 unlocks, plays the sound and stops.
         for (int i = 0; i <= count; ++i)
         {
-            if (start + i > maxValue)
+            if (start + i >= maxValue)
             {
                 LockAnimator.enabled = true;
                 CounterLabel.text = "Completed";

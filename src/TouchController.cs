@@ -45,13 +45,26 @@ public class TouchController : MonoBehaviour
 				}
 			}
 		}
-		if (LeftTouchIndex != -1 && Input.touches[LeftTouchIndex].phase == TouchPhase.Ended)
+		if (LeftTouchIndex != -1 && TouchEnded(LeftTouchIndex))
 		{
 			LeftTouchIndex = -1;
 		}
-		if (RightTouchIndex != -1 && Input.touches[RightTouchIndex].phase == TouchPhase.Ended)
+		if (RightTouchIndex != -1 && TouchEnded(RightTouchIndex))
 		{
 			RightTouchIndex = -1;
 		}
+	}
+
+	// A finger's touch is over once it has ended or is no longer among the touches.
+	private bool TouchEnded(int fingerId)
+	{
+		foreach (var touch in Input.touches)
+		{
+			if (touch.fingerId == fingerId)
+			{
+				return touch.phase == TouchPhase.Ended;
+			}
+		}
+		return true;
 	}
 }

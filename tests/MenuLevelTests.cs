@@ -64,6 +64,7 @@ public class MenuLevelTests : MenuTest
 	{
 		PlayerPrefs.SetInt("CampLevelsUnlocked", 14);
 		PlayerPrefs.SetInt("SurLevelsUnlocked", 12);
+		PlayerPrefs.SetInt("Camp14Streak", 9);
 		OpenLevelSelect(true);
 		// A page before the newest level selects its last button, a later page its first.
 		Page(0).OnButtonClicked();
@@ -77,6 +78,9 @@ public class MenuLevelTests : MenuTest
 		Assert.Equal("LOCKED", Info.StartBuyButtonLabel.text);
 		Page(1).OnButtonClicked();
 		Assert.Equal(14, Data.SelectedLevel);
+		// Each level keeps its own stats whatever the page.
+		Assert.Equal(9u, Mode.CampaginLevels.LevelData[14].BiggestStreak);
+		Assert.Equal(0u, Mode.CampaginLevels.LevelData[2].BiggestStreak);
 
 		// Everything done: the last page's last level; survival never leaves its one page.
 		Data.CampaginLevels.LevelsUnlocked = 36;

@@ -90,4 +90,24 @@ public class MoveAimTests : GameTest
 		Assert.Equal(Vector2.zero, level.Input.ShootDirection);
 		Assert.Equal(-1.2f, level.FixedLeft.Thumb.transform.position.x, 3);
 	}
+
+	[Fact]
+	public void TouchControllerFreesAStickWhenItsFingerLiftsAndTheFireButtonStopsWhenDisabled()
+	{
+		LevelScene.Level level = TestLevel.Play(null);
+		TouchController sticks = new GameObject("Touch").AddComponent<TouchController>();
+		sticks.LeftStick = new GameObject("Left").AddComponent<Joystick>();
+		sticks.RightStick = new GameObject("Right").AddComponent<Joystick>();
+		// Finger 3 alone takes the left stick and lifts; finger 5 then lands on the left and takes it.
+		Touch(F(3, 300, 300, TouchPhase.Began));
+		Touch(F(3, 300, 300, TouchPhase.Ended));
+		Touch(F(5, 100, 100, TouchPhase.Began));
+		Assert.Equal(level.MainCamera.ScreenToViewportPoint(new Vector3(100, 100, 0)), sticks.LeftStick.transform.position);
+
+		JoystickButton fire = new GameObject("Fire").AddComponent<JoystickButton>();
+		fire.InputController = level.Input;
+		level.Input.Shooting = true;
+		fire.enabled = false;
+		Assert.False(level.Input.Shooting);
+	}
 }

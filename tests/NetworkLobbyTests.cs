@@ -91,6 +91,9 @@ public class NetworkLobbyTests : LanTest
 		NetworkPlayer second = Host.ConnectPlayer();
 		Join(first, "Softball Bat", "None");
 		Join(second, "Softball Bat", "None");
+		// Every peer's AddPlayer: a client that joins later hears of an earlier one from the host's list and again
+		// from that one's buffered call, and lists it once.
+		Join(second, "Softball Bat", "None");
 		Host.DeliverRpc(LobbyView, "UpdatePlayerReady", first, first, true);
 		Host.Step(1);
 		Assert.Equal("Waiting For Players", lobbyMenu.StartText.text);

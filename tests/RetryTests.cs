@@ -45,7 +45,7 @@ public class RetryTests : GameTest
 		Assert.Equal("2", Text(retry.ScrapCollectedText));
 		Assert.Equal("00:00:01", Text(retry.TimeText));
 		Assert.Equal("48 / 50", Text(retry.XPCounter));
-		Assert.Equal("3 / 3", Text(retry.SurvivalCountUp));
+		Assert.Equal("Completed", Text(retry.SurvivalCountUp));
 
 		retry.OnMainMenuButtonClicked();
 		Host.Step(2);
@@ -62,6 +62,21 @@ public class RetryTests : GameTest
 		Assert.Equal(48, global.Skills.Exp);
 		Assert.Equal(3u, global.Levels.Levels[0].Kills);
 		Assert.Equal(1, global.Levels.LevelsUnlocked);
+	}
+
+	[Fact]
+	public void ASurvivalRunWithoutAStoredStatOfItsLevelIsStillSaved()
+	{
+		// A client whose last pick was campaign level 15 joins a survival game: the lobby sets only the mode and level.
+		TestLevel.Choose(LevelType.CAMPAGIN, 14, 3);
+		Singleton<GlobalData>.Instance.LevelMode = LevelType.SURVIVAL;
+		Singleton<GlobalData>.Instance.CurrentLevel = "Survival1";
+		LevelScene.Level level = TestLevel.Play(null);
+		TestLevel.Kill(level, EnemyType.ZOMBIE, 1);
+		level.Player.KillPlayer();
+		Host.Step(150);
+		Assert.Equal(1, PlayerPrefs.GetInt("Exp"));
+		Assert.Equal("1 / 3", Text(level.Hud.RetryScreen.SurvivalCountUp));
 	}
 
 	[Fact]
@@ -113,7 +128,9 @@ public class RetryTests : GameTest
 		Assert.Equal(3u, stat.BiggestStreak);
 		Assert.Equal(firstRun, stat.LongestRun);
 		Assert.True(stat.ShortestRun < firstRun);
-		Assert.Equal("5 / 5", Text(hud.RetryScreen.SurvivalCountUp));
+		// Kills that just reach the goal complete it, as they unlock the next level.
+		Assert.Equal("Completed", Text(hud.RetryScreen.SurvivalCountUp));
+		Assert.True(hud.RetryScreen.SurvivalCountUp.LockAnimator.enabled);
 
 		// A level whose goal was reached shows it done at once.
 		hud = Retry(hud);

@@ -56,12 +56,21 @@ public class WeaponTests : LevelTest
 		Player player = level.Player;
 
 		DualWeapon dual = (DualWeapon)Ready(player, 0);
+		// A client fakes the shot the server fires: one gun kicks back, and the next fake is the other's.
+		Vector3 left = dual.Weapon1.transform.localPosition, right = dual.Weapon2.transform.localPosition;
+		player.FakeAttack();
+		Host.Step(1);
+		Assert.NotEqual(left, dual.Weapon1.transform.localPosition);
+		Assert.Equal(right, dual.Weapon2.transform.localPosition);
+		player.FakeAttack();
+		Host.Step(1);
+		Assert.NotEqual(right, dual.Weapon2.transform.localPosition);
 		player.Attack(Quaternion.identity);
 		player.Attack(Quaternion.identity);
 		List<Projectile> bullets = TestLevel.Flying(level, ProjectileType.BULLET);
 		Assert.Equal(2, bullets.Count);
 		Assert.Equal(0.2f, Mathf.Abs(bullets[0].transform.position.y - bullets[1].transform.position.y), 3);
-		Assert.Equal(38, dual.Ammo.CurrentQuanity);
+		Assert.Equal(36, dual.Ammo.CurrentQuanity);
 
 		// A burst: one shot now, two more 0.1 s apart, a round each.
 		Weapon burst = Ready(player, 1);
@@ -148,10 +157,14 @@ public class WeaponTests : LevelTest
 		Assert.False(saw.collider2D.enabled);
 		Counted(player, "chainsaw_kills", 1);
 		Host.Step(16);
+		// Without an idle sound it still stops and goes back to its place.
+		Vector3 rest = saw.transform.localPosition;
+		saw.AudioIdleSource = null;
 		player.Attack(Quaternion.identity);
 		Assert.Equal(18, saw.Ammo.CurrentQuanity);
 		Host.Step(11);
 		Assert.False(saw.collider2D.enabled);
+		Assert.Equal(rest, saw.transform.localPosition);
 	}
 
 	[Fact]
