@@ -27,7 +27,7 @@ public class BurstGun : ProjectileShooter {
 
 			// Assign muzzle flash
 			if (MuzzleFlashEffect != null)
-				StartCoroutine(DelayedMuzzleFlash (ping));
+				StartCoroutine(DelayedMuzzleFlash (ping + iShot * BurstTiming));
 
 			// Decrement ammo
 			Ammo.Subtract (1);

@@ -29,7 +29,8 @@ public class CountUpLabel : MonoBehaviour
 			CounterLabel.text = i.ToString();
 
 			yield return new WaitForSeconds(1f / count);
-			++i;
+			// Each wait lasts at least a frame, so a step counts every value that fell in it
+			i += Mathf.Max(1, (int)(count * Time.deltaTime));
 		}
 		CounterLabel.text = count.ToString();
 
@@ -43,7 +44,7 @@ public class CountUpLabel : MonoBehaviour
 		{
 			CounterLabel.text = TurnToTime(i);
 			yield return new WaitForSeconds(1f / time);
-			++i;
+			i += Mathf.Max(1f, time * Time.deltaTime);
 		}
 		CounterLabel.text = TurnToTime(time);
 

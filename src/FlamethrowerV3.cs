@@ -20,6 +20,9 @@ public class FlamethrowerV3 : ProjectileShooter {
 
 		// Grab projectile
 		Projectile projectile = MonoSingleton<ProjectilePoolManager>.instance.GrabProjectileInstance(ProjectileType, ShootPoint.position, ShootPoint.rotation); 
+
+		if (projectile == null)
+			return;
 			
 		// Rotate it and increase aimcounter
 		projectile.transform.Rotate(new Vector3(0.0f, 0.0f, (1.0f - AimCounter) * Random.Range (-Spacing, Spacing)));

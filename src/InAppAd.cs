@@ -70,6 +70,7 @@ public class InAppAd : MonoBehaviour
 
 	public void OnDestroy()
 	{
-		Singletone<AndroidAdMobController>.instance.DestroyBanner(Banner.id);
+		if (Banner != null)
+			Singletone<AndroidAdMobController>.instance.DestroyBanner(Banner.id);
 	}
 }

@@ -80,6 +80,6 @@ public class MeleeWeapon : Weapon {
 	public virtual void OnDisable () {
 
 		AttackCollider.collider2D.enabled			= false;
-		Hinge.transform.localRotation	= Quaternion.identity;
+		Hinge.transform.localRotation	= Quaternion.Euler(0.0f, 0.0f, InitialRotation);
 	}
 }

@@ -29,6 +29,7 @@ public class ObjectiveManager : MonoSingleton<ObjectiveManager>{
             // Setup Current Objective and show it on the HUD.
             CurrentObjective = LevelObjectives[0];
             if (CurrentObjective == null) {
+                enabled = false;
                 return;
             }
 

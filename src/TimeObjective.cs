@@ -14,7 +14,7 @@ public class TimeObjective : Objective {
     }
 
     public override string GetObjectiveHUDText() {
-        return TurnToTime(TimeCounter);
+        return TurnToTime(Mathf.Max(TimeCounter, 0));
     }
 
     public void UpdateTime() {

@@ -12,6 +12,8 @@ public class WaveProjectileShooter : ProjectileShooter
         for(int i = 0; i < Projectiles; ++i)
         {
             Projectile projectile = MonoSingleton<ProjectilePoolManager>.instance.GrabProjectileInstance(ProjectileType, transform.position, transform.rotation);
+            if(projectile == null)
+                return;
             projectile.Shooter = Attacker;
 			projectile.MetricKillsName = MetricKillName;
             projectile.transform.Rotate(new Vector3(0, 0, Spacing * (i - Projectiles/2)));

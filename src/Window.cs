@@ -26,7 +26,8 @@ public class Window : DestructibleObject
             case DamageType.MELEE_DAMAGE:
             case DamageType.PROJECTILE_DAMAGE:
                 {
-                    SetBrokenSpritePositioning(damageDealer.Transform.right, damageDealer.Transform.rotation);
+                    if (damage >= Health.CurrentValue)
+                        SetBrokenSpritePositioning(damageDealer.Transform.right, damageDealer.Transform.rotation);
                     break;
                 }
             case DamageType.EXPLOSIVE_DAMAGE:

@@ -67,7 +67,7 @@ public class DestructibleTests : GameTest
 		window.DoDamage(fire, 10);
 		Assert.Equal(3, window.Health.CurrentValue);
 		window.DoDamage(shot, 1);
-		Assert.Equal(new Vector3(5.5f, 5, 0), window.transform.position);
+		Assert.Equal(new Vector3(5, 5, 0), window.transform.position);
 		window.DoDamage(blast, 1);
 		Assert.True(window.IsDestroyed());
 
