@@ -1,6 +1,6 @@
 // The host's part for the level scenes: in Unity each level's scene file and the game's prefabs join these objects;
 // here they are built from the project's own classes with the fields the scene and prefabs set. Every level holds
-// the same layout (LevelScene.B.cs) and its mode's part: survival levels a WaveManager, campaign levels their
+// the same layout (LevelScene.Play.cs) and its mode's part: survival levels a WaveManager, campaign levels their
 // objectives, the last campaign level the boss. The prefabs Resources.Load finds (weapons, special items, hats) are
 // registered under the names the menu's lists and saved equipment use.
 using UnityEngine;
