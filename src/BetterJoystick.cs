@@ -94,28 +94,28 @@ public class BetterJoystick : TouchStick
 		{
 			if (Input.GetTouch(TouchIndex).phase == TouchPhase.Moved)
 			{
-				Vector2 vector = InputCamera.ScreenToWorldPoint(Input.GetTouch(TouchIndex).position) - Anchor.transform.position;
+				Vector2 fingerOffset = InputCamera.ScreenToWorldPoint(Input.GetTouch(TouchIndex).position) - Anchor.transform.position;
 				// Inside DeadZone the push is zero. Between DeadZone and TouchRadius the length
 				// grows linearly; for example radius 0.5 and distance 0.25 gives 0.5. From
 				// TouchRadius outward the length is 1.
-				if (vector.sqrMagnitude >= DeadZone * DeadZone)
+				if (fingerOffset.sqrMagnitude >= DeadZone * DeadZone)
 				{
-					if (vector.sqrMagnitude >= TeatherRadius * TeatherRadius)
+					if (fingerOffset.sqrMagnitude >= TeatherRadius * TeatherRadius)
 					{
-						PushVector = vector.normalized;
+						PushVector = fingerOffset.normalized;
 						Thumb.transform.position = InputCamera.ScreenToWorldPoint(Input.GetTouch(TouchIndex).position);
 						// Moves the anchor to sit exactly TeatherRadius behind the thumb; for
 						// example, a thumb 0.9 right of the anchor with radius 0.6 moves the
 						// anchor 0.3 right.
 						ScreenPosition = InputCamera.WorldToScreenPoint(Thumb.transform.position - (Vector3)(PushVector * TeatherRadius));
 					}
-					else if (vector.sqrMagnitude >= TouchRadius * TouchRadius)
+					else if (fingerOffset.sqrMagnitude >= TouchRadius * TouchRadius)
 					{
-						PushVector = vector.normalized;
+						PushVector = fingerOffset.normalized;
 					}
 					else
 					{
-						PushVector = vector.normalized * (vector.magnitude / TouchRadius);
+						PushVector = fingerOffset.normalized * (fingerOffset.magnitude / TouchRadius);
 					}
 				}
 				else

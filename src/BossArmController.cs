@@ -36,8 +36,8 @@ public class BossArmController : MonoBehaviour
 	public void AimAtPosition(Vector3 position, float smoothTime)
 	{
 		Vector3 targetDirection = (position - transform.position).normalized;
-		float TargetRotation = Mathf.Atan2(targetDirection.y, targetDirection.x) * Mathf.Rad2Deg;
-		SetTargetWorldRotation(TargetRotation, smoothTime);
+		float worldRotation = Mathf.Atan2(targetDirection.y, targetDirection.x) * Mathf.Rad2Deg;
+		SetTargetWorldRotation(worldRotation, smoothTime);
 	}
 
 	public void ShootArm()

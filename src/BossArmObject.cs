@@ -22,10 +22,10 @@ public class BossArmObject : DestructibleObject
 
 	public void OnCollisionEnter2D(Collision2D other)
 	{
-		Projectile knockbackObject = other.gameObject.GetComponent<Projectile>();
-		if (knockbackObject != null)
+		Projectile projectile = other.gameObject.GetComponent<Projectile>();
+		if (projectile != null)
 		{
-			DoDamage(knockbackObject, (int)knockbackObject.Damage);
+			DoDamage(projectile, (int)projectile.Damage);
 		}
 	}
 }

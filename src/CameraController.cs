@@ -63,14 +63,14 @@ public class CameraController : MonoBehaviour
 	private void SetCameraConstraint(BoxCollider2D box)
 	{
 		var center = box.transform.position;
-		float z = Camera.main.orthographicSize;
+		float halfHeight = Camera.main.orthographicSize;
 		// Half the view width is the orthographic half-height times the aspect; for example size 5
-		// on 1920x1080 gives x of about 8.89.
-		float x = z * Screen.width / Screen.height;
-		MinX = center.x - box.size.x * 0.5f + WallBuffer.x + x;
-		MinY = center.y - box.size.y * 0.5f + WallBuffer.y + z;
-		MaxX = center.x + box.size.x * 0.5f - WallBuffer.x - x;
-		MaxY = center.y + box.size.y * 0.5f - WallBuffer.y - z;
+		// on 1920x1080 gives a half-width of about 8.89.
+		float halfWidth = halfHeight * Screen.width / Screen.height;
+		MinX = center.x - box.size.x * 0.5f + WallBuffer.x + halfWidth;
+		MinY = center.y - box.size.y * 0.5f + WallBuffer.y + halfHeight;
+		MaxX = center.x + box.size.x * 0.5f - WallBuffer.x - halfWidth;
+		MaxY = center.y + box.size.y * 0.5f - WallBuffer.y - halfHeight;
 		// If the box is smaller than the view plus buffers, each bound collapses to the center, so
 		// Min never exceeds Max.
 		if (MinX > center.x)

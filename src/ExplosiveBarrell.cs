@@ -65,13 +65,13 @@ public class ExplosiveBarrell : DestructibleObject, IDamageDealer
 					if (explodedObject is Window)
 					{
 						Vector3 hitDirection = (explodedObject.transform.position - transform.position).normalized;
-						float rotationRadians = Vector3.Angle(hitDirection, explodedObject.transform.right);
+						float rotationDegrees = Vector3.Angle(hitDirection, explodedObject.transform.right);
 						if (Vector3.Dot(hitDirection, explodedObject.transform.up) > 0)
 						{
-							rotationRadians = 360.0f - rotationRadians;
+							rotationDegrees = 360.0f - rotationDegrees;
 						}
 
-						(explodedObject as Window).SetBrokenSpritePositioning(hitDirection, Quaternion.Euler(0, 0, explodedObject.transform.rotation.eulerAngles.z - rotationRadians));
+						(explodedObject as Window).SetBrokenSpritePositioning(hitDirection, Quaternion.Euler(0, 0, explodedObject.transform.rotation.eulerAngles.z - rotationDegrees));
 					}
 					
 					explodedObject.DoDamage(this, AttackDamage);

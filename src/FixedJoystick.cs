@@ -83,16 +83,16 @@ public class FixedJoystick : TouchStick
 			// DeadZone, linear up to TouchRadius, and length 1 beyond it.
 			if (Input.GetTouch(TouchIndex).phase == TouchPhase.Moved || Input.GetTouch(TouchIndex).phase == TouchPhase.Began)
 			{
-				Vector2 vector = InputCamera.ScreenToWorldPoint(Input.GetTouch(TouchIndex).position) - Anchor.transform.position;
-				if (vector.sqrMagnitude >= DeadZone * DeadZone)
+				Vector2 fingerOffset = InputCamera.ScreenToWorldPoint(Input.GetTouch(TouchIndex).position) - Anchor.transform.position;
+				if (fingerOffset.sqrMagnitude >= DeadZone * DeadZone)
 				{
-					if (vector.sqrMagnitude >= TouchRadius * TouchRadius)
+					if (fingerOffset.sqrMagnitude >= TouchRadius * TouchRadius)
 					{
-						PushVector = vector.normalized;
+						PushVector = fingerOffset.normalized;
 					}
 					else
 					{
-						PushVector = vector.normalized * (vector.magnitude / TouchRadius);
+						PushVector = fingerOffset.normalized * (fingerOffset.magnitude / TouchRadius);
 					}
 				}
 				else
@@ -102,8 +102,8 @@ public class FixedJoystick : TouchStick
 			}
 			// PushVector's length never exceeds 1, so the thumb stays on the ring; for example, a
 			// drag 2 units right with radius 0.5 shows the thumb 0.5 right.
-			Vector2 vector2 = PushVector * TouchRadius;
-			Thumb.transform.position = Anchor.transform.position + new Vector3(vector2.x, vector2.y, 0f);
+			Vector2 thumbOffset = PushVector * TouchRadius;
+			Thumb.transform.position = Anchor.transform.position + new Vector3(thumbOffset.x, thumbOffset.y, 0f);
 		}
 		if (LeftStick)
 		{

@@ -24,11 +24,11 @@ public class HatDataList : MonoBehaviour
 	
 	public int GetIndexOf(HatData data)
 	{
-		for(int weapon = 0; weapon < Hats.Length; ++weapon)
+		for(int hatIndex = 0; hatIndex < Hats.Length; ++hatIndex)
 		{
-			if(data == Hats[weapon])
+			if(data == Hats[hatIndex])
 			{
-				return weapon;
+				return hatIndex;
 			}
 		}
 		return 0;
@@ -41,16 +41,16 @@ public class HatDataList : MonoBehaviour
 	
 	public void InitUnlockedWeapons(int unlockedBits)
 	{
-		for( int weapon = 0; weapon < Hats.Length; ++weapon )
+		for( int hatIndex = 0; hatIndex < Hats.Length; ++hatIndex )
 		{
 			// check bits
-			if( ( unlockedBits & ( 1 << weapon ) ) == 0 ) //not unlocked
+			if( ( unlockedBits & ( 1 << hatIndex ) ) == 0 ) //not unlocked
 			{
-				Hats[weapon].Unlocked = false; 
+				Hats[hatIndex].Unlocked = false; 
 			}
 			else
 			{
-				Hats[weapon].Unlocked = true; 
+				Hats[hatIndex].Unlocked = true; 
 			}
 		}
 	}

@@ -169,9 +169,9 @@ public class Hud : MonoSingleton<Hud>
 
     public void OnWeaponButton(int index)
     {
-        Weapon button = HUDPlayer.Weapons[index];
+        Weapon weapon = HUDPlayer.Weapons[index];
 
-        if(button.Ammo.HasItem())
+        if(weapon.Ammo.HasItem())
         {
             HUDPlayer.SwitchWeapon(index);
 

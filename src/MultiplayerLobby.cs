@@ -217,7 +217,7 @@ public class MultiplayerLobby : MonoSingleton<MultiplayerLobby>
 
 	// Syncs playerlist
 	[RPC]
-	public void AddPlayer(NetworkPlayer player, string name, string primary, string weapon1, string weapon2, string special, int level, int kills, string hat)
+	public void AddPlayer(NetworkPlayer player, string name, string primary, string weapon1, string weapon2, string special, int kills, int level, string hat)
 	{
 		// A joining client hears of an earlier one from the host's list and from its buffered call
 		if(LobbyData.ContainsKey(player))
@@ -225,17 +225,17 @@ public class MultiplayerLobby : MonoSingleton<MultiplayerLobby>
 
 		PlayerList.Add (player);
 
-		LobbyData.Add(player, new PlayerLobbyData(name, primary, weapon1, weapon2, special, level, kills, hat));
+		LobbyData.Add(player, new PlayerLobbyData(name, primary, weapon1, weapon2, special, kills, level, hat));
 
 		Dirty = true;
 	}
 
 	// Update player stats, since after unlocking an item
 	[RPC]
-	public void UpdatePlayer(NetworkPlayer player, string name, string primary, string weapon1, string weapon2, string special, int level, int kills, string hat)
+	public void UpdatePlayer(NetworkPlayer player, string name, string primary, string weapon1, string weapon2, string special, int kills, int level, string hat)
 	{
 		if(LobbyData.ContainsKey(player))
-			LobbyData[player].UpdateData(name, primary, weapon1, weapon2, special, level, kills, hat);
+			LobbyData[player].UpdateData(name, primary, weapon1, weapon2, special, kills, level, hat);
 
 		Dirty = true;
 	}

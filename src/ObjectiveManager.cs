@@ -73,7 +73,7 @@ public class ObjectiveManager : MonoSingleton<ObjectiveManager>{
         UpdateTimeObjective();
         if (CurrentObjective.IsObjectiveComplete()) {
             // Bypass audio issues
-            bool NotOkayToPlaySound = 
+            bool playObjectiveSound = 
                 (CurrentObjective is CountUpObjective) || 
                 (CurrentObjective is PlayersTriggerObjectve) ||
                 (CurrentObjective is BossObjective) || 
@@ -85,7 +85,7 @@ public class ObjectiveManager : MonoSingleton<ObjectiveManager>{
                 (CurrentObjective is TimeObjective && 
                 CurrentObjective.ImageType != ObjectiveImageType.NONE);
             
-            if (NotOkayToPlaySound) {
+            if (playObjectiveSound) {
                 AudioManager.instance.PlayClip(Hud.instance.ObjectiveSound, 0.05f);
             }
 
@@ -126,10 +126,10 @@ public class ObjectiveManager : MonoSingleton<ObjectiveManager>{
     /// <summary>
     /// Increases the count on the kills manager.
     /// </summary>
-    /// <param name="zombie">Zombie.</param>
-    public void IncreaseKillsObjective(int zombie) {
+    /// <param name="enemyType">The killed enemy's EnemyType.</param>
+    public void IncreaseKillsObjective(int enemyType) {
         if(CurrentObjective is KillsObjective) {
-            ((KillsObjective)CurrentObjective).AddKill((EnemyType)zombie);
+            ((KillsObjective)CurrentObjective).AddKill((EnemyType)enemyType);
         }
     }
 

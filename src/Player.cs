@@ -146,13 +146,13 @@ public class Player : Agent
 
     public Weapon AttachWeapon(string weaponName)
     {
-        GameObject pistolPrefab = Resources.Load(weaponName, typeof(GameObject)) as GameObject;
-        GameObject pistol = Instantiate(pistolPrefab, transform.position + pistolPrefab.transform.position, pistolPrefab.transform.rotation) as GameObject;
+        GameObject weaponPrefab = Resources.Load(weaponName, typeof(GameObject)) as GameObject;
+        GameObject weapon = Instantiate(weaponPrefab, transform.position + weaponPrefab.transform.position, weaponPrefab.transform.rotation) as GameObject;
 
-        pistol.transform.parent = CachedSpriteRenderer.transform;
-        pistol.name = pistolPrefab.name;
+        weapon.transform.parent = CachedSpriteRenderer.transform;
+        weapon.name = weaponPrefab.name;
 
-        return pistol.GetComponent<Weapon>();
+        return weapon.GetComponent<Weapon>();
     }
 
     public void AttachHat(string hatName)
@@ -648,17 +648,17 @@ public class Player : Agent
     }
 
     [RPC]
-    public void IncreaseScore(int zombie)
+    public void IncreaseScore(int enemyType)
     {
        Metrics.IncrementMetric("kills");
         if (Network.isServer && Owner != Network.player)
         {
-            networkView.RPC("IncreaseScore", Owner, zombie);
+            networkView.RPC("IncreaseScore", Owner, enemyType);
         }
 
         if (Singleton<GlobalData>.Instance.LevelMode == LevelType.CAMPAGIN)
         {
-            MonoSingleton<ObjectiveManager>.instance.IncreaseKillsObjective(zombie);
+            MonoSingleton<ObjectiveManager>.instance.IncreaseKillsObjective(enemyType);
         }
         else if (Owner == Network.player)
         {

@@ -181,20 +181,20 @@ public class PlayerManager : MonoSingleton<PlayerManager>
 	
 	public void RemoveNetworkPlayer(NetworkPlayer player)
 	{
-		Player print = null;
+		Player leavingPlayer = null;
 		
 		for(int i = 0; i < Players.Count; ++i)
 		{
 			if(Players[i].Owner == player)
 			{
-				print = Players[i];
+				leavingPlayer = Players[i];
 				break;
 			}
 		}
 		
-		if(print != null)
+		if(leavingPlayer != null)
 		{
-			RemovePlayer(print); Network.Destroy(print.networkView.viewID);
+			RemovePlayer(leavingPlayer); Network.Destroy(leavingPlayer.networkView.viewID);
 		}
 	}
 	

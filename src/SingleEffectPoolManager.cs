@@ -52,10 +52,10 @@ public class SingleEffectPoolManager : MonoSingleton<SingleEffectPoolManager>
 		return effect;
 	}
 	
-	public void ReturnSingeEffectToPool(PooledSingleEffect splat)
+	public void ReturnSingeEffectToPool(PooledSingleEffect effect)
 	{
-		splat.gameObject.SetActive(false);
-		splat.transform.position = transform.position;
-		splat.transform.rotation = Quaternion.identity;
+		effect.gameObject.SetActive(false);
+		effect.transform.position = transform.position;
+		effect.transform.rotation = Quaternion.identity;
 	}
 }

@@ -47,9 +47,9 @@ public class SkillsStats
         QuicknessSkills = 0;
     }
 
-    private int CalcuateSkillPointsUsed(int points)
+    private int CalcuateSkillPointsUsed(int skillLevel)
     {
-        switch(points)
+        switch(skillLevel)
         {
             case 1:
                 return 1;

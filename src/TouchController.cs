@@ -9,8 +9,8 @@ public class TouchController : MonoBehaviour
 {
 	public Joystick LeftStick;
 	public Joystick RightStick;
-	private int LeftTouchIndex = -1;
-	private int RightTouchIndex = -1;
+	private int LeftFingerId = -1;
+	private int RightFingerId = -1;
 
 	public void Update()
 	{
@@ -24,34 +24,34 @@ public class TouchController : MonoBehaviour
 				{
 					if (touch.position.x < half)
 					{
-						if (LeftTouchIndex == -1)
+						if (LeftFingerId == -1)
 						{
-							LeftTouchIndex = touch.fingerId;
+							LeftFingerId = touch.fingerId;
 							LeftStick.transform.position = Camera.main.ScreenToViewportPoint(touch.position);
 							LeftStick.ResetJoystick();
 						}
 					}
-					else if (RightTouchIndex == -1)
+					else if (RightFingerId == -1)
 					{
-						RightTouchIndex = touch.fingerId;
+						RightFingerId = touch.fingerId;
 						RightStick.transform.position = Camera.main.ScreenToViewportPoint(touch.position);
 						RightStick.ResetJoystick();
 					}
 				}
 				// Stops scanning once both sides are claimed.
-				if (RightTouchIndex != -1 && LeftTouchIndex != -1)
+				if (RightFingerId != -1 && LeftFingerId != -1)
 				{
 					break;
 				}
 			}
 		}
-		if (LeftTouchIndex != -1 && TouchEnded(LeftTouchIndex))
+		if (LeftFingerId != -1 && TouchEnded(LeftFingerId))
 		{
-			LeftTouchIndex = -1;
+			LeftFingerId = -1;
 		}
-		if (RightTouchIndex != -1 && TouchEnded(RightTouchIndex))
+		if (RightFingerId != -1 && TouchEnded(RightFingerId))
 		{
-			RightTouchIndex = -1;
+			RightFingerId = -1;
 		}
 	}
 

@@ -88,9 +88,9 @@ public class Train : MonoBehaviour, IDamageDealer {
 	public void SwitchDirections()
 	{
 		NextVelocity = -rigidbody2D.velocity;
-		float newAngle = transform.eulerAngles.z;
+		float currentAngle = transform.eulerAngles.z;
 
-		transform.rotation = Quaternion.Euler(0, 0, newAngle + 180);
+		transform.rotation = Quaternion.Euler(0, 0, currentAngle + 180);
 		if (!Network.isClient)
 		{
 			RandomizeCars();

@@ -12,9 +12,9 @@ public class WeaponSelectPanel : MonoBehaviour
 		for (int i = 0; i < NumberOfButtonsToSpawn; ++i)
 		{
 			WeaponSelectButton button = Instantiate(WeaponSelectPrefab) as WeaponSelectButton;
-			var temp = button.transform.localScale;
+			var scale = button.transform.localScale;
             button.transform.parent = transform;
-			button.transform.localScale = temp;
+			button.transform.localScale = scale;
 		}
 		
 		WeaponButtons = GetComponentsInChildren<WeaponSelectButton>();
