@@ -75,7 +75,7 @@ public class BomberZombie : Zombie, IDamageDealer {
                             Quaternion.Euler(0, 0, destObject.transform.rotation.eulerAngles.z - angle));
                     }
 
-                    destObject.DoDamage(this, 10);
+                    destObject.DoDamage(this, AttackDamage);
                 }
             }
         }

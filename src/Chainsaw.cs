@@ -48,7 +48,7 @@ public class Chainsaw : Weapon, IDamageDealer {
 
 			} else if (destroyedObject is PlayerZombie) {
 
-				Attacker.IncreaseScore(0);
+				Attacker.IncreaseScore((int)EnemyType.ZOMBIE);
 				Attacker.IncrementMetrics("chainsaw_kills", "melee_kills");
 			}
 

@@ -44,7 +44,7 @@ public class GlobalData : Singleton<GlobalData>
 		SoundVolume = PlayerPrefs.GetFloat("SoundVolume", 1);
 		MusicVolume = PlayerPrefs.GetFloat("MusicVolume", 1);
 		// The input type is stored as its integer value, and 0 is used when no value is saved.
-		InputType = (Input_Type)PlayerPrefs.GetInt("InputType", 0);
+		InputType = (Input_Type)PlayerPrefs.GetInt("InputType", (int)Input_Type.DYNAMIC_STICKS);
 		StatsLoaded = true;
 	}
 

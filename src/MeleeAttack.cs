@@ -27,7 +27,7 @@ public class MeleeAttack : MonoBehaviour, IDamageDealer {
 				
 			} else if (destroyedObject is PlayerZombie) {
 				
-				Attacker.IncreaseScore(0);
+				Attacker.IncreaseScore((int)EnemyType.ZOMBIE);
 				Attacker.IncrementMetrics(WeaponKillMetric, "melee_kills");
 			}
 			

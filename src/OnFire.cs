@@ -36,7 +36,7 @@ public class OnFire : MonoBehaviour, IDamageDealer
 		}
 		else if (destroyedObject is PlayerZombie)
 		{
-			Owner.IncreaseScore(0);
+			Owner.IncreaseScore((int)EnemyType.ZOMBIE);
 			Owner.IncrementMetrics(MetricIncreaseName, "fire_kills");
 		}
 		
@@ -52,8 +52,8 @@ public class OnFire : MonoBehaviour, IDamageDealer
 		
 		if(OnFireEffect == null)
 		{
-			OnFireEffect = Instantiate(MonoSingleton<ParticlePoolManager>.instance.ParticlePools[4].InstancePrefab.gameObject, transform.position, transform.rotation) as PooledParticleSystem;
-			MonoSingleton<ParticlePoolManager>.instance.ParticlePools[4].Add(OnFireEffect);
+			OnFireEffect = Instantiate(MonoSingleton<ParticlePoolManager>.instance.ParticlePools[(int)ParticleType.ON_FIRE].InstancePrefab.gameObject, transform.position, transform.rotation) as PooledParticleSystem;
+			MonoSingleton<ParticlePoolManager>.instance.ParticlePools[(int)ParticleType.ON_FIRE].Add(OnFireEffect);
 		}
 		
 		OnFireEffect.transform.parent = transform;

@@ -1,6 +1,6 @@
 /*
- * A particle effect and its index in ParticlePoolManager.ParticlePools. Index 3 is a pool no code
- * names; ON_FIRE must stay 4 (OnFire falls back to ParticlePools[4]).
+ * A particle effect and its index in ParticlePoolManager.ParticlePools. Index 3 is a pool no
+ * code names.
  */
 public enum ParticleType
 {

@@ -32,7 +32,7 @@ public class Projectile : MonoBehaviour, IDamageDealer
 		}
 		else if (destroyedObject is PlayerZombie)
 		{
-			Shooter.IncreaseScore(0);
+			Shooter.IncreaseScore((int)EnemyType.ZOMBIE);
 			Shooter.IncrementMetrics(MetricKillsName, "ranged_kills");
 		}
 

@@ -27,7 +27,7 @@ public class Train : MonoBehaviour, IDamageDealer {
 
 	public void Awake()
 	{
-		NextVelocity = (EndTransform.position - (Vector3)transform.position).normalized * MoveSpeed;
+		NextVelocity = (EndTransform.position - transform.position).normalized * MoveSpeed;
 		if (!Network.isClient)
 		{
 			RandomizeCars();
