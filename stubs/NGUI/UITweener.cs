@@ -1,11 +1,11 @@
-// Stand-in for NGUI 3.x's TweenPosition, TweenScale and TweenAlpha: a plain stand-in on a base of its own
-// (Tween). While enabled, a tween goes from `from` to `to` (forward) or back (reverse) over `duration`
+// Stand-in for NGUI 3.x's TweenPosition, TweenScale and TweenAlpha: a plain stand-in on their base,
+// UITweener. While enabled, a tween goes from `from` to `to` (forward) or back (reverse) over `duration`
 // seconds of real time, so it also plays while the game is paused, setting its object's local position,
 // local scale, or the alpha of the UIWidget or UIPanel on it; at the end it disables itself.
 // ResetToBeginning puts it at the start of the way it plays.
 using UnityEngine;
 
-public abstract class Tween : MonoBehaviour
+public abstract class UITweener : MonoBehaviour
 {
 	public float duration = 1f;
 
@@ -50,7 +50,7 @@ public abstract class Tween : MonoBehaviour
 	protected abstract void Set(float t);
 }
 
-public class TweenPosition : Tween
+public class TweenPosition : UITweener
 {
 	public Vector3 from;
 	public Vector3 to;
@@ -61,7 +61,7 @@ public class TweenPosition : Tween
 	}
 }
 
-public class TweenScale : Tween
+public class TweenScale : UITweener
 {
 	public Vector3 from = Vector3.one;
 	public Vector3 to = Vector3.one;
@@ -72,7 +72,7 @@ public class TweenScale : Tween
 	}
 }
 
-public class TweenAlpha : Tween
+public class TweenAlpha : UITweener
 {
 	public float from = 1f;
 	public float to = 1f;
