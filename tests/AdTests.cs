@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 27: banner ads.
+// Banner ads.
 public class AdTests : GameTest
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 26: boosts from skills and items.
+// Boosts from skills and items.
 public class BoostTests : GameTest
 {
 	static Player Boosted(int strength, int quickness)

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 20: destructibles and hazards of a level.
+// Destructibles and hazards of a level.
 public class DestructibleTests : GameTest
 {
 	static T Live<T>(string name, float x, float y, int health) where T : DestructibleObject

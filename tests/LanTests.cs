@@ -1,4 +1,4 @@
-// Job 28, finding or hosting a LAN game from the menus, on real UDP sockets of this machine. LanScene joins the
+// Finding or hosting a LAN game from the menus, on real UDP sockets of this machine. LanScene joins the
 // menu scene's network objects (lobby, LAN search, connector, disconnect handling) as the scene does; every search
 // is sent to 127.0.0.1 only, waits are bounded and LanTest closes the sockets after each test.
 using System.Collections.Generic;

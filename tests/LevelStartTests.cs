@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Base of the level job tests (15-19): the saved equipment and a metric check.
+// Base of the level tests: the saved equipment and a metric check.
 public abstract class LevelTest : GameTest
 {
 	protected static LevelScene.Level Equip(string primary, string weapon1, string weapon2, string special)

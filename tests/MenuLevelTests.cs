@@ -83,10 +83,10 @@ public class MenuLevelTests : MenuTest
 		Assert.Equal(0u, Mode.CampaginLevels.LevelData[2].BiggestStreak);
 
 		// Everything done: the last page's last level; survival never leaves its one page.
-		Data.CampaginLevels.LevelsUnlocked = 36;
+		Data.CampaginLevels.LevelsUnlocked = MainMenuScene.CampaignLevels;
 		Click(Select.OnBackClicked);
 		Click(Mode.OnCampaginClicked);
-		Assert.Equal(35, Data.SelectedLevel);
+		Assert.Equal(MainMenuScene.CampaignLevels - 1, Data.SelectedLevel);
 		Assert.Equal("START", Info.StartBuyButtonLabel.text);
 		Click(Select.OnBackClicked);
 		Click(Mode.OnSurvivalClicked);

@@ -27,11 +27,11 @@ public class MenuShopTests : MenuTest
 		Assert.True(list[8].gameObject.activeSelf);
 		Assert.False(list[9].gameObject.activeSelf);
 		Assert.False(list[0].GetComponent<UIButton>().isEnabled); // equipped ones can't be picked
-		WeaponSelectButton lupara = list[2];
-		Assert.True(lupara.LockedOverlay.activeSelf);
-		Assert.Equal("300", lupara.CostLabel.text);
-		Assert.Equal(Color.black, lupara.WeaponSpriteRenderer.color);
-		lupara.OnSelectWeaponClicked();
+		WeaponSelectButton taipan = list[2];
+		Assert.True(taipan.LockedOverlay.activeSelf);
+		Assert.Equal("300", taipan.CostLabel.text);
+		Assert.Equal(Color.black, taipan.WeaponSpriteRenderer.color);
+		taipan.OnSelectWeaponClicked();
 		Assert.Equal("Taipan 919", WeaponInfo.Title.text);
 		Assert.Equal("Taipan 919: description", WeaponInfo.Description.text);
 		Assert.Equal("BUY", WeaponInfo.ButtonText.text);
@@ -42,8 +42,8 @@ public class MenuShopTests : MenuTest
 		Assert.Equal(100, PlayerPrefs.GetInt("CurrentScrap"));
 		Assert.Equal(7, PlayerPrefs.GetInt("UnlockedSecondaryWeapons"));
 		Assert.Equal("EQUIP", WeaponInfo.ButtonText.text);
-		Assert.False(lupara.LockedOverlay.activeSelf);
-		Assert.Equal("30", lupara.AmmoLabel.text);
+		Assert.False(taipan.LockedOverlay.activeSelf);
+		Assert.Equal("30", taipan.AmmoLabel.text);
 
 		WeaponInfo.OnEquipOrBuyButtonPressed();
 		Assert.Equal("Taipan 919", PlayerPrefs.GetString("Weapon1"));
@@ -187,7 +187,7 @@ public class MenuShopTests : MenuTest
 		Assert.True(HatPanel.HatDataList.Hats[7].Unlocked);
 		Assert.False(HatPanel.HatButtons[7].LockedIcon.activeSelf);
 		Assert.Equal("EQUIP", HatPanel.HatButtons[7].RealButton.Price.text);
-		Assert.True(Appearance.HatMenu.GetComponent<HatsScreen>().HatBought.activeSelf);
+		Assert.True(Appearance.HatMenu.HatBought.activeSelf);
 
 		Answer(AndroidInAppPurchaseManager.ON_PRODUCT_CONSUMED, 0, "buy_scrap_1");
 		Assert.Equal(250u, Data.CurrentScrap);

@@ -1,4 +1,4 @@
-// Main menu jobs: navigation, the play menu, options, statistics, credits and deleting the saved data.
+// Main menu: navigation, the play menu, options, statistics, credits and deleting the saved data.
 using System;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Job 29, the multiplayer lobby: the host's list through connects, updates, ready flags and leaves, the lobby menu
+// The multiplayer lobby: the host's list through connects, updates, ready flags and leaves, the lobby menu
 // (weapons, hat, "Start Game!" only when all are ready), the host's level pick and the start on every peer. Remote
 // peers are played through Host.ConnectPlayer / DeliverRpc; what this process sends them is read from SentRpcs.
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Job 30, networked play on the server: PlayerManager spawns the host's and a client's player, RPCs for this
+// Networked play on the server: PlayerManager spawns the host's and a client's player, RPCs for this
 // process run their [RPC] methods and the rest is kept in SentRpcs, a dead player turns into a PlayerZombie while
 // others live, and the level's end and a disconnect show the retry screen.
 using UnityEngine;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 22: campaign objectives.
+// Campaign objectives.
 public class ObjectiveTests : GameTest
 {
 	static T Objective<T>(string text, int image) where T : Objective

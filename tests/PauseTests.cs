@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 25: pause.
+// Pause.
 public class PauseTests : GameTest
 {
 	static void Key(KeyCode key)

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 21: pick-ups.
+// Pick-ups.
 public class PickupTests : GameTest
 {
 	static Collectiable Drop(CollectibleType type, Component taker)

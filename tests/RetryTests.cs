@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 24: end of a run.
+// End of a run.
 public class RetryTests : GameTest
 {
 	static string Text(Component counter)

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 23: survival.
+// Survival.
 public class SurvivalTests : GameTest
 {
 	static WaveManager Waves(LevelScene.Level level)

@@ -1,4 +1,4 @@
-// The level jobs' way into a level: the start's level scene of the level GlobalData selected, loaded as the level
+// The level tests' way into a level: the start's level scene of the level GlobalData selected, loaded as the level
 // loader loads it (a test may add objects once it is built), and the player's shots, kills and touches.
 using System.Collections.Generic;
 using UnityEngine;

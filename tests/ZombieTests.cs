@@ -76,9 +76,9 @@ public class ZombieTests : LevelTest
 				level.Collectibles.ReturnCollectibleToPool(drop);
 			}
 		}
-		Assert.InRange(drops[0] + drops[1] + drops[2], 50, 110);
+		Assert.InRange(drops[(int)CollectibleType.RANDOM_BOX] + drops[(int)CollectibleType.HEALTH] + drops[(int)CollectibleType.AMMO_BOX], 50, 110);
 		Assert.InRange(drops[(int)CollectibleType.SCRAP], 150, 240);
-		Assert.Equal(0, drops[4] + drops[5]);
+		Assert.Equal(0, drops[(int)CollectibleType.CROSSBOW_BOLT] + drops[(int)CollectibleType.OBJECTIVE]);
 	}
 
 	[Fact]
